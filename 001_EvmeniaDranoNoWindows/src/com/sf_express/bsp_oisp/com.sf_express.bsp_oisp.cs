@@ -1,0 +1,9 @@
+namespace Evmenia.DranoNo.Windows.com.sf_express.bsp_oisp {
+    using System.Web.Services;
+    using System.Web.Services.Protocols;
+    using System.Xml.Serialization;
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.5420")]
+    public delegate void sfexpressServiceCompletedEventHandler(object sender, sfexpressServiceCompletedEventArgs e);
+}

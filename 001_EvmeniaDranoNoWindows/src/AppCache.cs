@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Evmenia.DranoNo.DataProviders.Entities;
+using Evmenia.DranoNo.Windows.WinForms;
 
 namespace Evmenia.DranoNo.Windows
 {

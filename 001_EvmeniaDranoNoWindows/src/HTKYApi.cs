@@ -112,8 +112,8 @@ namespace Evmenia.DranoNo.Windows
         }
 
         /// <summary>
-        /// Sends one fixed print request with the "TESTXML" partner, so GetClient routes it to the
-        /// development server, and writes the raw response to the console.
+        /// Sends one fixed print request with the "TESTXML" partner and writes the raw response to the
+        /// console.
         /// </summary>
         public static void Test()
         {
@@ -164,10 +164,8 @@ namespace Evmenia.DranoNo.Windows
         /// <returns></returns>
         public static EbillSdk.Client.IEbillClient GetClient(string parternId, string password)
         {
-            // Only the partner id "TESTXML" goes to DEV_SERVER_URL; every other id, including null
-            // or empty, goes to SERVER_URL. The comparison is case-sensitive, so "testxml" is
-            // treated as a live partner.
-            string serverUrl = "TESTXML".Equals(parternId) ? DEV_SERVER_URL : SERVER_URL;
+            // Every partner, "TESTXML" too, goes to the e-bill server named in the settings.
+            string serverUrl = Properties.Settings.Default.HtkyServerAddress;
             return new EbillSdk.Client.DefaultEbillClient(serverUrl, parternId, password);
         }
     }

@@ -42,6 +42,7 @@ Values(?,?,?,?,?,?,
 ?,?,?,?,?,
 ?,?,?,?,?,
 ?,?,?,?,?,
+?,?,?,?,?,
 ?,?,?,?,
 ?,?,?)";
       string tradeUpCmd = @"UPDATE TbTrade SET status=?,seller_cod_fee=?,discount_fee=?,has_post_fee=?,
@@ -560,6 +561,14 @@ outer_iid=?,buyer_rate=?,seller_rate=? WHERE Oid=? AND manual <> 1";
     /// before AppCache.SystemTime, plus waybill rows for the same period. Everything runs in one
     /// transaction.
     /// </summary>
+    /// <summary>
+    /// Deletes all of the seller's cached rows created up to now.
+    /// </summary>
+    public static void Clear(string sellerNick)
+    {
+      Clear(sellerNick, 0);
+    }
+
     public static void Clear(string sellerNick, int dayago)
     {
       try

@@ -172,7 +172,7 @@ namespace Evmenia.DranoNo.Windows.Dbase
                         //则设置Changed=1
                         sqlList.Add("UPDATE TopTrade SET Changed=1 WHERE TradeId=?");
                         paramsList.Add(
-                            new Object[] { SqliteHelper.ParseTimeStamp(AppCache.SystemTime), trade.TradeId }
+                            new Object[] { trade.TradeId }
                             );
                     }
                 }

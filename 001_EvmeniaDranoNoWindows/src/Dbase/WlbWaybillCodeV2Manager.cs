@@ -14,8 +14,8 @@ namespace Evmenia.DranoNo.Windows.Dbase
 	{
         public static int SaveWlbWaybillCode(List<WlbWaybillCodeV2> codes)
         {
-            string insertSql = @"INSERT INTO WlbWaybillCodeV2(CP,WaybillCode,SellerNick,OrderId,PackageId,Branch,ProductType,ShippingCode,ShippingName,ConsigneeCode,ConsigneeName,ShortAddress,Province,City,Town,Status,Created,Printed,Weight,Freight,PackageCenterCode,PackageCenterName) 
-Values(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
+            string insertSql = @"INSERT INTO WlbWaybillCodeV2(CP,WaybillCode,SellerNick,OrderId,PackageId,Branch,ProductType,ShippingCode,ShippingName,ConsigneeCode,ConsigneeName,ShortAddress,Province,City,Town,Address,Status,Created,Printed,Weight,Freight,PackageCenterCode,PackageCenterName) 
+Values(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
             string updateSql = @"UPDATE WlbWaybillCodeV2 SET SellerNick=?,OrderId=?,Branch=?,ProductType=?,ShippingCode=?,ShippingName=?,ConsigneeCode=?,ConsigneeName=?,ShortAddress=?,PackageCenterCode=?,PackageCenterName=? WHERE RecordId=?";
             int total = 0;
             // Every method here that opens its own connection holds SqliteHelper.locker for the
@@ -56,6 +56,7 @@ Values(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
                             command.Parameters.AddWithValue("", code.Province);
                             command.Parameters.AddWithValue("", code.City);
                             command.Parameters.AddWithValue("", code.Town);
+                            command.Parameters.AddWithValue("", code.Address);
                             command.Parameters.AddWithValue("", code.Status);
                             // Created comes from AppCache.SystemTime rather than from the incoming
                             // object. This is the value the date range in GetWlbWaybillCodeList
@@ -95,7 +96,6 @@ Values(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
                             command.Parameters.AddWithValue("", code.PackageCenterCode);
                             command.Parameters.AddWithValue("", code.PackageCenterName);
                             command.Parameters.AddWithValue("", codeId);
-                            command.ExecuteNonQuery();
                             int rowCount = command.ExecuteNonQuery();
                             if (rowCount > 0)
                             {
@@ -382,8 +382,7 @@ Values(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
             code.Province = GetStringValue(dr["Province"]);
             code.City = GetStringValue(dr["City"]);
             code.Town = GetStringValue(dr["Town"]);
-            // Address is read from the table but never written by SaveWlbWaybillCode. Rows saved
-            // here have it NULL, which maps to null.
+            // Address is written only on insert by SaveWlbWaybillCode; a NULL maps to null.
             code.Address = GetStringValue(dr["Address"]);
             code.PackageCenterCode = GetStringValue(dr["PackageCenterCode"]);
             code.PackageCenterName = GetStringValue(dr["PackageCenterName"]);

@@ -113,7 +113,7 @@ namespace Evmenia.DranoNo.Windows.Entities
             // null as not being a stock error. A null json throws instead of returning null. This
             // StartsWith overload compares by the current culture.
             if (json.StartsWith("{\"StockErrorType\":"))
-                return JavaScriptConvert.DeserializeObject(json, typeof(StockError)) as StockError;
+                return JsonConvert.DeserializeObject(json, typeof(StockError)) as StockError;
             else
                 return null;
         }

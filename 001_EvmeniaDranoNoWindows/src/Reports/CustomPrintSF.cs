@@ -6,9 +6,6 @@ using System.Drawing.Printing;
 using System.Drawing;
 using Evmenia.DranoNo.Windows.Entities;
 using Jayrock.Json;
-using Evmenia.DranoNo.Data.Provider.Base;
-using Evmenia.DranoNo.Data.Entities;
-using Evmenia.DranoNo.Data;
 using Evmenia.DranoNo.Windows;
 
 namespace Evmenia.DranoNo.Windows.Reports

@@ -26,7 +26,7 @@ namespace Evmenia.DranoNo.Windows.Trans
         /// <summary>
         /// 京东服务器
         /// </summary>
-        public const string JDAPI_URL = "https://api.jd.com/routerjson";
+        public static string JDAPI_URL { get { return Properties.Settings.Default.JdServerAddress; } }
 
         /// <summary>
         /// 平台服务器地址

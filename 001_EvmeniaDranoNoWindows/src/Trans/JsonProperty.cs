@@ -1,4 +1,5 @@
 using System;
+using Jayrock.Json;
 
 namespace Evmenia.DranoNo.Windows.Trans
 {

@@ -103,7 +103,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         TBOauthError error = null;
                         try
                         {
-                            error = (JavaScriptConvert.DeserializeObject(result.Text.Trim(), typeof(TBOauthError)) as TBOauthError);
+                            error = (JsonConvert.DeserializeObject(result.Text.Trim(), typeof(TBOauthError)) as TBOauthError);
                         }
                         catch (Exception ex)
                         {

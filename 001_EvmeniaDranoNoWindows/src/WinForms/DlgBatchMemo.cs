@@ -10,11 +10,8 @@ using Top.Api.Request;
 using Evmenia.DranoNo.Windows.Trans;
 using Top.Api;
 using Top.Api.Domain;
-using Evmenia.DranoNo.Windows.Sys;
-using Evmenia.DranoNo.Windows.Logger;
 using System.ComponentModel;
 using ThoughtWorks.QRCode.Codec;
-using Top.Api.Util.Security;
 
 namespace Evmenia.DranoNo.Windows.WinForms
 {

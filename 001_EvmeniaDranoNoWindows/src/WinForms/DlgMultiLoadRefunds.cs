@@ -7,7 +7,6 @@ using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows.Dbase;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.Properties;
-using Evmenia.DranoNo.Windows.UserControls;
 using System.Collections.Specialized;
 using Evmenia.DranoNo.Windows.Trans;
 using System.Net;

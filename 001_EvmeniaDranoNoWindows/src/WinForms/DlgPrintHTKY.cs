@@ -9,7 +9,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using EbillSdk.BizData.Request;
-using EbillSdk.BizData.Response;
 using EbillSdk.Client;
 using EbillSdk.Request;
 using Jayrock.Json;
@@ -18,7 +17,6 @@ using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows.Dbase;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.Properties;
-using BarCode;
 using Top.Api.Domain;
 using FastReport;
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 
-using TopSdk.Domain;
+using Top.Api.Domain;
 
 using Evmenia.DranoNo.Windows;
 using Evmenia.DranoNo.Windows.Entities;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using LORLARA.MMS.Components.Enumerations;
+using Evmenia.DranoNo.Components.Enumerations;
 using Evmenia.DranoNo.Windows.Entities;
 using Top.Api.Domain;
 using Evmenia.DranoNo.Windows.Enumerations;
@@ -160,7 +160,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             }
 
             //经手人
-            txtMaster.Enabled = !Utility.CheckOperation(Operation.EDIT_MASTER_NAME);
+            txtMaster.Enabled = !Utility.CheckOperation((int)OperationCode.点单选择经办人);
             // The handler list is offered only when the field is enabled. Either way, it starts as
             // the logged-in user's nickname, or the user name when the nickname is empty.
             if (txtMaster.Enabled)
@@ -312,8 +312,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 // below uses the date picked in the dialog, so the two can differ when a return is
                 // back-dated into an earlier month.
                 form.Code = "SR" + AppCache.SystemTime.ToString("yyyyMM");
-                form.SBCID = FormType.SALE_TRADE_RETURN_FORM;
-                form.SBCName = EnumCollection.GetEnumDescription(FormType.SALE_TRADE_RETURN_FORM);
+                form.SBCID = (int)SaleBillCategory.SALE_TRADE_RETURN_FORM;
+                form.SBCName = EnumCollection.GetEnumDescription(SaleBillCategory.SALE_TRADE_RETURN_FORM);
                 form.OrganId = Utility.Ticket.OrganId;
                 form.TradeType = 1;
                 form.IOType = 1;
@@ -354,8 +354,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 // is kept.
                 form2.Code = "IU" + AppCache.SystemTime.ToString("yyyyMM");
                 form2.IOType = 2;
-                form2.SBCID = FormType.SALE_DEFECTIVE_ENTER_STOCK_FORM;
-                form2.SBCName = EnumCollection.GetEnumDescription(FormType.SALE_DEFECTIVE_ENTER_STOCK_FORM);
+                form2.SBCID = (int)SaleBillCategory.SALE_DEFECTIVE_ENTER_STOCK_FORM;
+                form2.SBCName = EnumCollection.GetEnumDescription(SaleBillCategory.SALE_DEFECTIVE_ENTER_STOCK_FORM);
                 form2.OrganId = Utility.Ticket.OrganId;
                 form2.TradeType = 1;
                 form2.IOType = 1;
@@ -396,8 +396,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 // IOType is set twice here as well. The later value of 2 stands.
                 form3.Code = "RE" + AppCache.SystemTime.ToString("yyyyMM");
                 form3.IOType = 2;
-                form3.SBCID = FormType.SALE_REPLACE_OUT_STOCK_FORM;
-                form3.SBCName = EnumCollection.GetEnumDescription(FormType.SALE_REPLACE_OUT_STOCK_FORM);
+                form3.SBCID = (int)SaleBillCategory.SALE_REPLACE_OUT_STOCK_FORM;
+                form3.SBCName = EnumCollection.GetEnumDescription(SaleBillCategory.SALE_REPLACE_OUT_STOCK_FORM);
                 form3.OrganId = Utility.Ticket.OrganId;
                 form3.TradeType = 1;
                 form3.IOType = 2;
@@ -679,7 +679,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         void requestAddWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             List<StockForm> list = (List<StockForm>)e.Argument;
-            string json = JavaScriptConvert.SerializeObject(list);
+            string json = JsonConvert.SerializeObject(list);
             string cipher = GZipWrapper.Compress(json);
 
             MyWebClient client = new MyWebClient();

@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using FastReport;
 
-using LORLARA.MMS.Components.Enumerations;
+using Evmenia.DranoNo.Components.Enumerations;
 using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows.Trans;
 using Evmenia.DranoNo.Windows.Entities;
@@ -454,10 +454,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
             // The code is the form type name followed by six year-month digits taken from
             // AppCache.SystemTime.
-            form.Code = FormType.XiaoShouChuKu.ToString() + AppCache.SystemTime.ToString("yyyyMM");
+            form.Code = SaleBillCategory.XiaoShouChuKu.ToString() + AppCache.SystemTime.ToString("yyyyMM");
 
-            form.SBCID = (int)FormType.XiaoShouChuKu;
-            form.SBCName = EnumCollection.GetEnumDescription(FormType.XiaoShouChuKu);
+            form.SBCID = (int)SaleBillCategory.XiaoShouChuKu;
+            form.SBCName = EnumCollection.GetEnumDescription(SaleBillCategory.XiaoShouChuKu);
             form.OrganId = Utility.Ticket.OrganId;
             form.TradeType = 1;
             form.IOType = 2;

@@ -586,7 +586,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 if (error == null)
                 {
                     //请求成功
-                    product.StockDetail = Newtonsoft.Json.JavaScriptConvert.DeserializeObject(result.Text, typeof(List<Stock>)) as List<Stock>;
+                    product.StockDetail = Newtonsoft.Json.JsonConvert.DeserializeObject(result.Text, typeof(List<Stock>)) as List<Stock>;
                     bindStocks();
                 }
                 else

@@ -530,7 +530,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 {
                     // The parsed list is kept on the product, so reopening the dialog for the same
                     // product binds from it without a new request.
-                    product.StockDetail = JavaScriptConvert.DeserializeObject(rr.Text, typeof(List<Stock>)) as List<Stock>;
+                    product.StockDetail = JsonConvert.DeserializeObject(rr.Text, typeof(List<Stock>)) as List<Stock>;
                     // 绑定库存
                     BindStocks();
                 }

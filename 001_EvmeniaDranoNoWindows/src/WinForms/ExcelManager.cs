@@ -17,50 +17,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
     {
         public static DataSet ImportExcelWithOleDb(string path)
         {
-            DataSet ds = new DataSet();
-            OleDbConnection conn = new OleDbConnection(GetConnectionString(path));
-            try
-            {
-                conn.Open();          
-                // The restriction array is catalog, schema, table name, table type; only entries
-                // of type "TABLE" are listed, one for each sheet or named range.
-                DataTable schemaTable = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables_Info, new object[] { null, null, null, "TABLE" });
-                string strExcelFileName;
-                for (int i = 0; i < schemaTable.Rows.Count; i++)
-                {
-                    strExcelFileName = path.Replace("\\","/");
-                    int iBegin = strExcelFileName.LastIndexOf("/");
-
-                    // The last 4 characters are dropped as the extension, so "C:/in/stock.xls"
-                    // gives "stock"; a five-character extension like ".xlsx" leaves a trailing
-                    // dot.
-                    string strTableName = strExcelFileName.Substring(iBegin + 1,strExcelFileName.Length - iBegin - 5);
-
-                    // A table named after the file itself plus "$" is skipped; quotes are stripped
-                    // because the provider quotes names holding spaces, e.g. 'my stock$'.
-                    if (schemaTable.Rows[i]["TABLE_NAME"].ToString().ToLower().Replace("'", "") == (strTableName.ToLower() + "$"))
-                    {
-                        continue;
-                    }
-                    string sql = "select * from [" + schemaTable.Rows[i]["TABLE_NAME"] + "]";
-                    OleDbDataAdapter command = new OleDbDataAdapter(sql, conn);
-                    // Tables are named "sheet" plus the schema row index, so skipped rows leave
-                    // gaps in the numbering.
-                    command.Fill(ds, "sheet" + i);
-                }
-            }
-            catch (Exception ex)
-            {
-                // Rethrowing this way resets the stack trace to this line.
-                throw ex;
-            }
-            finally
-            {
-                conn.Close();
-                conn.Dispose();
-                conn = null;
-            }
-            return ds;
+            // There is no OLE DB provider for Excel here: the sheets are read through MyXls (.xls) or
+            // EPPlus (.xlsx) instead.
+            return ImportExcel(path);
         }
 
         /// <summary>
@@ -99,10 +58,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         // A sheet whose header cannot be read is left out entirely.
                         continue;
                     }
-                    // Data starts at sheet row 2 (row + 1); the loop stops at Rows.Count - 1, so a
-                    // sheet with 10 rows yields rows 2 to 10 only if they are numbered
-                    // contiguously.
-                    for (ushort row = 1; row < ws.Rows.Count - 1; row++)
+                    // Data starts at sheet row 2 (row + 1) and runs to the last row, Rows.Count.
+                    for (ushort row = 1; row < ws.Rows.Count; row++)
                     {
                         DataRow dr = table.NewRow();
                         for (ushort i = 0; i < table.Columns.Count; i++)

@@ -81,7 +81,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 int index = 0;
                 Product cp;
                 SkuItem si;
-                foreach (Component comp in product.ComponentList)
+                foreach (Evmenia.DranoNo.DataProviders.Entities.Component comp in product.ComponentList)
                 {
                     cp = AppCache.GetProduct(comp.CompItemId);
                     // A part whose product is no longer in the cache still keeps its row, with

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Evmenia.DranoNo.Components.Enumerations;
 using Evmenia.DranoNo.DataProviders.Entities;
 
 namespace Evmenia.DranoNo.Windows.WinForms
@@ -49,7 +50,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             txtCost.BackColor = Color.Gainsboro;
             // When this check returns true, cost is shown as asterisks and cost reset is disabled.
             // Otherwise the real cost is shown.
-            if (Utility.CheckOperation((int)Operations.产品资料_查看成本价))
+            if (Utility.CheckOperation((int)OperationCode.产品资料_查看成本价))
             {
                 txtCost.Text = "*****";
                 this.btnResetCost.Enabled = false;

@@ -14,12 +14,10 @@ using Top.Api.Util;
 using Evmenia.DranoNo.DataProviders;
 using Evmenia.DranoNo.DataProviders.Entities;
 using Jayrock.Json;
-using Evmenia.DranoNo.Windows.Printing;
 using Top.Api.Response;
 using System.Data.SQLite;
 
 using Top.Api;
-using Evmenia.DranoNo.Windows.CollectionModels;
 
 namespace Evmenia.DranoNo.Windows.WinForms
 {

@@ -8,13 +8,10 @@ using System.Drawing;
 using System.Web;
 using Evmenia.DranoNo.Windows.Dbase;
 using Evmenia.DranoNo.Windows.Entities;
-using Evmenia.DranoNo.Windows.IO.Excel;
 using Evmenia.DranoNo.Windows.Trans;
 using Evmenia.DranoNo.DataProviders.Entities;
-using Evmenia.DranoNo.Windows.WinForms.DataProvider;
 
 using XPTable;
-using XPTable.EventArgs;
 using XPTable.Events;
 using XPTable.Models;
 using Top.Api.Domain;

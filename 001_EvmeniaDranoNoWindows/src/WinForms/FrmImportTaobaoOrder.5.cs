@@ -10,15 +10,11 @@ using System.Threading;
 using System.Web;
 using System.Windows.Forms;
 
-using GYIP.MMS.AsyncWork;
-using GYIP.MMS.Components.Enumerations;
+using Evmenia.DranoNo.Components.Enumerations;
 using Evmenia.DranoNo.DataProviders.Entities;
-using Evmenia.DranoNo.Windows.Controls;
 using Evmenia.DranoNo.Windows.Dbase;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.Enumerations;
-using Evmenia.DranoNo.Windows.Protocols;
-using Evmenia.DranoNo.Windows.Protocols.Entities;
 using Evmenia.DranoNo.Windows.Reports.WLB;
 using Evmenia.DranoNo.Windows.Trans;
 using Top.Api;
@@ -98,12 +94,12 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     {
                         // The code is the return-in type name followed by six yyyyMM digits. Month
                         // holds the same digits as an int, for example "201503" gives 201503.
-                        stockForm.Code = FormType.ecReturnIn.ToString() + AppCache.SystemTime.ToString("yyyyMM");
-                        stockForm.SBCID = (int)FormType.ecReturnIn;
-                        stockForm.SBCName = EnumCollection.GetEnumDescription(FormType.ecReturnIn);
+                        stockForm.Code = SaleBillCategory.ecReturnIn.ToString() + AppCache.SystemTime.ToString("yyyyMM");
+                        stockForm.SBCID = (int)SaleBillCategory.ecReturnIn;
+                        stockForm.SBCName = EnumCollection.GetEnumDescription(SaleBillCategory.ecReturnIn);
                         stockForm.OrganId = Utility.Ticket.OrganId;
                         stockForm.TradeType = (int)TradeType.trScheduled;
-                        stockForm.IOType = (int)IOType.ioIn;
+                        stockForm.IOType = (int)StorageIO.Input;
                         stockForm.Month = int.Parse(AppCache.SystemTime.ToString("yyyyMM"));
                         if (useRefundTime)
                             stockForm.CreateDate = DateTime.Parse(refund.Created);
@@ -186,7 +182,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 string sLog = (string)arg[2];
                 string strMessage = string.Empty;
                 if (importSuccess > 0)
-                    strMessage += "成功转化 " + importSuccess + " 个退货入库单" + (Utility.AutoAudit && Utility.CheckOperation((int)SystemOperation.SuplementReturnAudit) ? "(已审核生效)" : "(未审核)") + "\n";
+                    strMessage += "成功转化 " + importSuccess + " 个退货入库单" + (Utility.AutoAudit && Utility.CheckOperation((int)OperationCode.SuplementReturnAudit) ? "(已审核生效)" : "(未审核)") + "\n";
                 if (importSuccess < refundOrderCount)
                     strMessage += "失败 " + (refundOrderCount - importSuccess) + " 个，有以下原因：\n\n" + sLog;
                 // Rows are refreshed only when at least one receipt was created. Otherwise no

@@ -7,7 +7,6 @@ using System.Text;
 using System.Web.Services;
 using System.IO;
 using Evmenia.DranoNo.Windows;
-using BarCode;
 using EbillSdk;
 
 using Top.Api;
@@ -19,10 +18,8 @@ using Top.Api.Response;
 using Newtonsoft.Json;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.DataProviders.Entities;
-using EbillSdk.Entities;
 using FastReport;
 
-using JdSdk.Domains;
 using XPTable.Models;
 using XPTable.Editors;
 using XPTable.Events;

@@ -4,8 +4,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Text;
 using Evmenia.DranoNo.Windows.Dbase;
-using Evmenia.DranoNo.Windows.DataSource;
-using Evmenia.DranoNo.Windows.WinForms.Properties;
 using System.Collections.Generic;
 using ThoughtWorks.QRCode.Codec;
 using System.ComponentModel;
@@ -13,17 +11,8 @@ using Evmenia.DranoNo.Windows.Entities;
 using Top.Api.Request;
 using Top.Api.Response;
 using Top.Api;
-using Top.Api.Security;
 using Top.Api.Util;
 using Top.Api.Domain;
-using EbillSdk.Api;
-using EbillSdk.Api.Request;
-using EbillSdk.Api.Response;
-using EbillSdk.Api.Security;
-using JdSdk.Api;
-using JdSdk.Api.DataObject;
-using JdSdk.Api.Request;
-using JdSdk.Api.Response;
 
 namespace Evmenia.DranoNo.Windows.WinForms
 {

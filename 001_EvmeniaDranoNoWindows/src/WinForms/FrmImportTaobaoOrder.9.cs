@@ -12,7 +12,6 @@ using Evmenia.DranoNo.Windows;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.Dbase;
 using Evmenia.DranoNo.Windows.Trans;
-using Evmenia.DranoNo.Windows.Printer;
 using System.Collections.Specialized;
 using System.Net;
 using System.Xml.XPath;
@@ -21,9 +20,8 @@ using System.Runtime.InteropServices;
 using Evmenia.DranoNo.Windows.Properties;
 using System.Linq;
 using System.Web;
-using Evmenia.DranoNo.Windows.Components;
 using Evmenia.DranoNo.DataProviders.Entities;
-using LORLARA.MMS.Components.Enumerations;
+using Evmenia.DranoNo.Components.Enumerations;
 
 /// <summary>
 /// 导入淘宝订单窗口
@@ -81,7 +79,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 {
                     StockForm stockForm = StockForm.ParseJSON(result.Text);
                     //出库单
-                    if (stockForm.IOType == FormIOType.OutIO)
+                    if (stockForm.IOType == (int)StorageIO.Out)
                     {
                         // Outbound documents open in Edit mode; every other IOType opens read-only
                         // in View mode.

@@ -15,7 +15,7 @@ using System.Threading;
 using System.Windows.Forms;
 using FastReport;
 using FastReport.Data;
-using FastReport.Utils;
+using Evmenia.DranoNo.Components.Enumerations;
 using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.Properties;
@@ -1027,7 +1027,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     treeListView1.Items[i].SubItems[5].Text = Math.Round(sp.TotalCost, 2).ToString();
                     // Without the sales-amount permission, money, tax and profit show "*", while
                     // quantity and cost are still shown.
-                    if (Utility.CheckOperation(Operations.销售金额查看))
+                    if (Utility.CheckOperation((int)OperationCode.销售金额查看))
                     {
                         treeListView1.Items[i].SubItems[4].Text = Math.Round(sp.TotalMoney, 2).ToString();
                         treeListView1.Items[i].SubItems[6].Text = Math.Round(sp.Taxes, 2).ToString();
@@ -1090,7 +1090,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         if(sp == null) continue;
                         subItem.SubItems[3].Text = Math.Round(sp.TotalNum, 2).ToString();
                         subItem.SubItems[5].Text = Math.Round(sp.TotalCost, 2).ToString();
-                        if (Utility.CheckOperation(Operations.销售金额查看))
+                        if (Utility.CheckOperation((int)OperationCode.销售金额查看))
                         {
                             subItem.SubItems[4].Text = Math.Round(sp.TotalMoney, 2).ToString();
                             subItem.SubItems[6].Text = Math.Round(sp.Taxes, 2).ToString();
@@ -1145,7 +1145,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     
                     treeListView1.Items[i].SubItems[3].Text = totalSp.TotalNum.ToString();
                     treeListView1.Items[i].SubItems[5].Text = totalSp.TotalCost.ToString();
-                    if (Utility.CheckOperation(Operations.销售金额查看))
+                    if (Utility.CheckOperation((int)OperationCode.销售金额查看))
                     {
                         treeListView1.Items[i].SubItems[4].Text = totalSp.TotalMoney.ToString();
                         treeListView1.Items[i].SubItems[6].Text = totalSp.Taxes.ToString();

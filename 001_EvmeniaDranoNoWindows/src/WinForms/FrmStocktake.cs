@@ -14,9 +14,7 @@ using System.Text.RegularExpressions;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.Enumerations;
 using Newtonsoft.Json;
-using LORLARA.MMS.Components.Enumerations;
 using System.ComponentModel;
-using Evmenia.DranoNo.Windows.Components;
 
 namespace Evmenia.DranoNo.Windows.WinForms
 {
@@ -245,7 +243,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 error = Utility.ParseError(result.Text);
                 if (error == null)
                 {
-                    ProductListResult data = JavaScriptConvert.DeserializeObject(result.Text, typeof(ProductListResult)) as ProductListResult;
+                    ProductListResult data = JsonConvert.DeserializeObject(result.Text, typeof(ProductListResult)) as ProductListResult;
                     // This replaces the application-wide product cache, not just this form's view.
                     AppCache.ProductList = data.Data;
                     //初始化列表
@@ -1397,14 +1395,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
             if (!stockForms.ContainsKey(wareHouseId))
             {
                 StockForm stockForm = new StockForm();
-                stockForm.Code = FormType.StockItemSum.ToString() + AppCache.SystemTime.ToString("yyyyMM");
-                stockForm.SBCID = (int)FormType.StockItemSum;
-                stockForm.SBCName = EnumCollection.GetEnumDescription(FormType.StockItemSum);
+                stockForm.Code = SaleBillCategory.StockItemSum.ToString() + AppCache.SystemTime.ToString("yyyyMM");
+                stockForm.SBCID = (int)SaleBillCategory.StockItemSum;
+                stockForm.SBCName = EnumCollection.GetEnumDescription(SaleBillCategory.StockItemSum);
                 stockForm.OrganId = Utility.Ticket.OrganId;
                 //这里不能写成0，与盘减的属性要区分开 ，是库存调整的方向标记
                 stockForm.TradeType = 1;
                 // The form is recorded as inbound into the target warehouse.
-                stockForm.IOType = (int)StorageIO.In;
+                stockForm.IOType = (int)StorageIO.Input;
                 stockForm.TargetWAID = wareHouseId;
                 stockForm.OperatorId = Utility.Ticket.UserId;
                 stockForm.Items = new List<StockFormDetail>();
@@ -1982,7 +1980,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             param.Add("action", "ImportStocksGZip");
             // The list is sent as GZip-compressed JSON. param2 is "1" when the server should first
             // clear the warehouse's old stock.
-            param.Add("param1", GZipWrapper.Compress(JavaScriptConvert.SerializeObject(args[0] as List<Stock>)));
+            param.Add("param1", GZipWrapper.Compress(JsonConvert.SerializeObject(args[0] as List<Stock>)));
             param.Add("param2", (bool)args[1] ? "1" : "0");
             ResponseResult result = new ResponseResult();
             result.Text = wc.Post(Utility.GetHttpServerAddress(), param);

@@ -15,7 +15,7 @@ using Evmenia.DranoNo.Windows.Trans;
 using Evmenia.DranoNo.Windows.Properties;
 using Newtonsoft.Json;
 using System.Data;
-using LORLARA.MMS.Components.Enumerations;
+using Evmenia.DranoNo.Components.Enumerations;
 
 
 namespace Evmenia.DranoNo.Windows.WinForms
@@ -320,7 +320,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             // The parsed list is kept on stockForm, so opening the same document again skips the
             // server round trip.
-            stockForm.Items = JavaScriptConvert.DeserializeObject(result, typeof(System.Collections.Generic.List<StockFormDetail>)) as System.Collections.Generic.List<StockFormDetail>;
+            stockForm.Items = JsonConvert.DeserializeObject(result, typeof(System.Collections.Generic.List<StockFormDetail>)) as System.Collections.Generic.List<StockFormDetail>;
             BindGridViewItems(stockForm.Items);
         }
 

@@ -363,7 +363,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 new string[] { user.UserName,  
                 user.NickName, user.RegEmail, 
                 user.UserType.GetEnumDescription(),
-                user.Status.Equals(Components.Enumerations.UserStatus.ENABLE) ? "√正常" : "×停用",
+                user.Status.Equals(Components.Enumerations.UserStatus.Normal) ? "√正常" : "×停用",
                 user.RegDate.ToString("yyyy-MM-dd"),
                 user.Note }, 0);
             // The Users object kept in Tag is what edit, password and delete act on.

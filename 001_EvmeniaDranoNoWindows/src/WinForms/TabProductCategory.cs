@@ -251,7 +251,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     // always has a parent node.
                     c.ParentName = this.treeView1.SelectedNode.Parent.Text;
                     Utility.WriteLine("edit:" + c.CategoryName);
-                    FrmProductCategoryEdit f = new FrmProductCategoryEdit(this, CategoryType.Product, "产品类别 - 编辑", null, null, c);
+                    FrmProductCategoryEdit f = new FrmProductCategoryEdit(this, CategoryType.CATEGORY, "产品类别 - 编辑", null, null, c);
                     f.ShowDialog(this);
                 }
             }
@@ -360,7 +360,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 c.ParentName = "[顶层类别]";
             }
             Utility.WriteLine("Add child from " + c.ParentName);
-            FrmProductCategoryAdd f = new FrmProductCategoryAdd(this, CategoryType.Product, "产品类别 - 新增", null, null, c);
+            FrmProductCategoryAdd f = new FrmProductCategoryAdd(this, CategoryType.CATEGORY, "产品类别 - 新增", null, null, c);
             f.ShowDialog(this);
         }
 

@@ -219,7 +219,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             List<AreaLogistics> areaLogisticsList = e.Argument as List<AreaLogistics>;
             // Serialization runs on the worker thread. The list was built on the UI thread before
             // the worker started.
-            string text = JavaScriptConvert.SerializeObject(areaLogisticsList);
+            string text = JsonConvert.SerializeObject(areaLogisticsList);
 
             MyWebClient webClient = new MyWebClient();
             webClient.Encoding = Encoding.UTF8;

@@ -6,8 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using Evmenia.DranoNo.DataProviders;
 using Evmenia.DranoNo.DataProviders.Entities;
-using Evmenia.DranoNo.Windows.Common;
-using Evmenia.DranoNo.Windows.Controls;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.Trans;
 using Evmenia.DranoNo.Windows.Dbase;

@@ -5,11 +5,7 @@ using Evmenia.DranoNo.Windows.Entities;
 using Cobainsoft.Windows.Forms;
 using Jayrock.Json;
 using ThoughtWorks.QRCode.Codec;
-using Evmenia.DranoNo.Data.Provider.Base;
-using Evmenia.DranoNo.Data.Entities;
-using Evmenia.DranoNo.Data;
 using System.Drawing.Drawing2D;
-using SFSdk.Bean;
 
 namespace Evmenia.DranoNo.Windows.Reports.WLB
 {

@@ -1,7 +1,5 @@
-using Cobainsoft.Drawing;
 using Cobainsoft.Windows.Forms;
 using Evmenia.DranoNo.Windows.Entities;
-using Evmenia.DranoNo.Windows.Implement;
 using Evmenia.DranoNo.Windows.Reports.WLB;
 using Evmenia.DranoNo.Windows.WinForms;
 using System.Drawing;

@@ -2,8 +2,6 @@ using System.Text;
 using System.Drawing;
 using FastReport;
 using Evmenia.DranoNo.Windows.Dbase;
-using Evmenia.DranoNo.Common;
-using DB.Serialization;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.DataProviders.Entities;
 using System.Windows.Forms;

@@ -1,7 +1,5 @@
 using System;
-using Evmenia.DranoNo.Windows.BLL;
 using Evmenia.DranoNo.Windows.Entities;
-using Evmenia.DranoNo.Windows.DALFactory;
 using System.Text;
 namespace Evmenia.DranoNo.Windows.Reports.WLB
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows;
 using Evmenia.DranoNo.Windows.Dbase;
 using Evmenia.DranoNo.Windows.Entities;
@@ -11,13 +12,14 @@ namespace EnterpriseApps.Tests
     public class FoundationTests
     {
         [Fact]
-        public void DesCipherDecryptsToTheOriginalAndNonBase64IsAFormatError()
+        public void DesCipherDecryptsToTheOriginalAndAnythingElseIsAFormatError()
         {
             string plain = "张三|13800000000|浙江省 杭州市 西湖区";
             string cipher = Utility.DESEncrypt(plain);
             Assert.NotEqual(plain, cipher);
             Assert.Equal(plain, Utility.DESDecrypt(cipher));
             Assert.Throws<FormatException>(() => Utility.DESDecrypt("不是密文"));
+            Assert.Throws<FormatException>(() => Utility.DESDecrypt("QUJD"));
         }
 
         [Fact]
@@ -56,6 +58,29 @@ namespace EnterpriseApps.Tests
             Assert.Equal(1, local.IsExpress);
             Assert.Equal("YT1234567890", local.ExpressCode);
             Assert.Contains(TradeStatusManager.GetChangedList(), s => s.TradeId == tid && s.ExpressCompany == "YTO");
+        }
+
+        [Fact]
+        public void ServerTradeStatusIsTakenUnlessTheLocalCopyIsNewer()
+        {
+            new SqliteHelper();
+            long fresh = NewTid();
+            long edited = fresh + 7;
+            TradeStatusManager.CreateTrade("店铺A", edited, "买家甲", null, null);
+            TradeStatusManager.SaveExpressInfo(edited, "YTO", "LOCAL1");
+            DateTime yesterday = DateTime.Now.AddDays(-1);
+            List<TopTradeStatus> server = new List<TopTradeStatus>
+            {
+                new TopTradeStatus { SellerNick = "店铺A", TradeId = fresh, IsExpress = 1, ExpressCompany = "STO", ExpressCode = "SERVER1", LastUpdate = yesterday },
+                new TopTradeStatus { SellerNick = "店铺A", TradeId = edited, IsExpress = 1, ExpressCompany = "STO", ExpressCode = "SERVER2", LastUpdate = yesterday }
+            };
+
+            Assert.Equal(2, TradeStatusManager.CreateOrUpdate(server));
+            Assert.Equal("SERVER1", TradeStatusManager.GetTrade(fresh).ExpressCode);
+            Assert.Equal("LOCAL1", TradeStatusManager.GetTrade(edited).ExpressCode);
+            List<TopTradeStatus> changed = TradeStatusManager.GetChangedList();
+            Assert.Contains(changed, s => s.TradeId == edited);
+            Assert.DoesNotContain(changed, s => s.TradeId == fresh);
         }
 
         [Fact]
@@ -105,6 +130,25 @@ namespace EnterpriseApps.Tests
             Assert.Equal("文三路 100 号", read.Address);
             Assert.Equal(1.25m, read.Weight);
             Assert.Equal(0, read.Status);
+        }
+
+        [Fact]
+        public void SaleSpecsTileIntoEveryCombinationOfTheSelectedOptions()
+        {
+            Product product = new Product
+            {
+                SpecProps = "<SaleProps><Prop Name=\"颜色\" InputMode=\"CHECKBOX_GROUP\">"
+                    + "<Option Value=\"1\" Text=\"红色\" Selected=\"true\" /><Option Value=\"2\" Text=\"白色\" />"
+                    + "<Option Value=\"3\" Text=\"黑色\" Selected=\"true\" /></Prop>"
+                    + "<Prop Name=\"尺码\" InputMode=\"CHECKBOX_GROUP\"><Option Value=\"S\" Text=\"S\" Selected=\"true\" />"
+                    + "<Option Value=\"M\" Text=\"M\" Selected=\"true\" /></Prop>"
+                    + "<Prop Name=\"备注\" InputMode=\"TEXT\" /></SaleProps>"
+            };
+
+            Assert.Equal(new[] { "红色 S", "红色 M", "黑色 S", "黑色 M" }, Utility.TileSaleProps(product, AppCache.Plat.V));
+            Assert.Equal("颜色:黑色 尺码:M", Utility.TileSaleProps(product, AppCache.Plat.N)[3]);
+            Assert.Equal("{\"颜色\":\"红色\",\"尺码\":\"M\"}", Utility.TileSaleProps(product.SalePropsValidOptions, 2)[1]);
+            Assert.Null(Utility.TileSaleProps(new Product(), AppCache.Plat.V));
         }
 
         private static long NewTid()

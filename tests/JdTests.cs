@@ -134,19 +134,27 @@ namespace EnterpriseApps.Tests
             Assert.Equal("19", response.SubErrCode);
         }
 
-        [Fact]
-        public void RemarkUpdateAsDlgMemoShowsInTheOrderReadByJdUtil()
+        /// <summary>DlgMemo's worker for a JD trade; returns the message the dialog would show, null on success.</summary>
+        private static string UpdateMemo(long tid, string memo)
         {
-            OrderVenderRemarkUpdateRequest req = new OrderVenderRemarkUpdateRequest();
-            req.orderId = "880002";
-            req.flag = "1";
-            req.remark = "送货前电话联系";
-            OrderVenderRemarkUpdateResponse rsp = new JdClient(Utility.GetSessionKey(Nick)).Request(req);
-            Assert.False(rsp.IsError);
+            using (DlgMemo dialog = new DlgMemo())
+            {
+                dialog.Nick = Nick;
+                DoWorkEventArgs e = new DoWorkEventArgs(new object[] { tid, 1, memo });
+                typeof(DlgMemo).GetMethod("requestMemoWorker_DoWork", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, e });
+                return e.Result as string;
+            }
+        }
 
+        [Fact]
+        public void DlgMemoUpdatesTheJdRemarkThatJdUtilReadsBack()
+        {
+            Assert.Null(UpdateMemo(880002, "送货前电话联系"));
             Trade trade = JdUtil.GetTrade(880002, Nick, OptionalFields);
             Assert.Equal("送货前电话联系", trade.SellerMemo);
             Assert.Equal("上海", trade.ReceiverState);
+
+            Assert.Equal("订单不存在", UpdateMemo(999999, "x"));
             Assert.Null(JdUtil.GetTrade(999999, Nick, OptionalFields));
         }
 
@@ -160,6 +168,17 @@ namespace EnterpriseApps.Tests
             Assert.Equal("TX-01", (string)ware["item_num"]);
             Assert.Equal("纯棉T恤", (string)ware["title"]);
             Assert.Null(JdUtil.GetWare(4040, Nick, "title"));
+        }
+
+        [Fact]
+        public void JdShopTitleComesFromVenderInfoAndVasAnswersNotSubscribed()
+        {
+            Assert.Equal("银狐京东测试店", FrmMultiShop.RequestJdShopInfo("jdshop01", Session).Title);
+            Assert.Null(FrmMultiShop.RequestJdShopInfo("jdshop01", "expired-token"));
+            Assert.Null(FrmMultiShop.RequestJdExpiryDate("jdshop01", Session));
+
+            Server.Store.Current.List("jdSubscriptions").Add(JObject.FromObject(new { user_name = "jdshop01", end_date = "2027-03-01 00:00:00" }));
+            Assert.Equal(new DateTime(2027, 3, 1), FrmMultiShop.RequestJdExpiryDate("jdshop01", Session));
         }
 
         [Fact]

@@ -1209,6 +1209,15 @@ namespace Evmenia.DranoNo.Windows
         }
 
         /// <summary>
+        /// Utility.TileSaleProps 的格式：V 为选项文字（以空格连接），N 为“属性名:选项文字”
+        /// </summary>
+        public static class Plat
+        {
+            public const int V = 1;
+            public const int N = 3;
+        }
+
+        /// <summary>
         /// 本地时间与服务器时间的差值（本地时间＝服务器时间＋TimeEquationMs）
         /// </summary>
         private static long timeEquationMs = 0;

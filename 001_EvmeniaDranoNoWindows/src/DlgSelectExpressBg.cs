@@ -6,8 +6,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Evmenia.DranoNo.DataProviders.Entities;
-using Evmenia.DranoNo.DataProviders.SQLServerDAL;
-using Evmenia.DranoNo.DataProviders.DALInterface;
 using Evmenia.DranoNo.Windows.WinForms;
 using System.Collections.Specialized;
 using Evmenia.DranoNo.Windows.Trans;
@@ -361,6 +359,7 @@ namespace Evmenia.DranoNo.Windows
         public void DownloadFile(String fileUrl)
         {
             String fileName = Utility.GetFileName(fileUrl);
+            Utility.CheckDataDir();
             // No separator is added between "/Data" and fileName, so the path depends on what
             // GetFileName returns.
             string localPath =Application.StartupPath + "/Data" + fileName;

@@ -4,12 +4,15 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Media;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Web;
 using System.Windows.Forms;
+using System.Xml;
+using Evmenia.DranoNo.Components.Enumerations;
 using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows.Entities;
 using Newtonsoft.Json;
@@ -26,7 +29,7 @@ namespace Evmenia.DranoNo.Windows
         private static readonly byte[] DesIV = Encoding.ASCII.GetBytes("q4Ev!m9x");
 
         private static readonly Dictionary<Control, Control> waits = new Dictionary<Control, Control>();
-        private static readonly Dictionary<Form, Panel> progressBars = new Dictionary<Form, Panel>();
+        private static readonly Dictionary<Control, Panel> progressBars = new Dictionary<Control, Panel>();
 
         /// <summary>
         /// 登录凭证，登录前为 null
@@ -299,6 +302,128 @@ namespace Evmenia.DranoNo.Windows
 
         #endregion
 
+        #region 销售属性
+
+        /// <summary>
+        /// 读模板内容或产品 SpecProps 中的销售属性：
+        /// &lt;SaleProps&gt;&lt;Prop Name="颜色" InputMode="CHECKBOX_GROUP" MustInput="true"&gt;&lt;Option Value="1" Text="红色" Selected="true" /&gt;…&lt;/Prop&gt;…&lt;/SaleProps&gt;，
+        /// Prop 另可有 Control、Match、ErrorMsg
+        /// </summary>
+        public static List<CustomProperty> ParseSalePropsXml(XmlDocument doc)
+        {
+            List<CustomProperty> props = new List<CustomProperty>();
+            foreach (XmlElement node in doc.SelectNodes("/SaleProps/Prop"))
+            {
+                InputMode mode;
+                CustomProperty prop = new CustomProperty
+                {
+                    Name = node.GetAttribute("Name"),
+                    Control = node.HasAttribute("Control") ? node.GetAttribute("Control") : null,
+                    InputMode = Enum.TryParse(node.GetAttribute("InputMode"), out mode) ? mode : InputMode.CHECKBOX_GROUP,
+                    MustInput = "true".Equals(node.GetAttribute("MustInput"), StringComparison.OrdinalIgnoreCase),
+                    Match = node.HasAttribute("Match") ? node.GetAttribute("Match") : null,
+                    ErrorMsg = node.HasAttribute("ErrorMsg") ? node.GetAttribute("ErrorMsg") : null,
+                    Options = new List<Option>()
+                };
+                foreach (XmlElement option in node.SelectNodes("Option"))
+                {
+                    prop.Options.Add(new Option(option.GetAttribute("Value"), option.GetAttribute("Text"))
+                    {
+                        Selected = "true".Equals(option.GetAttribute("Selected"), StringComparison.OrdinalIgnoreCase)
+                    });
+                }
+                props.Add(prop);
+            }
+            return props;
+        }
+
+        public static List<CustomProperty> ParseSalePropsXml(string xml)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(xml);
+            return ParseSalePropsXml(doc);
+        }
+
+        /// <summary>
+        /// 按产品 SpecProps 填 SalePropsValidOptions：每个属性选中的选项（没有选中项的属性不计）
+        /// </summary>
+        public static void ParseSaleProps(Product product)
+        {
+            Dictionary<string, List<Option>> validOptions = new Dictionary<string, List<Option>>();
+            if (!string.IsNullOrEmpty(product.SpecProps))
+            {
+                foreach (CustomProperty prop in ParseSalePropsXml(product.SpecProps))
+                {
+                    List<Option> selected = prop.Options.FindAll(o => o.Selected);
+                    if (selected.Count > 0)
+                    {
+                        validOptions[prop.Name] = selected;
+                    }
+                }
+            }
+            product.SalePropsValidOptions = validOptions;
+        }
+
+        public static List<string> TileSaleProps(Product product, int format)
+        {
+            if (product.SalePropsValidOptions == null)
+            {
+                ParseSaleProps(product);
+            }
+            return TileSaleProps(product.SalePropsValidOptions, format);
+        }
+
+        /// <summary>
+        /// 销售属性的全部组合（按属性顺序），没有属性时为 null。format：AppCache.Plat.V (1) 选项文字以空格连接，
+        /// 同 BuildSpecPropsText；2 为 JSON 对象 {"属性名":"选项文字",…}；AppCache.Plat.N (3) 为 "属性名:选项文字" 以空格连接
+        /// </summary>
+        public static List<string> TileSaleProps(Dictionary<string, List<Option>> validOptions, int format)
+        {
+            if (validOptions == null || validOptions.Count == 0)
+            {
+                return null;
+            }
+            List<JObject> combinations = new List<JObject> { new JObject() };
+            foreach (KeyValuePair<string, List<Option>> prop in validOptions)
+            {
+                List<JObject> next = new List<JObject>();
+                foreach (JObject combination in combinations)
+                {
+                    foreach (Option option in prop.Value)
+                    {
+                        JObject extended = new JObject(combination);
+                        extended[prop.Key] = option.Text;
+                        next.Add(extended);
+                    }
+                }
+                combinations = next;
+            }
+            return combinations.ConvertAll(c => format == 2 ? c.ToString(Newtonsoft.Json.Formatting.None)
+                : string.Join(" ", c.Properties().Select(p => format == AppCache.Plat.N ? p.Name + ":" + p.Value : (string)p.Value)));
+        }
+
+        /// <summary>
+        /// 在类别树中按类别编号（节点 Tag）查找节点
+        /// </summary>
+        public static TreeNode FindTreeNode(TreeNode root, int categoryId)
+        {
+            if (root.Tag is int && (int)root.Tag == categoryId)
+            {
+                return root;
+            }
+            foreach (TreeNode child in root.Nodes)
+            {
+                TreeNode found = FindTreeNode(child, categoryId);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        #endregion
+
         #region 加解密
 
         public static string DESEncrypt(string text)
@@ -312,7 +437,7 @@ namespace Evmenia.DranoNo.Windows
         }
 
         /// <summary>
-        /// 非 Base64 内容抛出 FormatException
+        /// 非 Base64 或不是本程序的密文时抛出 FormatException
         /// </summary>
         public static string DESDecrypt(string cipher)
         {
@@ -324,7 +449,14 @@ namespace Evmenia.DranoNo.Windows
             using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
             using (ICryptoTransform transform = des.CreateDecryptor(DesKey, DesIV))
             {
-                return Encoding.UTF8.GetString(transform.TransformFinalBlock(data, 0, data.Length));
+                try
+                {
+                    return Encoding.UTF8.GetString(transform.TransformFinalBlock(data, 0, data.Length));
+                }
+                catch (Exception ex) when (ex is CryptographicException || ex is ArgumentException)
+                {
+                    throw new FormatException("不是有效的密文", ex);
+                }
             }
         }
 
@@ -443,7 +575,7 @@ namespace Evmenia.DranoNo.Windows
             }
         }
 
-        public static void ShowProgressBar(Form owner, int max, string text)
+        public static void ShowProgressBar(Control owner, int max, string text)
         {
             CancelProgressBar(owner);
             Panel panel = new Panel { Size = new Size(320, 52), BorderStyle = BorderStyle.FixedSingle, BackColor = SystemColors.Info };
@@ -455,7 +587,7 @@ namespace Evmenia.DranoNo.Windows
             progressBars[owner] = panel;
         }
 
-        public static void SetProgressBar(Form owner, int value, string text)
+        public static void SetProgressBar(Control owner, int value, string text)
         {
             Panel panel;
             if (progressBars.TryGetValue(owner, out panel))
@@ -466,7 +598,7 @@ namespace Evmenia.DranoNo.Windows
             }
         }
 
-        public static void CancelProgressBar(Form owner)
+        public static void CancelProgressBar(Control owner)
         {
             Panel panel;
             if (progressBars.TryGetValue(owner, out panel))

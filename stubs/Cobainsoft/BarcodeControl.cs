@@ -124,7 +124,7 @@ namespace Cobainsoft.Windows.Forms
                     return;
                 }
                 string text = code39 && ShowCode39StartStop ? "*" + data + "*" : data;
-                float textHeight = font.GetHeight(g);
+                float textHeight = font.GetHeight(g.DpiY);
                 float barsTop = TextPosition == BarcodeTextPosition.Top ? rect.Top + textHeight : rect.Top;
                 float barsHeight = Math.Max(0, rect.Height - textHeight);
                 float module = Math.Max(1, (float)Math.Floor(rect.Width / modules.Length));
@@ -139,7 +139,14 @@ namespace Cobainsoft.Windows.Forms
                 }
                 StringFormat format = new StringFormat { Alignment = HorizontalAlignment == BarcodeHorizontalAlignment.Center ? StringAlignment.Center : StringAlignment.Near };
                 float textTop = TextPosition == BarcodeTextPosition.Top ? rect.Top : rect.Bottom - textHeight;
-                g.DrawString(text, font, Brushes.Black, new RectangleF(left, textTop, width, textHeight), format);
+                // Drawn as a path, so the text stands where the bars are on printers too (Mono places printed strings by
+                // points, but shapes by the page unit).
+                using (GraphicsPath path = new GraphicsPath())
+                {
+                    path.AddString(text, font.FontFamily, (int)font.Style, font.SizeInPoints * g.DpiY / 72,
+                        new PointF(format.Alignment == StringAlignment.Center ? left + width / 2 : left, textTop), format);
+                    g.FillPath(Brushes.Black, path);
+                }
             }
             finally
             {

@@ -26,7 +26,6 @@ namespace org.in2bits.MyXls
                 book = new HSSFWorkbook(stream);
             }
             Workbook = new Workbook(book);
-            FileName = Path.GetFileName(fileName);
         }
 
         public Workbook Workbook { get; private set; }

@@ -165,6 +165,13 @@ namespace Server
                 BackEnd.Param(r, 3), BackEnd.Param(r, 4), BackEnd.Param(r, 5), BackEnd.Param(r, 6)));
         }
 
+        /// <summary>Stock log of an item: param1/param2 = dates ("" = any), param3 = ItemId; newest form first.</summary>
+        [Action("StockService", "GetStockLog")]
+        public static string GetStockLog(Request r)
+        {
+            return BackEnd.Json(Select(r, Forms(r).Reverse(), BackEnd.Param(r, 3), "0", "", ""));
+        }
+
         private class Line
         {
             public JObject Form;
@@ -222,7 +229,7 @@ namespace Server
         }
 
         /// <summary>Sums per product and key: number, money (after discount), cost, taxes (money × TaxRate), freight
-        /// (the form's, shared by money), gross profit and its rate in percent, profit.</summary>
+        /// (the form's, shared by money), gross profit and its rate (a fraction, as FrmSaleProfit's total), profit.</summary>
         private static IEnumerable<JObject> Profits(Request r, IEnumerable<Line> lines, Func<Line, string> key)
         {
             foreach (var group in lines.GroupBy(l => new { ItemId = (int)l.Item["ItemId"], Key = key(l) }).OrderBy(g => g.Key.ItemId))
@@ -249,7 +256,7 @@ namespace Server
                     ["Taxes"] = taxes,
                     ["Freight"] = freight,
                     ["GrossProfit"] = money - cost,
-                    ["GrossProfitRate"] = money == 0 ? 0 : Math.Round((money - cost) * 100 / money, 2),
+                    ["GrossProfitRate"] = money == 0 ? 0 : Math.Round((money - cost) / money, 3),
                     ["Profit"] = money - cost - taxes - freight
                 };
             }
@@ -399,8 +406,8 @@ namespace Server
         }
 
         /// <summary>
-        /// Products (and, in SKU mode, SKUs) whose stock over all warehouses is below their MinStock or above a
-        /// MaxStock over 0.
+        /// Products (and, in SKU mode, SKUs, named in SpecProps as the list shows them) whose stock over all warehouses
+        /// is at or below their MinStock or at or above a MaxStock over 0, the bounds DlgStockNotifyForm uses.
         /// </summary>
         private static IEnumerable<JObject> Warnings(Request r, bool skuMode)
         {
@@ -415,8 +422,8 @@ namespace Server
                     string skuCode = limit == product ? null : (string)limit["SkuCode"];
                     double current = rows.Where(s => skuCode == null || (string)s["SkuCode"] == skuCode).Sum(s => (double)s["EndNum"]);
                     JToken min = limit["MinStock"], max = limit["MaxStock"];
-                    bool low = min != null && min.Type != JTokenType.Null && current < (double)min;
-                    bool high = max != null && max.Type != JTokenType.Null && (double)max > 0 && current > (double)max;
+                    bool low = min != null && min.Type != JTokenType.Null && current <= (double)min;
+                    bool high = max != null && max.Type != JTokenType.Null && (double)max > 0 && current >= (double)max;
                     if (low || high)
                     {
                         yield return new JObject
@@ -425,7 +432,7 @@ namespace Server
                             ["Code"] = product["Code"],
                             ["Name"] = product["Name"],
                             ["SkuCode"] = skuCode,
-                            ["SpecProps"] = null,
+                            ["SpecProps"] = skuCode == null ? null : limit["SkuName"],
                             ["CurrStock"] = current,
                             ["MinStock"] = min,
                             ["MaxStock"] = max

@@ -163,6 +163,8 @@ namespace Server
                     return Items(nick, "instock", p);
                 case "taobao.item.get":
                     return new JObject(new JProperty("item", Fields(Item(nick, Long(p, "num_iid")), p["fields"])));
+                case "taobao.item.quantity.update":
+                    return UpdateItemQuantity(nick, p);
                 case "taobao.item.skus.get":
                     return new JObject(new JProperty("skus", new JArray(Required(p, "num_iids").Split(',')
                         .SelectMany(id => (JArray)Item(nick, long.Parse(id.Trim()))["skus"]).Select(s => Fields((JObject)s, p["fields"])))));
@@ -261,6 +263,33 @@ namespace Server
                 throw Error("isv.item-not-exist", "商品" + numIid + "不存在");
             }
             return item;
+        }
+
+        /// <summary>Sets (type 1, the default) or adds to (type 2) the stock of the item or of its SKU named by outer_id;
+        /// an item with SKUs then holds their sum.</summary>
+        private static JObject UpdateItemQuantity(string nick, NameValueCollection p)
+        {
+            JObject item = Item(nick, Long(p, "num_iid"));
+            long quantity = Long(p, "quantity");
+            JObject target = item;
+            string field = "num";
+            if (!string.IsNullOrEmpty(p["outer_id"]))
+            {
+                target = item["skus"].OfType<JObject>().FirstOrDefault(s => (string)s["outer_id"] == p["outer_id"]);
+                if (target == null)
+                {
+                    throw Error("isv.sku-not-exist", "商品" + item["num_iid"] + "没有商家编码为" + p["outer_id"] + "的SKU");
+                }
+                field = "quantity";
+            }
+            target[field] = p["type"] == "2" ? (long)target[field] + quantity : quantity;
+            if (target != item)
+            {
+                item["num"] = item["skus"].Sum(s => (long)s["quantity"]);
+            }
+            item["modified"] = DateTime.Now.ToString(TimeFormat);
+            Store.Current.Save();
+            return new JObject(new JProperty("item", new JObject(new JProperty("num_iid", item["num_iid"]), new JProperty("num", item["num"]), new JProperty("modified", item["modified"]))));
         }
 
         /// <summary>Changes the trade, stamps it modified, saves, and answers {trade:{tid, modified}}.</summary>
@@ -424,7 +453,9 @@ namespace Server
                 return (JObject)row.DeepClone();
             }
             HashSet<string> names = new HashSet<string>(fields.Split(',').Select(f => f.Trim().Split('.')[0]));
-            return new JObject(row.Properties().Where(f => names.Contains(f.Name)).Select(f => new JProperty(f.Name, f.Value.DeepClone())));
+            // A list is asked for by its singular name as well, as Taobao's "sku" gives an item's "skus".
+            return new JObject(row.Properties().Where(f => names.Contains(f.Name) || (f.Value is JArray && names.Contains(f.Name.TrimEnd('s'))))
+                .Select(f => new JProperty(f.Name, f.Value.DeepClone())));
         }
 
         /// <summary>The answer as Taobao writes it: every list wrapped in an object ({"trades":{"trade":[...]}}), times as text.</summary>

@@ -44,7 +44,7 @@ namespace Top.Api
 
         public IDictionary<string, string> GetParameters()
         {
-            JsonSerializer serializer = new JsonSerializer { NullValueHandling = NullValueHandling.Ignore, DateFormatString = TopConstants.DATE_TIME_FORMAT };
+            JsonSerializer serializer = new JsonSerializer { NullValueHandling = NullValueHandling.Ignore };
             Dictionary<string, string> parameters = new Dictionary<string, string>();
             foreach (JProperty p in JObject.FromObject(this, serializer).Properties())
             {

@@ -88,11 +88,11 @@ namespace Evmenia.DranoNo.Windows.Entities
                     expresslabel.IsSingleLine = bool.Parse(labelNode.Attributes["IsSingleLine"].Value);
                 }
 
-                // The Font element must be the label's first child node. Its Size must be a whole
-                // number, such as "12".
+                // The Font element must be the label's first child node. Its Size is in points and
+                // may have a fraction, such as "10.5".
                 XmlNode fontNode = labelNode.FirstChild;
                 string fontName = fontNode.Attributes["FamilyName"].Value;
-                int fontSize = int.Parse(fontNode.Attributes["Size"].Value);
+                float fontSize = float.Parse(fontNode.Attributes["Size"].Value);
                 bool bold = bool.Parse(fontNode.Attributes["Bold"].Value);
                 bool italic = bool.Parse(fontNode.Attributes["Italic"].Value);
                 FontStyle fontstyle = FontStyle.Regular;

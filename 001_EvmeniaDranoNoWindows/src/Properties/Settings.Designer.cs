@@ -81,6 +81,42 @@ namespace Evmenia.DranoNo.Windows.Properties
             }
         }
 
+        /// <summary>
+        /// 淘宝授权（OAuth）服务的地址，其下有 /authorize 与 /token
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:18080/oauth/taobao")]
+        public string TaobaoOAuthServerAddress
+        {
+            get
+            {
+                return ((string)(this["TaobaoOAuthServerAddress"]));
+            }
+            set
+            {
+                this["TaobaoOAuthServerAddress"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 京东授权（OAuth）服务的地址，其下有 /authorize 与 /token
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:18080/oauth/jd")]
+        public string JdOAuthServerAddress
+        {
+            get
+            {
+                return ((string)(this["JdOAuthServerAddress"]));
+            }
+            set
+            {
+                this["JdOAuthServerAddress"] = value;
+            }
+        }
+
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("YOUR_TOP_APP_KEY")]

@@ -11,7 +11,6 @@ using System.ComponentModel;
 using Newtonsoft.Json;
 using Evmenia.DranoNo.Windows;
 using Evmenia.DranoNo.DataProviders.Entities;
-using Evmenia.DranoNo.DataProviders.Sqlite;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.DataProviders;
 using Evmenia.DranoNo.Windows.Trans;
@@ -33,8 +32,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
         /// The code is shown to the user to paste, not sent to a callback, because of the
         /// out-of-band redirect URI.
         /// </summary>
-        private string authUrl = "https://oauth.taobao.com/authorize?response_type=code&redirect_uri=urn:ietf:wg:oauth:2.0:oob&scope=item&client_id=" + Properties.Settings.Default.TopAppkey;
-        private string jdAuthUrl = string.Format("https://auth.360buy.com/oauth/authorize?response_type=code&client_id={0}&state=auth&redirect_uri={1}", "YOUR_JD_APP_KEY", "http://www.shop-auth.example/jd/");
+        private string authUrl = Properties.Settings.Default.TaobaoOAuthServerAddress + "/authorize?response_type=code&redirect_uri=urn:ietf:wg:oauth:2.0:oob&scope=item&client_id=" + Properties.Settings.Default.TopAppkey;
+        private string jdAuthUrl = string.Format(Properties.Settings.Default.JdOAuthServerAddress + "/authorize?response_type=code&client_id={0}&state=auth&redirect_uri={1}", "YOUR_JD_APP_KEY", "http://www.shop-auth.example/jd/");
 
         public DlgAddShop()
         {

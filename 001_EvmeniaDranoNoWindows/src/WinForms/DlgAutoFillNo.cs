@@ -314,7 +314,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     }
                 }
                 if ("EMS".Equals(Company.Code) || "EYB".Equals(Company.Code) || "GDEMS".Equals(Company.Code)
-                    || "SF".Equals(Company.Code) || "ZJS".Equals(Company.Name))
+                    || "SF".Equals(Company.Code) || "ZJS".Equals(Company.Code))
                 {
                     this.txtIncrement.Enabled = false;
                 }
@@ -360,10 +360,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
             {
                 return BuildNextNoForSF(beginNo);
             }
-            else if ("ZJS".Equals(companyName))
+            else if ("ZJS".Equals(companyCode))
             {
-                // ZJS is matched on the company name, not the code, here and in both increment
-                // checks.
                 return BuildNextNoForZJS(beginNo);
             }
             else
@@ -577,7 +575,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             // The pattern follows the newly selected company.
             txtCode.Match = Company.RegMailNo;
             if ("EMS".Equals(Company.Code) || "EYB".Equals(Company.Code) || "GDEMS".Equals(Company.Code)
-                || "SF".Equals(Company.Code) || "ZJS".Equals(Company.Name))
+                || "SF".Equals(Company.Code) || "ZJS".Equals(Company.Code))
             {
                 this.txtIncrement.Enabled = false;
             }

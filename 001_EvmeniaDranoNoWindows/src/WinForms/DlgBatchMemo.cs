@@ -409,6 +409,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             // Each trade gets one request; a failure is recorded and the loop moves on, so one bad
             // trade never stops the batch.
+            BackgroundWorker worker = sender as BackgroundWorker;
             object[] o = e.Argument as object[];
             int flag = (int)o[0];
             string memo = (string)o[1];
@@ -432,7 +433,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         success++;
                         TradeIds[i].Success = true;
                         TBTradeManager.SaveMemo(TradeIds[i].Tid, flag <= 0 ? 1 : flag, memo);
-                        requestMemoWorker.ReportProgress(i + 1, true);
+                        worker.ReportProgress(i + 1, true);
                     }
                     else
                     {
@@ -440,7 +441,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         // reason show a single line.
                         if (!errors.Contains(err))
                             errors.Add(err);
-                        requestMemoWorker.ReportProgress(i + 1, false);
+                        worker.ReportProgress(i + 1, false);
                     }
                 }
                 else if (TradeIds[i].Nick.StartsWith("JD:"))
@@ -471,13 +472,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         success++;
                         TradeIds[i].Success = true;
                         TBTradeManager.SaveMemo(TradeIds[i].Tid, flag, memo);
-                        requestMemoWorker.ReportProgress(i + 1, true);
+                        worker.ReportProgress(i + 1, true);
                     }
                     else
                     {
                         if (!errors.Contains(err))
                             errors.Add(err);
-                        requestMemoWorker.ReportProgress(i + 1, false);
+                        worker.ReportProgress(i + 1, false);
                     }
                 }
                 else
@@ -501,13 +502,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         success++;
                         TradeIds[i].Success = true;
                         TBTradeManager.SaveMemo(TradeIds[i].Tid, flag, memo);
-                        requestMemoWorker.ReportProgress(i + 1, true);
+                        worker.ReportProgress(i + 1, true);
                     }
                     else
                     {
                         if(!errors.Contains(err))
                         errors.Add(err);
-                        requestMemoWorker.ReportProgress(i + 1, false);
+                        worker.ReportProgress(i + 1, false);
                     }
                 }
             } 
@@ -520,7 +521,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             // Progress can arrive after the dialog closes, so the handler returns rather than
             // touch disposed controls.
             if(this.IsDisposed)return;
-            if (e.ProgressPercentage < 0 && e.ProgressPercentage > TradeIds.Count)return;
+            if (e.ProgressPercentage < 0 || e.ProgressPercentage > TradeIds.Count)return;
             // The reported percentage is the count of processed trades, not a percentage, matching
             // the maximum set by ShowProgressBar.
             Utility.SetProgressBar(this, e.ProgressPercentage, "正在批量备注，已成功 " + success + " 个...");

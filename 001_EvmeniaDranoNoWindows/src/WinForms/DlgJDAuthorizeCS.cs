@@ -19,7 +19,6 @@ using Top.Api.Domain;
 using Evmenia.DranoNo.Windows.Trans;
 using System.Collections.Specialized;
 using Jayrock.Json;
-using Evmenia.DranoNo.DataProviders.Entities.Request;
 using Evmenia.DranoNo.Windows.Entities;
 
 namespace Evmenia.DranoNo.Windows.WinForms
@@ -103,7 +102,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             // The redirect_uri must be identical to the one posted in CheckAuthCode, or OAuth 2.0
             // rejects the code exchange.
-            string urlStr = string.Format("https://auth.360buy.com/oauth/authorize?response_type=code&client_id={0}&state=auth&redirect_uri={1}", "YOUR_JD_APP_KEY", "http://www.shop-app.example/jd/");
+            string urlStr = string.Format(Properties.Settings.Default.JdOAuthServerAddress + "/authorize?response_type=code&client_id={0}&state=auth&redirect_uri={1}", "YOUR_JD_APP_KEY", "http://www.shop-app.example/jd/");
             Utility.ProcessStart(urlStr);
 
             txtAuthCode.Enabled = true;
@@ -144,7 +143,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
             MyWebClient client = new MyWebClient();
             Evmenia.DranoNo.Windows.Entities.ResponseResult result = new Evmenia.DranoNo.Windows.Entities.ResponseResult();
-            result.Text = client.Post("https://auth.360buy.com/oauth/token", postData);
+            result.Text = client.Post(Properties.Settings.Default.JdOAuthServerAddress + "/token", postData);
             result.Status = client.StatusCode;
             client = null;
             Utility.WriteLine(result.Status);

@@ -363,10 +363,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
                             using (StreamReader sw = new StreamReader(fileOrin, Encoding.UTF8))
                             {
                                 // A null worker turns off the per-line progress inside the import,
-                                // so the bar jumps straight to 100 afterwards. The import's
-                                // returned error is discarded, and error is reset to null.
-                                ImportTradeFromFile(sw, null);
-                                error = null;
+                                // so the bar jumps straight to 100 afterwards. The import's error,
+                                // if any, becomes the result.
+                                error = ImportTradeFromFile(sw, null);
                                 worker.ReportProgress(100);
                             }
                             try
@@ -593,7 +592,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     WebResponse webResponse = webRequest.GetResponse();
                     long totalSize = webResponse.ContentLength;
 
-                    Stream netStream = webRequest.GetResponse().GetResponseStream();
+                    Stream netStream = webResponse.GetResponseStream();
 
                     byte[] buffer = new byte[10240];
                     while (true)

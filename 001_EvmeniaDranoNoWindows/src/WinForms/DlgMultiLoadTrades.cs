@@ -535,6 +535,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
                             worker.ReportProgress(-1, new string[] { sellerNick, errorMsg, "1" });
                         }
                     }
+                    else
+                    {
+                        worker.ReportProgress(-1, new string[] { sellerNick, errorMsg, "1" });
+                    }
                 }
                 else
                 {
@@ -643,7 +647,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
                     WebResponse wResp = request.GetResponse();
                     long contentLength = wResp.ContentLength;
-                    Stream stream = request.GetResponse().GetResponseStream();
+                    Stream stream = wResp.GetResponseStream();
 
                     byte[] buffer = new byte[10 * 1024]; // 缓冲区
 

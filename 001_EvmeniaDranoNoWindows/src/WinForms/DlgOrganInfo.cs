@@ -12,7 +12,6 @@ using Top.Api.Response;
 
 using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows.Entities;
-using Evmenia.DranoNo.Windows.Mappers;
 using Evmenia.DranoNo.Windows.Trans;
 
 using ThoughtWorks.QRCode.Codec;

@@ -11,7 +11,7 @@ using Top.Api.Response;
 using System.IO;
 using Evmenia.DranoNo.Windows.Trans;
 using Evmenia.DranoNo.Windows.Entities;
-using Newtonsoft.Json;
+using System.Runtime.Serialization.Formatters.Binary;
 using Area = Top.Api.Domain.Area;
 
 namespace Evmenia.DranoNo.Windows.WinForms
@@ -106,9 +106,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 {
                     try
                     {
-                        using (StreamReader r = new StreamReader(new FileStream(FrmImportTaobaoOrder.AreaMapDatPath, FileMode.Open, FileAccess.Read, FileShare.Read)))
+                        using (FileStream fs = new FileStream(FrmImportTaobaoOrder.AreaMapDatPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                         {
-                            AppCache.AreaMap = JsonConvert.DeserializeObject<List<Area>>(r.ReadToEnd());
+                            AppCache.AreaMap = new BinaryFormatter().Deserialize(fs) as List<Area>;
                         }
                         Utility.WriteLine("loaded AreaMap from File.");
                     }
@@ -495,9 +495,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     AppCache.AreaMap = response.Areas;
 
                     // FileMode.Create overwrites any earlier copy of the saved list.
-                    StreamWriter ws = new StreamWriter(new FileStream(Application.StartupPath + "/Data/AreaMap.dat", FileMode.Create, FileAccess.Write));
-                    ws.Write(JsonConvert.SerializeObject(AppCache.AreaMap));
-                    ws.Close();
+                    Utility.CheckDataDir();
+                    using (FileStream fs = new FileStream(FrmImportTaobaoOrder.AreaMapDatPath, FileMode.Create, FileAccess.Write))
+                    {
+                        new BinaryFormatter().Serialize(fs, AppCache.AreaMap);
+                    }
 
                     Utility.WriteLine("AreaMap request success:" + response.Areas);
                     BindAreas();

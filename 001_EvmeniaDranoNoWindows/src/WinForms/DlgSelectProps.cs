@@ -228,7 +228,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 // On OK the table is rebuilt recursively, and the dialog asks again if the options
                 // are still missing. Cancelling sets DialogResult.Cancel while Load is still
                 // running.
-                if (f.ShowDialog(this).Equals(DialogResult.OK) && product.SpecProps != null)
+                DialogResult edited = f.ShowDialog(this);
+                // The edit puts the product into the cache as a new object.
+                product = AppCache.GetProduct(product.ItemId) ?? product;
+                if (edited.Equals(DialogResult.OK) && product.SpecProps != null)
                 {
                     buildTable();
                 }

@@ -216,11 +216,12 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 MessageBox.Show("该产品SKU属性缺失，请先增加SKU属性");
                 // 打开编辑产品界面
                 var frmProductEdit = new FrmProductEdit((TabProductList)null, product);
-                // The grid is rebuilt only if the edit was confirmed and SpecProps is set
-                // afterwards. If SkuItems is still empty, the recursion shows the prompt again.
-                // Otherwise the dialog closes as cancelled.
-                if (frmProductEdit.ShowDialog(this).Equals(DialogResult.OK) && product.SpecProps != null)
+                // The grid is rebuilt from the edited product, which the edit puts into the cache
+                // as a new object. If SkuItems is still empty, the recursion shows the prompt
+                // again. A cancelled edit closes the dialog as cancelled.
+                if (frmProductEdit.ShowDialog(this).Equals(DialogResult.OK))
                 {
+                    product = AppCache.GetProduct(product.ItemId) ?? product;
                     // 重新加载相关SKU
                     BuildTable();
                 }

@@ -12,7 +12,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 
 using Evmenia.DranoNo.DataProviders.Entities;
-using Evmenia.DranoNo.Utilities;
 using Evmenia.DranoNo.Windows.Trans;
 
 using Top.Api;

@@ -121,7 +121,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     // SkuCode. Otherwise spec props, if present, are shown instead.
                     if (product.SkuMode == (int)SkuMode.有Sku && !string.IsNullOrEmpty(com.SkuCode))
                     {
-                        skuObj = AppCache.FindSkuItem(product.SkuItems, com.SkuCode);
+                        skuObj = AppCache.FindSkuItem(productObj == null ? null : productObj.SkuItems, com.SkuCode);
                         if (skuObj != null)
                         {
                             grdProducts.Rows[index].Cells[1].Value = skuObj.SkuName;

@@ -58,12 +58,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private ExpressTemplateContent content = null;
 
         /// <summary>
-        /// init reads template.Name, so this constructor needs template to be set before init runs.
+        /// Designs a new, empty template of the default size.
         /// </summary>
         public FrmExpressDesign()
+            : this(new ExpressTemplate { Content = new ExpressTemplateContent().ToXmlString() })
         {
-            InitializeComponent();
-            init();
         }
 
         /// <summary>

@@ -1203,7 +1203,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             }
         }
 
-        private void SaveSendWareInfo(ExpressMessage em)
+        internal static void SaveSendWareInfo(ExpressMessage em)
         {
             // Only trades that are waiting to ship or partly shipped are saved.
             if ((em.Trade != null)
@@ -1689,7 +1689,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     {
                         string nick = checkWangWangStatusQueue.Dequeue();
                         MyWebClient client = new MyWebClient();
-                        long len = client.RequestContentLength("http://amos.alicdn.com/online.aw?v=2&uid=" + Utility.UrlEncode(nick) + "&site=cntaobao&s=2&charset=utf-8");
+                        long len = client.RequestContentLength(new Uri(new Uri(Utility.ApiServerAddress), "/online.aw?v=2&uid=" + Utility.UrlEncode(nick) + "&site=cntaobao&s=2&charset=utf-8").ToString());
                         // ReportProgress delivers the result to the UI thread, where the tabs are
                         // updated.
                         checkWangWangStatusWorker.ReportProgress(0, new object[] { nick, len });

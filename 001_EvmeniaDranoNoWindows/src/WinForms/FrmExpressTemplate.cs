@@ -50,8 +50,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private BackgroundWorker requestApplyToWorker = null;
 
         public FrmExpressTemplate()
+            : this(Utility.MainWindow as Main)
         {
-            InitializeComponent();
         }
 
         public FrmExpressTemplate(Main parent)

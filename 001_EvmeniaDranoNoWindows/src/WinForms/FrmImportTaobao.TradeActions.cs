@@ -147,7 +147,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 if (TradeStatusManager.FindTrade(refund.RefundId) <= 0)
                 {
                     String sellerNick = refund.SellerNick;
-                    String tid = refund.RefundId;
+                    long tid = refund.RefundId;
                     String buyerNick = refund.BuyerNick;
                     String created = refund.Created;
                     String modified = refund.Modified;
@@ -182,7 +182,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 if (TradeStatusManager.FindTrade(refund.RefundId) <= 0)
                 {
                     String sellerNick = refund.SellerNick;
-                    String tid = refund.RefundId;
+                    long tid = refund.RefundId;
                     String buyerNick = refund.BuyerNick;
                     String created = refund.Created;
                     String modified = refund.Modified;

@@ -1,6 +1,5 @@
 using Evmenia.DranoNo.Components.Enumerations;
 using Evmenia.DranoNo.Windows.Entities;
-using Evmenia.DranoNo.Windows.Implement;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

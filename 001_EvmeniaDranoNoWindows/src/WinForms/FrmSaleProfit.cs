@@ -384,7 +384,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
             // Default range is the previous whole month: the first day of last month through the
             // day before the first of this month, both taken from AppCache.SystemTime.
-            txtDateBeign.Text = AppCache.SystemTime.AddMonths(-1).ToString("yyyy-MM-01");
+            txtDateBeign.Value = DateTime.Parse(AppCache.SystemTime.AddMonths(-1).ToString("yyyy-MM-01"));
             // Going back one day from the first of the current month lands on the last day of the
             // previous month, whatever its length.
             txtDateEnd.Value = DateTime.Parse(AppCache.SystemTime.ToString("yyyy-MM-01")).AddDays(-1);

@@ -79,6 +79,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private ToolStripDropDownButton ddlExport;
         private ToolStripMenuItem btnExportToExcel;
         private ToolStripButton toolStripButton1;
+        private ToolStripButton btnPurchaseDetail;
         private ToolStripSeparator toolStripSeparator1;
         private ToolStripButton btnBack;
         private ToolStripButton btnRefresh;
@@ -118,6 +119,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             this.ddlExport = new System.Windows.Forms.ToolStripDropDownButton();
             this.btnExportToExcel = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+            this.btnPurchaseDetail = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.btnBack = new System.Windows.Forms.ToolStripButton();
             this.btnRefresh = new System.Windows.Forms.ToolStripButton();
@@ -404,6 +406,18 @@ namespace Evmenia.DranoNo.Windows.WinForms
             this.toolStripButton1.ToolTipText = "查看明细表";
             this.toolStripButton1.Click += new System.EventHandler(this.toolStripButton1_Click);
             // 
+            // btnPurchaseDetail
+            // 
+            this.btnPurchaseDetail.Image = global::Evmenia.DranoNo.Windows.Properties.Resources.icon_form;
+            this.btnPurchaseDetail.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.btnPurchaseDetail.Margin = new System.Windows.Forms.Padding(5, 1, 5, 2);
+            this.btnPurchaseDetail.Name = "btnPurchaseDetail";
+            this.btnPurchaseDetail.Padding = new System.Windows.Forms.Padding(10, 0, 10, 0);
+            this.btnPurchaseDetail.Text = "进货明细(&P)";
+            this.btnPurchaseDetail.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.btnPurchaseDetail.ToolTipText = "查看所选产品在日期范围内的进货单据";
+            this.btnPurchaseDetail.Click += new System.EventHandler(this.btnPurchaseDetail_Click);
+            // 
             // toolStripSeparator1
             // 
             this.toolStripSeparator1.Name = "toolStripSeparator1";
@@ -458,6 +472,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             this.ddlWareHouse,
             this.ddlExport,
             this.toolStripButton1,
+            this.btnPurchaseDetail,
             this.toolStripSeparator1,
             this.btnBack,
             this.btnRefresh,
@@ -568,8 +583,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
             bool skuMode = Utility.EnableSkuMode;
             foreach (Product p in AppCache.ProductList)
             {
-                // 按分类过滤，如果categoryId = 1 或者 = 产品的类别ID
-                if (currentCategoryId != 1 && p.CategoryId != currentCategoryId) continue;
+                // 按分类过滤，如果categoryId = 1 或者 = 产品的类别ID（或其下级类别，与服务器统计的范围一致）
+                if (currentCategoryId != 1 && p.CategoryId != currentCategoryId && !AppCache.IsChildCategory(p.CategoryId, currentCategoryId)) continue;
 
                 //产品
                 if (p.Enable.Equals("1") && p.Code.Trim().Length > 0 && !p.Code.Equals("暂缺")) // 只取状态为1的
@@ -1436,6 +1451,26 @@ namespace Evmenia.DranoNo.Windows.WinForms
             dlg.DateBegin = txtDateBeign.Value;
             dlg.DateEnd = txtDateEnd.Value;
             dlg.FreightStats = false;
+            dlg.Title = "产品-" + product.Name;
+            dlg.ShowDialog(this);
+        }
+
+        /// <summary>
+        /// 查看所选产品（SKU 行取其产品）在日期范围内的进货明细
+        /// </summary>
+        private void btnPurchaseDetail_Click(object sender, EventArgs e)
+        {
+            if (treeListView1.SelectedItems.Count <= 0)
+            {
+                MessageBox.Show("请先选定一个产品");
+                return;
+            }
+            TreeListViewItem item = treeListView1.SelectedItems[0];
+            Product product = (item.Tag as Product) ?? (item.Parent.Tag as Product);
+            DlgPurchaseStatsDetail dlg = new DlgPurchaseStatsDetail();
+            dlg.ItemId = product.ItemId;
+            dlg.DateBegin = txtDateBeign.Value;
+            dlg.DateEnd = txtDateEnd.Value;
             dlg.Title = "产品-" + product.Name;
             dlg.ShowDialog(this);
         }

@@ -797,7 +797,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 // is drawn 20 pixels into the row header.
                 rowNumber = Convert.ToInt32(strRowNumber) + 1; // offset for header row
                 string drawstring = rowNumber.ToString();
-                e.Graphics.DrawString(drawstring, e.InheritedRowStyle.Font, SolidBrush, e.RowBounds.Location.X + 20, e.RowBounds.Location.Y + 5);
+                e.Graphics.DrawString(drawstring, (e.InheritedRowStyle.Font ?? ((Control)sender).Font), SolidBrush, e.RowBounds.Location.X + 20, e.RowBounds.Location.Y + 5);
                 SolidBrush RedBrush = new SolidBrush(Color.Red);
             }
         }
@@ -1302,14 +1302,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
                                     entry.ItemId = product.ItemId;
                                     entry.ItemName = product.Name;
                                     // The cost comes from the SKU in SKU mode and from the product
-                                    // otherwise. In SKU mode the code must still match one of the
-                                    // product's SKUs.
+                                    // otherwise. A SKU code the product no longer lists takes the
+                                    // product's cost.
                                     if (Utility.EnableSkuMode)
                                     {
                                         entry.SkuCode = code;
                                         SkuItem sku = AppCache.FindSkuItem(product.SkuItems, entry.SkuCode);
                                         //补充成本值，避免盘点后再查看成本错误
-                                        entry.Price = sku.Cost;
+                                        entry.Price = sku == null ? product.Cost : sku.Cost;
                                     }
                                     else
                                     {
@@ -1498,8 +1498,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
             Utility.WriteLine("dialog.SuccessRows:" + dialog.SuccessRows);
         }
         /// <summary>
-        /// Empty barcodes and barcodes that match no product mark the row as not importable. A
-        /// badly formed quantity also marks the row red, with a softer message.
+        /// Empty barcodes, barcodes that match no product and badly formed quantities mark the row
+        /// as not importable (a quantity that does not parse would otherwise be imported as 0).
         /// </summary>
         private void dialogPDJ_OnRowValidate(DataGridView sender, DataGridViewRowEventArgs e)
         {
@@ -1543,7 +1543,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                             if (!r.IsMatch(value))
                             {
                                 e.Row.Cells[i].ErrorText = "格式错误";
-                                e.Row.ErrorText = "本行数据有错误";
+                                e.Row.ErrorText = "本行数据有严重错误，将不会被导入";
                                 e.Row.DefaultCellStyle.BackColor = DlgImportExcel.ERROR_BGCOLOR;
                             }
                         }
@@ -1891,7 +1891,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                             if (!r.IsMatch(value))
                             {
                                 e.Row.Cells[i].ErrorText = "格式错误";
-                                e.Row.ErrorText = "本行数据有错误";
+                                e.Row.ErrorText = "本行数据有严重错误，将不会被导入";
                                 e.Row.DefaultCellStyle.BackColor = DlgImportExcel.ERROR_BGCOLOR;
                             }
                         }

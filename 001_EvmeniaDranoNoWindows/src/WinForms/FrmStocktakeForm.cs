@@ -194,18 +194,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     spec = FrmStockQuery.BuildSpecPropsSimplifyText(sfd.SpecProps);
                 }
             }
-            // When Note1 is empty, both the before-count and gain/loss cells keep the "未记录"
-            // marker. Only the after-count cell then shows a number.
-            string qthNum = "未记录";
-            string nowNum = "未记录";
-            if (!string.IsNullOrEmpty(sfd.Note1))
-            {
-                // The gain or loss is the after-count stock (Num) minus the before-count stock
-                // held as text in Note1. For example, Num 12 and Note1 "10" give 2, and Num 7 and
-                // Note1 "10" give -3.
-                nowNum = (sfd.Num - Utility.ParseDouble(sfd.Note1)).ToString();
-                qthNum = sfd.Note1;
-            }
+            // The gain or loss is the after-count stock (Num) minus the before-count stock that
+            // FrmStocktake saves in StockNum. For example, Num 12 and StockNum 10 give 2, and
+            // Num 7 and StockNum 10 give -3.
+            string qthNum = sfd.StockNum.ToString();
+            string nowNum = (sfd.Num - sfd.StockNum).ToString();
             // The order of values here must match the grid columns: code, name, spec, unit,
             // before-count, after-count, gain/loss. Export and print read the cells back by
             // position.
@@ -247,7 +240,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 				index = Convert.ToInt32(rowIndex) + 1;
 
 				string newRowIndex = index.ToString();
-				e.Graphics.DrawString(newRowIndex, e.InheritedRowStyle.Font, b, e.RowBounds.Location.X+20, e.RowBounds.Location.Y+5);
+				e.Graphics.DrawString(newRowIndex, (e.InheritedRowStyle.Font ?? ((Control)sender).Font), b, e.RowBounds.Location.X+20, e.RowBounds.Location.Y+5);
 				SolidBrush brush = new SolidBrush(Color.Red);
 			}
 		}

@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Evmenia.DranoNo.DataProviders;
 using Evmenia.DranoNo.DataProviders.Entities;
-using Evmenia.DranoNo.DataProviders.FilterEntities;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.Properties;
 using Evmenia.DranoNo.Windows.Trans;
@@ -20,40 +19,6 @@ using Top.Api.Response;
 
 namespace Evmenia.DranoNo.Windows.WinForms
 {
-    public class ItemAsyncImage
-    {
-        private string imgUrl = string.Empty;
-        private long index = 0;
-        private Image image = null;
-        private BackgroundWorker thread = null;
-
-        public string ImgUrl
-        {
-            get { return imgUrl; }
-            set { imgUrl = value; }
-        }
-
-
-        public long ItemId
-        {
-            get { return index; }
-            set { index = value; }
-        }
-
-
-        public Image Image
-        {
-            get { return image; }
-            set { image = value; }
-        }
-
-        public BackgroundWorker Thread
-        {
-            get { return thread; }
-            set { thread = value; }
-        }
-    }
-
     public class FrmTaobaoStockQuery : Form
     {
         private ImageList imgList = new ImageList();

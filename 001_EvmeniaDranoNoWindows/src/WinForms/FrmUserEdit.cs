@@ -55,7 +55,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 bw.RunWorkerAsync();
             }
         }
-        private List<int> GetOperationIds()
+        protected List<int> GetOperationIds()
         {
             List<int> m = new List<int>();
             foreach (Panel pnl in this.pnlProps.Controls)
@@ -82,7 +82,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             }
             return m;
         }
-        private bool CheckData()
+        protected bool CheckData()
         {
             // Validation stops at the first failing field and focuses it, so only one error is
             // shown at a time.

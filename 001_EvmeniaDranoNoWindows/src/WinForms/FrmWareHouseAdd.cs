@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows.Entities;
-using Evmenia.DranoNo.Windows.GridView;
 using Evmenia.DranoNo.Windows.Trans;
 
 namespace Evmenia.DranoNo.Windows.WinForms

@@ -42,7 +42,15 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
         private void Main_Load(object sender, EventArgs e)
         {
+            //没有窗口管理器时（如 Xvfb）最大化不起作用，故同时占满工作区
+            Bounds = Screen.PrimaryScreen.WorkingArea;
             labUser.Text = "当前用户：" + (string.IsNullOrEmpty(Utility.Ticket.NickName) ? Utility.Ticket.UserName : Utility.Ticket.NickName);
+        }
+
+        private void Main_Shown(object sender, EventArgs e)
+        {
+            //有库存警报时在右下角弹出，没有时自行关闭
+            new DlgStockNotifyForm(this).Show(this);
         }
 
         private void Main_FormClosing(object sender, FormClosingEventArgs e)
@@ -64,10 +72,71 @@ namespace Evmenia.DranoNo.Windows.WinForms
             Close();
         }
 
+        private void menuUsers_Click(object sender, EventArgs e)
+        {
+            ShowForm(() => new FrmUsers(this));
+        }
+
+        private void menuStockNotify_Click(object sender, EventArgs e)
+        {
+            new DlgStockNotifyForm().Show(this);
+        }
+
+        private void menuTaobaoStock_Click(object sender, EventArgs e)
+        {
+            if (Utility.CheckTopAppSessionKey(this))
+            {
+                using (FrmTaobaoStockQuery dlg = new FrmTaobaoStockQuery())
+                {
+                    dlg.ShowDialog(this);
+                }
+            }
+        }
+
+        private void menuStocktake_Click(object sender, EventArgs e)
+        {
+            ShowForm(() => new FrmStocktake(this));
+        }
+
+        private void menuStockAnalyse_Click(object sender, EventArgs e)
+        {
+            ShowForm(() => new FrmStockAnalyse(this));
+        }
+
+        private void menuSaleProfit_Click(object sender, EventArgs e)
+        {
+            ShowForm(() => new FrmSaleProfit(this));
+        }
+
+        private void menuProducts_Click(object sender, EventArgs e)
+        {
+            ShowForm(() =>
+            {
+                FrmBasicDataTabHolder form = new FrmBasicDataTabHolder(this);
+                form.BindData();
+                return form;
+            });
+        }
+
+        private void menuCompanies_Click(object sender, EventArgs e)
+        {
+            ShowForm(() => new FrmCompany(this));
+        }
+
+        private void menuWareHouses_Click(object sender, EventArgs e)
+        {
+            ShowForm(() => new FrmWareHouse(this));
+        }
+
+        private void menuExpressTemplate_Click(object sender, EventArgs e)
+        {
+            Welcome.ShowFrmExpressTemplate(this);
+        }
+
         /// <summary>
         /// 切换到已打开的同类窗口，没有时新建一个
         /// </summary>
-        private void ShowForm<T>(Func<T> create) where T : Form
+        internal void ShowForm<T>(Func<T> create) where T : Form
         {
             foreach (Form form in MdiChildren)
             {

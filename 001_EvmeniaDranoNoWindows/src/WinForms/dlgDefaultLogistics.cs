@@ -6,9 +6,7 @@ using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.Trans;
 using Evmenia.DranoNo.Windows.Dbase;
-using Evmenia.DranoNo.Windows.Print;
 using Evmenia.DranoNo.Windows.Properties;
-using Evmenia.DranoNo.Windows.UserControls;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Net;
@@ -216,7 +214,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             }
             if (this.rdoMap.Checked)
             {
-                if (AppCache.AreaLogisticsMap.Count <= 0)
+                if (AppCache.AreaLogisticsMap == null || AppCache.AreaLogisticsMap.Count <= 0)
                 {
                     if (Utility.ShowQuestionDialog("尚未设置地区物流关系，请前往设置？"))
                     {

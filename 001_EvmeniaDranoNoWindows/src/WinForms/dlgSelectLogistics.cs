@@ -460,7 +460,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 companyKeys.Add("SHQ", new string[] { "华强" });
                 companyKeys.Add("HTKY", new string[] { "汇通" });
                 companyKeys.Add("DBL", new string[] { "德邦" });
-                companyKeys.Add("HOAU", new string[] { "天地,华宇" });
+                companyKeys.Add("HOAU", new string[] { "天地", "华宇" });
                 companyKeys.Add("XB", new string[] { "新邦" });
                 companyKeys.Add("QRT", new string[] { "增益" });
                 companyKeys.Add("LTS", new string[] { "联昊" });
@@ -473,8 +473,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 companyKeys.Add("CRE", new string[] { "中铁" });
                 companyKeys.Add("ESB", new string[] { "E速宝" });
                 companyKeys.Add("JWY", new string[] { "居无忧" });
-                companyKeys.Add("YS", new string[] { "合众,阳晟" });
-                companyKeys.Add("BOYOL", new string[] { "贝业,新兄弟" });
+                companyKeys.Add("YS", new string[] { "合众", "阳晟" });
+                companyKeys.Add("BOYOL", new string[] { "贝业", "新兄弟" });
             }
 
             List<LogisticsCompany> list = AppCache.EnableLogisticsCompanyList;
@@ -512,7 +512,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
                 // A match in the buyer message is checked the same way as the seller memo: the
                 // full name first, then the aliases.
-                if (useBuyerMessage && !string.IsNullOrEmpty(trade.BuyerMessage) && useBuyerMessage)//买家留言
+                if (useBuyerMessage && !string.IsNullOrEmpty(trade.BuyerMessage))//买家留言
                 {
                     if (trade.BuyerMessage.ToUpper().IndexOf(company.Name.ToUpper()) >= 0)
                     {                        
@@ -657,7 +657,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     AppCache.AreaMap = areaResponse.Areas;
 
                     // FileMode.Create overwrites any earlier cache file.
-                    FileStream fs = new FileStream(Application.StartupPath + @"/Data/AreaMap.dat", FileMode.Create, FileAccess.Write);
+                    Utility.CheckDataDir();
+                    FileStream fs = new FileStream(FrmImportTaobaoOrder.AreaMapDatPath, FileMode.Create, FileAccess.Write);
 
                     //创建序列化类    
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter serializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();

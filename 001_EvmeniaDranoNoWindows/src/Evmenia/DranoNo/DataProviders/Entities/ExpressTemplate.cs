@@ -10,7 +10,7 @@ namespace Evmenia.DranoNo.DataProviders.Entities
     {
         public int TemplateId { get; set; }
         public string Name { get; set; }
-        public string Note { get; set; }
+        public string Note { get; set; } = string.Empty;
         /// <summary>
         /// 标签 XML，见 ExpressTemplateContent
         /// </summary>
@@ -18,7 +18,7 @@ namespace Evmenia.DranoNo.DataProviders.Entities
         /// <summary>
         /// 底图地址
         /// </summary>
-        public string Background { get; set; }
+        public string Background { get; set; } = string.Empty;
         /// <summary>
         /// 空为内置模板
         /// </summary>

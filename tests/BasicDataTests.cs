@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Evmenia.DranoNo.Components.Enumerations;
+using Evmenia.DranoNo.DataProviders.Entities;
+using Evmenia.DranoNo.Windows;
+using Evmenia.DranoNo.Windows.Properties;
+using Evmenia.DranoNo.Windows.WinForms;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace EnterpriseApps.Tests
+{
+    /// <summary>
+    /// Basic data through the screens' own code (FrmBasicDataTabHolder and its tabs, the product, category and
+    /// company forms) against the stand-in server started in-process and a login as admin.
+    /// </summary>
+    public class BasicDataTests : IDisposable
+    {
+        private readonly IDisposable server;
+        private readonly string address;
+        private readonly Main main;
+
+        public BasicDataTests()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = Server.Host.Start(port, null);
+            address = Settings.Default.HttpServerAddress;
+            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
+            using (FrmLogin login = new FrmLogin())
+            {
+                login.DefaultUserName = "admin";
+                login.DefaultPassword = "168";
+                Assert.Equal(DialogResult.OK, login.ShowDialog());
+            }
+            AppCache.CompanyList = null;
+            main = new Main();
+        }
+
+        public void Dispose()
+        {
+            main.Dispose();
+            Utility.Ticket = null;
+            Settings.Default.HttpServerAddress = address;
+            server.Dispose();
+        }
+
+        /// <summary>
+        /// Runs the message loop until the condition holds (the forms post to the back end on worker threads).
+        /// </summary>
+        private static void Until(Func<bool> condition)
+        {
+            for (int i = 0; i < 1000 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(condition());
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return (T)field.GetValue(owner);
+                }
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>
+        /// The holder as Main opens it, showing the named tab; its list control once loaded.
+        /// </summary>
+        private FrmBasicDataTabHolder OpenTab(string tabName)
+        {
+            FrmBasicDataTabHolder holder = new FrmBasicDataTabHolder(main, tabName);
+            holder.Show();
+            holder.BindData();
+            return holder;
+        }
+
+        private static Control TabControl(FrmBasicDataTabHolder holder, string tabName)
+        {
+            return ((TabControl)holder.Controls["tabHolder"]).TabPages[tabName].Controls[0];
+        }
+
+        [Fact]
+        public void ProductWithTwoSkusInANewCategoryIsCreatedAndListed()
+        {
+            using (FrmBasicDataTabHolder holder = OpenTab("tabCategory"))
+            {
+                TabProductCategory categories = (TabProductCategory)TabControl(holder, "tabCategory");
+                Until(() => Field<bool>(categories, "firstTime") == false);
+
+                ProductCategory parent = new ProductCategory { ParentId = 3, ParentName = "服装" };
+                FrmProductCategoryAdd addCategory = new FrmProductCategoryAdd(categories, CategoryType.CATEGORY, "产品类别 - 新增", null, null, parent);
+                addCategory.Show();
+                Field<TextBox>(addCategory, "txtName").Text = "卫衣";
+                Field<Button>(addCategory, "btnOK").PerformClick();
+                Until(() => addCategory.IsDisposed && AppCache.ProductCategoryList.Exists(c => c.CategoryName == "卫衣"));
+                ProductCategory category = AppCache.ProductCategoryList.Find(c => c.CategoryName == "卫衣");
+                Assert.Equal(3, category.ParentId);
+
+                ((TabControl)holder.Controls["tabHolder"]).SelectTab("tabProduct");
+                TabProductList products = (TabProductList)TabControl(holder, "tabProduct");
+                FrmProductAdd add = new FrmProductAdd(products, new Product { CategoryId = category.CategoryId });
+                add.Show();
+                Until(() => Field<Button>(add, "btnOK").Enabled);
+                Field<FormatTextBox>(add, "txtName").Text = "连帽卫衣";
+                Field<FormatTextBox>(add, "txtCode").Text = "WY001";
+                Field<ComboBox>(add, "cmbBrand").Text = "银狐";
+                Field<FormatTextBox>(add, "txtPrice1").Text = "129";
+                DataGridView skus = Field<DataGridView>(add, "grdSkus");
+                skus.Rows.Add("WY001-GY-M", "灰色 M", "", "60", "129", "99");
+                skus.Rows.Add("WY001-GY-L", "灰色 L", "", "62", "129", "99");
+                Field<Button>(add, "btnOK").PerformClick();
+                Until(() => add.IsDisposed);
+
+                JObject saved = Server.Store.Current.List("Product").Children<JObject>().Single(p => (string)p["Code"] == "WY001");
+                Assert.Equal(category.CategoryId, (int)saved["CategoryId"]);
+                Assert.Equal("连帽卫衣", (string)saved["Name"]);
+                Assert.Equal(1, (int)saved["SkuMode"]);
+                Assert.Equal(new[] { "WY001-GY-M", "WY001-GY-L" }, saved["SkuItems"].Select(s => (string)s["SkuCode"]));
+                Assert.Equal(62, (double)saved["SkuItems"][1]["Cost"]);
+                Product cached = AppCache.ProductList.Single(p => p.Code == "WY001");
+                Assert.Equal((int)saved["ItemId"], cached.ItemId);
+                DataGridView list = Field<DataGridView>(products, "grdProducts");
+                Assert.Same(cached, list.CurrentRow.Tag);
+            }
+        }
+
+        [Fact]
+        public void ProductWithoutNameIsRefusedAndNothingIsSent()
+        {
+            using (FrmBasicDataTabHolder holder = OpenTab("tabProduct"))
+            {
+                TabProductList products = (TabProductList)TabControl(holder, "tabProduct");
+                int count = Server.Store.Current.List("Product").Count;
+                FrmProductAdd add = new FrmProductAdd(products, new Product { CategoryId = 5 });
+                add.Show();
+                Until(() => Field<Button>(add, "btnOK").Enabled);
+                Field<FormatTextBox>(add, "txtCode").Text = "NN001";
+                Field<Button>(add, "btnOK").PerformClick();
+                for (int i = 0; i < 30; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                Assert.False(add.IsDisposed);
+                Assert.Same(Field<FormatTextBox>(add, "txtName"), add.ActiveControl);
+                Assert.Equal(count, Server.Store.Current.List("Product").Count);
+                add.Close();
+            }
+        }
+
+        [Fact]
+        public void SkuRowsWithTheSameCodeAreRefused()
+        {
+            using (FrmBasicDataTabHolder holder = OpenTab("tabProduct"))
+            {
+                TabProductList products = (TabProductList)TabControl(holder, "tabProduct");
+                FrmProductAdd add = new FrmProductAdd(products, new Product { CategoryId = 5 });
+                add.Show();
+                Until(() => Field<Button>(add, "btnOK").Enabled);
+                Field<FormatTextBox>(add, "txtName").Text = "重复SKU";
+                DataGridView skus = Field<DataGridView>(add, "grdSkus");
+                skus.Rows.Add("DUP-1", "红色", "", "1", "2", "2");
+                skus.Rows.Add("DUP-1", "蓝色", "", "1", "2", "2");
+
+                Assert.False(add.CheckSkuRows());
+                Assert.Equal(1, skus.CurrentCell.RowIndex);
+                add.Close();
+            }
+        }
+
+        [Fact]
+        public void SupplierIsCreatedAndListedOnTheSupplierTab()
+        {
+            using (FrmCompany companies = new FrmCompany(main))
+            {
+                companies.Show();
+                Until(() => AppCache.CompanyList != null);
+                Assert.Equal(1, Field<ListView>(companies, "lstSupplier").Items.Count);
+
+                FrmCompanyAdd add = new FrmCompanyAdd(companies);
+                add.Type = 2;
+                add.Title = "新增供应商";
+                add.Show();
+                Field<TextBox>(add, "txtFullName").Text = "杭州棉纺有限公司";
+                Field<TextBox>(add, "txtContact").Text = "李经理";
+                Field<ComboBox>(add, "cmbBank").Text = "招商银行";
+                Field<Button>(add, "btnOK").PerformClick();
+                Until(() => add.DialogResult == DialogResult.OK);
+
+                JObject saved = Server.Store.Current.List("Company").Children<JObject>().Single(c => (string)c["FullName"] == "杭州棉纺有限公司");
+                Assert.Equal(2, (int)saved["Type"]);
+                Assert.Equal("招商银行", (string)saved["Bank"]);
+                Assert.Equal((string)saved["CompanyId"], AppCache.CompanyList.Single(c => c.FullName == "杭州棉纺有限公司").CompanyId);
+                Assert.Contains("杭州棉纺有限公司", Field<ListView>(companies, "lstSupplier").Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.DoesNotContain("杭州棉纺有限公司", Field<ListView>(companies, "lstConsumer").Items.Cast<ListViewItem>().Select(i => i.Text));
+                add.Dispose();
+            }
+        }
+    }
+}

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using Evmenia.DranoNo.Windows;
+using Evmenia.DranoNo.Windows.Dbase;
+using Evmenia.DranoNo.Windows.Properties;
+using Evmenia.DranoNo.Windows.Trans;
+using Evmenia.DranoNo.Windows.WinForms;
+using Top.Api.Domain;
+using Top.Api.Request;
+using Top.Api.Response;
+using Xunit;
+
+namespace EnterpriseApps.Tests
+{
+    /// <summary>
+    /// The order screen's jobs through its own dialogs: downloading a shop's trades (DlgLoadTrades, RDS trade file)
+    /// into the local cache the lists are read from, and the memo and flag written back to the shop (DlgMemo,
+    /// DlgBatchMemo), against the stand-in server started in-process and a login as admin.
+    /// </summary>
+    public class OrderScreenTests : IDisposable
+    {
+        private const string Nick = "测试店铺";
+
+        private readonly IDisposable server;
+        private readonly string[] addresses;
+
+        public OrderScreenTests()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = Server.Host.Start(port, null);
+            addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress, Settings.Default.RdsServerAddress, Settings.Default.JdServerAddress };
+            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
+            Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
+            Settings.Default.RdsServerAddress = "http://127.0.0.1:" + port + "/rds";
+            Settings.Default.JdServerAddress = "http://127.0.0.1:" + port + "/routerjson";
+            using (FrmLogin login = new FrmLogin())
+            {
+                login.DefaultUserName = "admin";
+                login.DefaultPassword = "168";
+                Assert.Equal(DialogResult.OK, login.ShowDialog());
+            }
+            new SqliteHelper();
+            TBTradeManager.Clear(Nick);
+            // DlgLoadTrades keeps its download in Data beside the running program, as SqliteHelper makes it beside
+            // welnevia.exe; under the test runner that is the runner's folder.
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Data"));
+        }
+
+        public void Dispose()
+        {
+            Utility.Ticket = null;
+            Settings.Default.HttpServerAddress = addresses[0];
+            Settings.Default.ApiServerAddress = addresses[1];
+            Settings.Default.RdsServerAddress = addresses[2];
+            Settings.Default.JdServerAddress = addresses[3];
+            server.Dispose();
+        }
+
+        private static T Field<T>(Form form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        /// <summary>
+        /// Shows the dialog, runs the action once it is on screen, and gives up (Abort) after 20 s.
+        /// </summary>
+        private static DialogResult Run(Form dlg, Action<Form> whenShown)
+        {
+            Timer timeout = new Timer { Interval = 20000 };
+            timeout.Tick += delegate { timeout.Stop(); dlg.DialogResult = DialogResult.Abort; };
+            dlg.Shown += delegate { timeout.Start(); whenShown(dlg); };
+            DialogResult result = dlg.ShowDialog();
+            timeout.Dispose();
+            return result;
+        }
+
+        private static DialogResult Download(string nick = Nick)
+        {
+            using (DlgLoadTrades dlg = new DlgLoadTrades())
+            {
+                dlg.SellerNick = nick;
+                return Run(dlg, delegate { });
+            }
+        }
+
+        private static List<Trade> Listed(string status)
+        {
+            return TBTradeManager.GetTradeList(Nick, "2026-11-01 00:00:00", "2026-12-31 23:59:59", false, status);
+        }
+
+        private static Trade OnShop(long tid)
+        {
+            TradeFullinfoGetRequest get = new TradeFullinfoGetRequest();
+            get.Fields = "tid,seller_memo,seller_flag";
+            get.Tid = tid;
+            return Shop().Request<TradeFullinfoGetResponse>(get).Trade;
+        }
+
+        private static TopClient Shop()
+        {
+            return new TopClient(Utility.GetTaobaoAppKey(Nick), Utility.GetTaoBaoAppSecret(Nick), Utility.GetSessionKey(Nick));
+        }
+
+        [Fact]
+        public void DownloadSavesTheShopsTradesForTheListsWithReceiversDecrypted()
+        {
+            Assert.Equal(DialogResult.OK, Download());
+
+            List<Trade> waiting = Listed("WAIT_SELLER_SEND_GOODS");
+            Assert.Equal(new long[] { 2026120100002, 2026120100003, 2026120100009, 2026120100010 }, waiting.Where(t => t.Type != "fenxiao").Select(t => t.Tid).OrderBy(t => t));
+            Trade two = waiting.Single(t => t.Tid == 2026120100002);
+            Assert.Equal("tb_buyer02", two.BuyerNick);
+            Assert.Equal("李四", two.ReceiverName);
+            Assert.Equal(2, two.Orders.Count);
+            Assert.Contains(Listed(null), t => t.Tid == 2026120100004 && t.Status == "WAIT_BUYER_CONFIRM_GOODS");
+        }
+
+        [Fact]
+        public void SecondDownloadTakesOnlyChangesAndUpdatesTheSavedTrade()
+        {
+            Assert.Equal(DialogResult.OK, Download());
+            TradeMemoUpdateRequest request = new TradeMemoUpdateRequest { Tid = 2026120100003, Flag = 1L, Memo = "加急", Reset = false };
+            Assert.False(Shop().Request<TradeMemoUpdateResponse>(request).IsError);
+
+            Assert.Equal(DialogResult.OK, Download());
+            Trade three = Listed("WAIT_SELLER_SEND_GOODS").Single(t => t.Tid == 2026120100003);
+            Assert.Equal("加急", three.SellerMemo);
+            Assert.Equal(1, three.SellerFlag);
+        }
+
+        [Fact]
+        public void JdShopDownloadSavesWaitingAndLaterOrdersAsTrades()
+        {
+            const string jd = "JD:jdshop01";
+            TBTradeManager.Clear(jd);
+            Assert.Equal(DialogResult.OK, Download(jd));
+
+            List<Trade> saved = TBTradeManager.GetTradeList(jd, "2026-11-01 00:00:00", "2026-12-31 23:59:59", false, null);
+            // A locked JD order still waits to ship, its lines marked as waiting for a refund decision.
+            Assert.Equal(new long[] { 880001, 880002, 880006 }, saved.Where(t => t.Status == "WAIT_SELLER_SEND_GOODS").Select(t => t.Tid).OrderBy(t => t));
+            Assert.All(saved.Single(t => t.Tid == 880006).Orders, o => Assert.Equal("WAIT_SELLER_AGREE", o.RefundStatus));
+            Assert.Contains(saved, t => t.Tid == 880003 && t.Status == "WAIT_BUYER_CONFIRM_GOODS");
+            Assert.All(saved, t => Assert.Equal("JD", t.TradeFrom));
+        }
+
+        [Fact]
+        public void DlgMemoWritesMemoAndFlagBackToTheShop()
+        {
+            using (DlgMemo dlg = new DlgMemo())
+            {
+                dlg.Nick = Nick;
+                dlg.TradeId = 2026120100002;
+                dlg.Memo = string.Empty;
+                DialogResult result = Run(dlg, delegate
+                {
+                    Field<TextBox>(dlg, "txtMemo").Text = "改发顺丰";
+                    Field<RadioButton>(dlg, "rdoFlag4").Checked = true;
+                    Field<Button>(dlg, "btnOK").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal(4, dlg.Flag);
+            }
+            Trade trade = OnShop(2026120100002);
+            Assert.Equal("改发顺丰", trade.SellerMemo);
+            Assert.Equal(4, trade.SellerFlag);
+        }
+
+        [Fact]
+        public void DlgBatchMemoMarksBothTradesOnTheShopAndInTheLocalCache()
+        {
+            Assert.Equal(DialogResult.OK, Download());
+            List<BatchMemoTrade> trades = new[] { 2026120100009L, 2026120100010L }
+                .Select(tid => new BatchMemoTrade { Tid = tid, Nick = Nick }).ToList();
+            using (DlgBatchMemo dlg = new DlgBatchMemo())
+            {
+                dlg.TradeIds = trades;
+                DialogResult result = Run(dlg, delegate
+                {
+                    Field<TextBox>(dlg, "txtMemo").Text = "周一统一发货";
+                    Field<RadioButton>(dlg, "rdoFlag2").Checked = true;
+                    Field<Button>(dlg, "btnOK").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, result);
+            }
+            Assert.All(trades, t => Assert.True(t.Success));
+            foreach (Trade trade in new[] { OnShop(2026120100009), OnShop(2026120100010) })
+            {
+                Assert.Equal("周一统一发货", trade.SellerMemo);
+                Assert.Equal(2, trade.SellerFlag);
+            }
+            Assert.All(Listed("WAIT_SELLER_SEND_GOODS").Where(t => t.Tid == 2026120100009 || t.Tid == 2026120100010),
+                t => Assert.Equal("周一统一发货", t.SellerMemo));
+        }
+
+        [Fact]
+        public void DlgBatchMemoWithAnEmptyMemoChangesOnlyTheFlag()
+        {
+            Assert.False(Shop().Request<TradeMemoUpdateResponse>(new TradeMemoUpdateRequest { Tid = 2026120100002, Flag = 1L, Memo = "原备注" }).IsError);
+            using (DlgBatchMemo dlg = new DlgBatchMemo())
+            {
+                dlg.TradeIds = new List<BatchMemoTrade> { new BatchMemoTrade { Tid = 2026120100002, Nick = Nick } };
+                Assert.Equal(DialogResult.OK, Run(dlg, delegate
+                {
+                    Field<RadioButton>(dlg, "rdoFlag3").Checked = true;
+                    Field<Button>(dlg, "btnOK").PerformClick();
+                }));
+            }
+            Trade trade = OnShop(2026120100002);
+            Assert.Equal("原备注", trade.SellerMemo);
+            Assert.Equal(3, trade.SellerFlag);
+        }
+    }
+}

@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Evmenia.DranoNo.Components.Enumerations;
+using Evmenia.DranoNo.DataProviders.Entities;
+using Evmenia.DranoNo.Windows;
+using Evmenia.DranoNo.Windows.Properties;
+using Evmenia.DranoNo.Windows.WinForms;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace EnterpriseApps.Tests
+{
+    /// <summary>
+    /// Stocktake, stock forms, profit report and stock warnings through the screens' own code, against the stand-in
+    /// back end started in-process and logged in as the seed admin. Modal dialogs are answered from WinForms timers,
+    /// which keep running inside ShowDialog's message loop.
+    /// </summary>
+    public class StockTests : IDisposable
+    {
+        private readonly IDisposable server;
+        private readonly string address;
+        private readonly Main main;
+        private readonly List<string> messages = new List<string>();
+        private readonly System.Windows.Forms.Timer messageBoxes = new System.Windows.Forms.Timer { Interval = 50 };
+
+        public StockTests()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = Server.Host.Start(port, null);
+            address = Settings.Default.HttpServerAddress;
+            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
+            using (FrmLogin login = new FrmLogin { DefaultUserName = "admin", DefaultPassword = "168" })
+            {
+                Assert.Equal(DialogResult.OK, login.ShowDialog());
+            }
+            main = new Main();
+            Assert.NotEqual(IntPtr.Zero, main.Handle);
+            // Every message box is recorded and answered with OK / Yes.
+            messageBoxes.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                {
+                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    messages.Add(text == null ? box.Text : (string)text.GetValue(box));
+                    box.DialogResult = box.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK;
+                }
+            };
+            messageBoxes.Start();
+        }
+
+        public void Dispose()
+        {
+            messageBoxes.Dispose();
+            main.Dispose();
+            Utility.Ticket = null;
+            Settings.Default.HttpServerAddress = address;
+            server.Dispose();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        private static void Call(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+        }
+
+        /// <summary>Runs the message loop until the condition holds (10 s at most).</summary>
+        private static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 500 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>Once a visible form of type T is open (e.g. a modal dialog), runs act on it once.</summary>
+        private static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Dispose();
+                    act(form);
+                }
+            };
+            timer.Start();
+        }
+
+        private static JObject StockRow(int itemId, string skuCode, int wareHouseId)
+        {
+            return Server.Store.Current.List("Stock").Children<JObject>().Single(s => (int)s["ItemId"] == itemId
+                && (string)s["SkuCode"] == skuCode && (int)s["WareHouseId"] == wareHouseId);
+        }
+
+        /// <summary>Opens the stocktake screen and waits until the book stock is in the warehouse cells.</summary>
+        private FrmStocktake OpenStocktake(out DataGridView grid)
+        {
+            FrmStocktake form = new FrmStocktake(main);
+            form.Show();
+            DataGridView products = Field<DataGridView>(form, "grdProduct");
+            Pump(() => products.Rows.Count > 0 && Field<ToolStripButton>(form, "btnRefresh").Enabled
+                && products.Rows.Cast<DataGridViewRow>().Any(r => ((Product)r.Tag).Code == "FBD-01" && 8.0.Equals(r.Cells["colWH_1"].Value)));
+            grid = products;
+            return form;
+        }
+
+        private static DataGridViewRow Row(DataGridView grid, string code)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Single(r => ((Product)r.Tag).Code == code);
+        }
+
+        [Fact]
+        public void StocktakeSavesTheCountsAsAStockFormAndSetsTheStock()
+        {
+            DataGridView grid;
+            FrmStocktake form = OpenStocktake(out grid);
+            // A plain product is counted in its cell: 8 → 12.
+            Row(grid, "FBD-01").Cells["colWH_1"].Value = "12";
+            // A product with SKUs is counted in the SKU dialog: one up, one down, one unchanged.
+            WhenShown<DlgSelectSkus>(dlg =>
+            {
+                DataGridView skus = Field<DataGridView>(dlg, "dataGridView1");
+                skus.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "TX001-BK-S").Cells["colNum"].Value = 25.0;
+                skus.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "TX001-BK-M").Cells["colNum"].Value = 15.0;
+                Field<Button>(dlg, "btnOK").PerformClick();
+            });
+            DataGridViewCell shirt = Row(grid, "TX001").Cells["colWH_1"];
+            grid.CurrentCell = shirt;
+            Call(form, "grdProduct_CellClick", grid, new DataGridViewCellEventArgs(shirt.ColumnIndex, shirt.RowIndex));
+            Assert.Equal(80.0, Convert.ToDouble(shirt.Value));
+
+            WhenShown<FrmStockAdjust>(dlg => Field<Button>(dlg, "btnOK").PerformClick());
+            Field<ToolStripButton>(form, "btnSave").PerformClick();
+
+            Assert.Contains("盘点保存完毕", messages);
+            Assert.Equal(25.0, (double)StockRow(1, "TX001-BK-S", 1)["EndNum"]);
+            Assert.Equal(15.0, (double)StockRow(1, "TX001-BK-M", 1)["EndNum"]);
+            Assert.Equal(20.0, (double)StockRow(1, "TX001-WT-S", 1)["EndNum"]);
+            Assert.Equal(12.0, (double)StockRow(4, null, 1)["EndNum"]);
+            JObject saved = Server.Store.Current.List("StockForm").Children<JObject>().Last();
+            Assert.StartsWith("StockItemSum", (string)saved["Code"]);
+            Assert.Equal(1, (int)saved["TargetWAID"]);
+            Assert.Equal(new[] { "TX001-BK-S:25:20", "TX001-BK-M:15:18", ":12:8" },
+                saved["Items"].Select(i => (string)i["SkuCode"] + ":" + (double)i["Num"] + ":" + (double)i["StockNum"]).OrderByDescending(x => x));
+            form.Close();
+        }
+
+        [Fact]
+        public void SavedStocktakeFormShowsTheCountBeforeAndTheGainOrLoss()
+        {
+            StockForm saved = StockForm.ParseJSON(Server.Store.Current.List("StockForm").Children<JObject>().Single(f => (int)f["SBID"] == 3).ToString());
+            saved.Items = null;
+            using (FrmStocktakeForm form = new FrmStocktakeForm(FormType.View, saved))
+            {
+                form.Show();
+                DataGridView grid = Field<DataGridView>(form, "grdProducts");
+                Pump(() => grid.Rows.Count == 1);
+                Assert.Equal(new object[] { "FBD-01", "帆布袋", "", "个", "10", 8.0, "-2" },
+                    grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+            }
+        }
+
+        [Fact]
+        public void ImportFromExcelSetsTheStockOfTheChosenWarehouseAndRefusesANonNumberCount()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "stock-" + Guid.NewGuid().ToString("N") + ".xls");
+            DataSet data = new DataSet();
+            DataTable sheet = data.Tables.Add("库存");
+            sheet.Columns.Add("产品编号");
+            sheet.Columns.Add("Sku编码");
+            sheet.Columns.Add("数量");
+            sheet.Rows.Add("TX001", "TX001-WT-S", "33");
+            sheet.Rows.Add("WJ003", "WJ003-RD", "十个");
+            sheet.Rows.Add("FBD-01", "", "5");
+            ExcelManager.ExportExcelWithMyXls(data, file);
+            DataGridView grid;
+            FrmStocktake form = OpenStocktake(out grid);
+
+            WhenShown<DlgImportExcel>(dlg =>
+            {
+                Field<TextBox>(dlg, "txtFile").Text = file;
+                Field<Button>(dlg, "btnNext1").PerformClick();
+                Field<Button>(dlg, "btnNext2").PerformClick();
+                Field<Button>(dlg, "btnNext3").PerformClick();
+            });
+            WhenShown<DlgImportStockTo>(dlg =>
+            {
+                Field<ComboBox>(dlg, "cmbWareHouse").SelectedValue = 2;
+                Field<Button>(dlg, "btnOK").PerformClick();
+            });
+            form.ImportFromExcel();
+            Pump(() => messages.Any(m => m.StartsWith("成功导入")));
+
+            Assert.Contains("成功导入2个库存", messages);
+            Assert.Equal(33.0, (double)StockRow(1, "TX001-WT-S", 2)["EndNum"]);
+            Assert.Equal(5.0, (double)StockRow(4, null, 2)["EndNum"]);
+            Assert.Equal(3.0, (double)StockRow(3, "WJ003-RD", 2)["EndNum"]);
+            form.Close();
+            File.Delete(file);
+        }
+
+        /// <summary>Opens the profit report over a date range and returns its rows (the totals row last).</summary>
+        private List<string[]> SaleProfit(DateTime from, DateTime to)
+        {
+            using (FrmSaleProfit form = new FrmSaleProfit(main))
+            {
+                form.Show();
+                ListView list = Field<ListView>(form, "listview1");
+                Pump(() => list.Items.Count > 0);
+                Field<DateTimePicker>(form, "txtDateBeign").Value = from;
+                Field<DateTimePicker>(form, "txtDateEnd").Value = to;
+                list.Items.Clear();
+                form.LoadData();
+                Pump(() => list.Items.Count > 0);
+                // Numbers are compared by value ("118.0" and "118" alike).
+                double number;
+                return list.Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>()
+                    .Select(s => double.TryParse(s.Text, out number) ? number.ToString("0.###") : s.Text).ToArray()).ToList();
+            }
+        }
+
+        [Fact]
+        public void SaleProfitReportShowsTheSalesCostsAndFreightShareOfTheFormsInTheRange()
+        {
+            List<string[]> rows = SaleProfit(new DateTime(2026, 12, 1), new DateTime(2026, 12, 31));
+
+            // The seed sale: 2 T-shirts for 118 (cost 50) and a scarf for 88 (cost 35), freight 10 shared by amount.
+            Assert.Equal(3, rows.Count);
+            Assert.Equal(new[] { "1", "TX001", "纯棉圆领T恤", "2", "118", "50", "0", "68", "0.576", "62.27" }, rows[0]);
+            Assert.Equal(new[] { "2", "WJ003", "羊毛围巾", "1", "88", "35", "0", "53", "0.602", "48.73" }, rows[1]);
+            Assert.Equal(new[] { "合计", "", "", "3", "206", "85", "0", "121", "0.587", "111" }, rows[2]);
+        }
+
+        [Fact]
+        public void SaleProfitReportOverARangeWithoutSalesShowsOnlyAZeroTotal()
+        {
+            List<string[]> rows = SaleProfit(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30));
+
+            Assert.Equal(new[] { new[] { "合计", "", "", "0", "0", "0", "0", "0", "0", "0" } }, rows);
+        }
+
+        [Fact]
+        public void StockAnalysisOfACategoryListsItsSubcategoriesWithTheirSalesAndStock()
+        {
+            using (FrmStockAnalyse form = new FrmStockAnalyse(main))
+            {
+                form.Show();
+                TreeListView list = Field<TreeListView>(form, "treeListView1");
+                Pump(() => Field<ToolStripButton>(form, "btnRefresh").Enabled);
+                Field<DateTimePicker>(form, "txtDateBeign").Value = new DateTime(2026, 12, 1);
+                Field<DateTimePicker>(form, "txtDateEnd").Value = new DateTime(2026, 12, 31);
+                // 服装 (3) holds 牛仔裤 directly and the T-shirt through its subcategory T恤 (5).
+                Field<Evmenia.DranoNo.Windows.WinForms.MyControl.ComboBoxTreeView>(form, "cmbCatetory").Tag = 3;
+                Field<Button>(form, "btnSearch").PerformClick();
+                Func<string, double> number = text => double.Parse(text);
+                Pump(() => Enumerable.Range(0, list.Items.Count).Any(i => list.Items[i].Text == "TX001" && number(list.Items[i].SubItems[3].Text) == 2));
+
+                // Code | sold | sales | stock in all warehouses | replenishment.
+                Assert.Equal(new[] { "NZ002|0|0|20|0", "TX001|2|118|83|0" }, Enumerable.Range(0, list.Items.Count).Select(i => list.Items[i]).OrderBy(r => r.Text)
+                    .Select(r => string.Join("|", r.Text, number(r.SubItems[3].Text), number(r.SubItems[4].Text), number(r.SubItems[8].Text), number(r.SubItems[9].Text))));
+            }
+        }
+
+        [Fact]
+        public void StockNoticeListsTheProductsAtOrBelowTheirMinimum()
+        {
+            // 围巾 has 14 in all; its SKU minimum of 14 puts it on the list, as does 帆布袋 with 8 under 10.
+            Server.Store.Current.List("Product").Children<JObject>().Single(p => (int)p["ItemId"] == 3)["SkuItems"][0]["MinStock"] = 14.0;
+            using (DlgStockNotifyForm form = new DlgStockNotifyForm())
+            {
+                form.Show();
+                XPTable.Models.TableModel rows = Field<XPTable.Models.TableModel>(form, "tbProductsRows");
+                Pump(() => rows.Rows.Count > 0);
+                Assert.Equal(new[] { "WJ003|羊毛围巾|红色|14|存货不足|下限:14", "FBD-01|帆布袋||8|存货不足|下限:10" },
+                    rows.Rows.Cast<XPTable.Models.Row>().Select(r => string.Join("|", r.Cells.Cast<XPTable.Models.Cell>().Select(c => c.Text))));
+            }
+        }
+    }
+}

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using Evmenia.DranoNo.DataProviders.Entities;
+using Evmenia.DranoNo.Windows;
+using Evmenia.DranoNo.Windows.Properties;
+using Evmenia.DranoNo.Windows.WinForms;
+using Evmenia.DranoNo.Windows.WinForms.PropertyControl;
+using Newtonsoft.Json.Linq;
+using XPTable.Models;
+using Xunit;
+
+namespace EnterpriseApps.Tests
+{
+    /// <summary>
+    /// Users, shops and Taobao items through their screens (FrmUserAdd, DlgAddShop, FrmTaobaoStockQuery) against
+    /// the stand-in server started in-process, logged in as admin.
+    /// </summary>
+    public class UsersShopsTests : IDisposable
+    {
+        private readonly IDisposable server;
+        private readonly string[] addresses;
+        private readonly Timer messageBoxes = new Timer { Interval = 100 };
+        private readonly List<string> messages = new List<string>();
+
+        public UsersShopsTests()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = Server.Host.Start(port, null);
+            addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress, Settings.Default.TaobaoOAuthServerAddress };
+            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
+            Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
+            Settings.Default.TaobaoOAuthServerAddress = "http://127.0.0.1:" + port + "/oauth/taobao";
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
+            // Every message box is recorded and answered with OK / No, so no service-market page is opened.
+            messageBoxes.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                {
+                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    messages.Add(text == null ? box.Text : (string)text.GetValue(box));
+                    box.DialogResult = box.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.No) ? DialogResult.No : DialogResult.OK;
+                }
+            };
+            messageBoxes.Start();
+        }
+
+        public void Dispose()
+        {
+            messageBoxes.Dispose();
+            Utility.Ticket = null;
+            Settings.Default.HttpServerAddress = addresses[0];
+            Settings.Default.ApiServerAddress = addresses[1];
+            Settings.Default.TaobaoOAuthServerAddress = addresses[2];
+            server.Dispose();
+        }
+
+        private static DialogResult LogIn(string userName, string password)
+        {
+            using (FrmLogin login = new FrmLogin())
+            {
+                login.DefaultUserName = userName;
+                login.DefaultPassword = password;
+                return login.ShowDialog();
+            }
+        }
+
+        private static T Field<T>(Form form, string name)
+        {
+            return Field<T>(form, form.GetType(), name);
+        }
+
+        /// <summary>A field declared by one of the form's base classes.</summary>
+        private static T Field<T>(Form form, Type declaring, string name)
+        {
+            return (T)declaring.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        /// <summary>
+        /// Shows the dialog, runs the action once it is on screen, and gives up (Abort) after 20 s.
+        /// </summary>
+        private static DialogResult Run(Form dlg, Action<Form> whenShown)
+        {
+            Timer timeout = new Timer { Interval = 20000 };
+            timeout.Tick += delegate { timeout.Stop(); dlg.DialogResult = DialogResult.Abort; };
+            dlg.Shown += delegate { timeout.Start(); whenShown(dlg); };
+            DialogResult result = dlg.ShowDialog();
+            timeout.Dispose();
+            return result;
+        }
+
+        /// <summary>
+        /// Keeps the dialog open until the condition holds (checked every 100 ms), then closes it with Cancel.
+        /// </summary>
+        private static void CloseWhen(Form dlg, Func<bool> condition)
+        {
+            Timer poll = new Timer { Interval = 100 };
+            poll.Tick += delegate
+            {
+                if (condition())
+                {
+                    poll.Dispose();
+                    dlg.DialogResult = DialogResult.Cancel;
+                }
+            };
+            poll.Start();
+        }
+
+        [Fact]
+        public void AddedUserLogsInWithOnlyTheOperationsTickedForIt()
+        {
+            using (FrmUserAdd add = new FrmUserAdd())
+            {
+                DialogResult result = Run(add, delegate
+                {
+                    Field<TextBox>(add, typeof(FrmUserBasic), "txtName").Text = "packer";
+                    Field<TextBox>(add, typeof(FrmUserBasic), "txtPassword").Text = "pk123";
+                    Field<Panel>(add, typeof(FrmUserBasic), "pnlProps").Controls.Cast<Control>()
+                        .SelectMany(p => p.Controls[1].Controls[0].Controls.OfType<CheckboxPlus>())
+                        .Single(c => c.Value == "1402").Checked = true;
+                    Field<Button>(add, typeof(FrmUserBasic), "btnOK").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal("packer", add.user.UserName);
+            }
+
+            Assert.Equal(DialogResult.OK, LogIn("packer", "pk123"));
+            Assert.True(Utility.CheckOperation(1402));
+            Assert.False(Utility.CheckOperation(1104));
+            Assert.Equal(new[] { 1 }, AppCache.ModuleList.Select(m => m.ModuleId));
+        }
+    
+        [Fact]
+        public void BranchShopWithoutSubscriptionIsRefusedAndShopsAreListedAsExpired()
+        {
+            using (DlgAddShop add = new DlgAddShop())
+            {
+                Run(add, delegate
+                {
+                    Field<TextBox>(add, "txtNick").Text = "测试分店";
+                    Field<Button>(add, "btnRequestAuthCode").PerformClick();
+                    CloseWhen(add, () => messages.Count > 0 && !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm" && f.Visible));
+                });
+                Assert.Contains("会员“测试分店”尚未订购《银狐库存管家-分店版》，是否前往订购？", messages);
+                Assert.False(Field<TextBox>(add, "txtAuthCode").Enabled);
+            }
+            Assert.DoesNotContain(AppCache.TaobaoStatusList, s => s.Nick == "测试分店");
+
+            using (FrmMultiShop shops = new FrmMultiShop())
+            {
+                TableModel rows = Field<TableModel>(shops, "tbShopsRow");
+                Run(shops, delegate { CloseWhen(shops, () => rows.Rows.Cast<Row>().All(r => r.Cells[3].Text != "读取中...")); });
+                Row main = rows.Rows.Cast<Row>().Single(r => r.Cells[1].Text == "测试店铺");
+                Assert.Equal("已过期", main.Cells[3].Text);
+                Assert.Equal("测试店铺旗舰店", main.Cells[2].Text);
+            }
+        }
+
+        [Fact]
+        public void SubscribedBranchShopIsAddedWithTheSessionOfTheCodeTheSellerAuthorised()
+        {
+            DateTime expiry = DateTime.Today.AddMonths(3);
+            Server.Store.Current.List("MultiShopSubscriptions").Add(new JObject { ["OrganId"] = "1", ["Nick"] = "测试分店", ["ExpiryDate"] = expiry });
+            using (DlgAddShop add = new DlgAddShop())
+            {
+                DialogResult result = Run(add, delegate
+                {
+                    Field<TextBox>(add, "txtNick").Text = "测试分店";
+                    Field<Button>(add, "btnRequestAuthCode").PerformClick();
+                    Timer browser = new Timer { Interval = 100 };
+                    browser.Tick += delegate
+                    {
+                        if (!Field<TextBox>(add, "txtAuthCode").Enabled)
+                        {
+                            return;
+                        }
+                        browser.Dispose();
+                        // The seller logs in on the authorisation page the dialog opened and pastes the code shown.
+                        string page = new WebClient { Encoding = Encoding.UTF8 }.DownloadString(Field<string>(add, "authUrl") + "&nick=" + Uri.EscapeDataString("测试分店"));
+                        Field<TextBox>(add, "txtAuthCode").Text = Regex.Match(page, "授权码：(\\w+)").Groups[1].Value;
+                        Field<Button>(add, "btnOK").PerformClick();
+                    };
+                    browser.Start();
+                });
+                Assert.Equal(DialogResult.OK, result);
+            }
+            Assert.Empty(messages);
+            TaobaoStatus shop = AppCache.TaobaoStatusList.Single(s => s.Nick == "测试分店");
+            Assert.Equal(100002, shop.UserId);
+            Assert.Equal("tb-session-100002", shop.SessionKey);
+            Assert.Equal(expiry, shop.InvalidateDate);
+        }
+    
+        [Fact]
+        public void StockQueryShowsTheBoundItemsStockOnTheShopPerSkuWithTheTotal()
+        {
+            using (FrmTaobaoStockQuery query = new FrmTaobaoStockQuery())
+            {
+                ListView stocks = Field<ListView>(query, "listView1");
+                Run(query, delegate
+                {
+                    Field<TextBox>(query, "txtKeyword").Text = "tx001";
+                    Field<Button>(query, "btnQuery").PerformClick();
+                    CloseWhen(query, () => stocks.Enabled);
+                });
+                Assert.Equal(
+                    new[] { "纯棉圆领T恤|颜色分类=黑色，尺码=S|80", "纯棉圆领T恤|颜色分类=黑色，尺码=M|70", "纯棉圆领T恤|颜色分类=白色，尺码=S|90", "纯棉圆领T恤|颜色分类=白色，尺码=M|60", "合计||300" },
+                    stocks.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text))));
+            }
+            Assert.Empty(messages);
+        }
+    }
+}

@@ -48,6 +48,7 @@ namespace EnterpriseApps.Tests
         public void Dispose()
         {
             main.Dispose();
+            AppCache.ProductTemplateList = null;
             Utility.Ticket = null;
             Settings.Default.HttpServerAddress = address;
             server.Dispose();
@@ -165,6 +166,40 @@ namespace EnterpriseApps.Tests
         }
 
         [Fact]
+        public void WithoutSkuModeTheCategoryTemplateOffersSalePropsAndTheTickedOnesAreSaved()
+        {
+            AppCache.SystemSettingList.Find(s => s.SettingKey == "SkuMode").SettingValue = "0";
+            Server.Store.Current.List("ProductTemplate").Add(new JObject
+            {
+                ["TemplateId"] = 1,
+                ["OrganId"] = "1",
+                ["Content"] = "<SaleProps><Prop Name=\"颜色\" InputMode=\"CHECKBOX_GROUP\"><Option Value=\"1\" Text=\"红\" /><Option Value=\"2\" Text=\"蓝\" /></Prop></SaleProps>"
+            });
+            AppCache.ProductTemplateList = null;
+            AppCache.GetProductCategory(4).TemplateId = 1;
+            using (FrmBasicDataTabHolder holder = OpenTab("tabProduct"))
+            {
+                TabProductList products = (TabProductList)TabControl(holder, "tabProduct");
+                FrmProductAdd add = new FrmProductAdd(products, new Product { CategoryId = 4 });
+                add.Show();
+                Until(() => Field<Button>(add, "btnOK").Enabled);
+                Field<FormatTextBox>(add, "txtName").Text = "保温杯";
+                Control group = Field<Panel>(add, "pnlProps").Controls[0].Controls[1].Controls[0];
+                Assert.Equal(new[] { "红", "蓝" }, group.Controls.Cast<Control>().Select(c => c.Text));
+                ((Evmenia.DranoNo.Windows.WinForms.PropertyControl.CheckboxPlus)group.Controls[1]).Checked = true;
+                Field<Button>(add, "btnOK").PerformClick();
+                Until(() => add.IsDisposed);
+
+                JObject saved = Server.Store.Current.List("Product").Children<JObject>().Single(p => (string)p["Name"] == "保温杯");
+                Assert.Equal(JTokenType.Null, saved["SkuItems"].Type);
+                CustomProperty color = Utility.ParseSalePropsXml((string)saved["SpecProps"]).Single();
+                Assert.Equal("颜色", color.Name);
+                Assert.Equal(new[] { "蓝" }, color.Options.Where(o => o.Selected).Select(o => o.Text));
+                Assert.Equal(2, color.Options.Count);
+            }
+        }
+
+        [Fact]
         public void SkuRowsWithTheSameCodeAreRefused()
         {
             using (FrmBasicDataTabHolder holder = OpenTab("tabProduct"))
@@ -181,6 +216,59 @@ namespace EnterpriseApps.Tests
                 Assert.False(add.CheckSkuRows());
                 Assert.Equal(1, skus.CurrentCell.RowIndex);
                 add.Close();
+            }
+        }
+
+        [Fact]
+        public void BundlePartsAreSavedWithTheirSkusAndShownByTheirSkuNames()
+        {
+            using (FrmBasicDataTabHolder holder = OpenTab("tabComponent"))
+            {
+                TabProductList bundles = (TabProductList)TabControl(holder, "tabComponent");
+                Product bundle = AppCache.GetProduct(5);
+                bundle.SkuMode = 1;
+                FrmComponentEdit edit = new FrmComponentEdit(bundles, bundle);
+                edit.Show();
+                DataGridView parts = Field<DataGridView>(edit, "grdProducts");
+                parts.Rows[0].Cells[3].Value = 3;
+                Field<Button>(edit, "btnOK").PerformClick();
+                Until(() => edit.DialogResult == DialogResult.OK);
+
+                JObject saved = Server.Store.Current.List("Product").Children<JObject>().Single(p => (int)p["ItemId"] == 5);
+                Assert.Equal(new[] { "TX001-WT-M", "WJ003-RD" }, saved["ComponentList"].Select(c => (string)c["SkuCode"]));
+                Assert.Equal(new double[] { 3, 1 }, saved["ComponentList"].Select(c => (double)c["Count"]));
+                edit.Dispose();
+
+                using (FrmComponentView view = new FrmComponentView(bundles, AppCache.GetProduct(5)))
+                {
+                    view.Show();
+                    DataGridViewRow row = Field<DataGridView>(view, "grdProducts").Rows[0];
+                    Assert.Equal(AppCache.FindSkuItem(AppCache.GetProduct(1).SkuItems, "TX001-WT-M").SkuName, row.Cells[1].Value);
+                    Assert.Equal(3d, row.Cells[3].Value);
+                }
+            }
+        }
+
+        [Fact]
+        public void ResetCostSavesANumberAndRefusesText()
+        {
+            using (DlgSetCost dlg = new DlgSetCost())
+            {
+                dlg.ProductId = 4;
+                dlg.Cost = 5;
+                dlg.Show();
+                FormatTextBox cost = Field<FormatTextBox>(dlg, "txtCost");
+                cost.Text = "abc";
+                Field<Button>(dlg, "btnOK").PerformClick();
+                Assert.Equal(DialogResult.None, dlg.DialogResult);
+                JObject saved = Server.Store.Current.List("Product").Children<JObject>().Single(p => (int)p["ItemId"] == 4);
+                Assert.Equal(5, (double)saved["Cost"]);
+
+                cost.Text = "7.5";
+                Field<Button>(dlg, "btnOK").PerformClick();
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+                Assert.Equal(7.5, dlg.Cost);
+                Assert.Equal(7.5, (double)saved["Cost"]);
             }
         }
 

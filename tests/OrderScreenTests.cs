@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Evmenia.DranoNo.Windows;
 using Evmenia.DranoNo.Windows.Dbase;
+using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.Properties;
 using Evmenia.DranoNo.Windows.Trans;
 using Evmenia.DranoNo.Windows.WinForms;
@@ -124,6 +125,31 @@ namespace EnterpriseApps.Tests
             Assert.Contains(Listed(null), t => t.Tid == 2026120100004 && t.Status == "WAIT_BUYER_CONFIRM_GOODS");
         }
 
+        /// <summary>
+        /// When the download fails the dialog offers the file's address to fetch by hand; the fetched file (gzip,
+        /// ".txt" as the RDS page names it) is then imported through the same reader.
+        /// </summary>
+        [Fact]
+        public void ManualImportReadsTheDataFileAsFetchedFromTheRdsAddress()
+        {
+            MyWebClient client = new MyWebClient();
+            System.Collections.Specialized.NameValueCollection keys = new System.Collections.Specialized.NameValueCollection();
+            keys.Add("SellerNick", Utility.DESEncrypt(Nick));
+            string name = client.Post(Utility.RdsServerAddress + "/RdsTradeZipV4.aspx", keys).Trim();
+            string file = Path.Combine(Path.GetTempPath(), name);
+            File.WriteAllBytes(file, client.GetData(Utility.RdsServerAddress + "/" + name));
+
+            using (DlgLoadTrades dlg = new DlgLoadTrades())
+            {
+                dlg.SellerNick = Nick;
+                System.ComponentModel.DoWorkEventArgs work = new System.ComponentModel.DoWorkEventArgs(file);
+                typeof(DlgLoadTrades).GetMethod("importDataWorker_DoWork", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { null, work });
+                Assert.Null(work.Result);
+            }
+            Assert.Equal(4, Listed("WAIT_SELLER_SEND_GOODS").Count(t => t.Type != "fenxiao"));
+            Assert.False(File.Exists(file));
+        }
+
         [Fact]
         public void SecondDownloadTakesOnlyChangesAndUpdatesTheSavedTrade()
         {
@@ -135,6 +161,34 @@ namespace EnterpriseApps.Tests
             Trade three = Listed("WAIT_SELLER_SEND_GOODS").Single(t => t.Tid == 2026120100003);
             Assert.Equal("加急", three.SellerMemo);
             Assert.Equal(1, three.SellerFlag);
+        }
+
+        /// <summary>
+        /// Waybill marks made on this computer go up to the back end before each download and come back into an
+        /// emptied local store with the shop's next download (the RDS file carries the statuses changed since the
+        /// last sync).
+        /// </summary>
+        [Fact]
+        public void StatusMarksGoUpWithTheDownloadAndComeBackIntoAnEmptyStore()
+        {
+            Assert.Equal(DialogResult.OK, Download());
+            Trade two = Listed("WAIT_SELLER_SEND_GOODS").Single(t => t.Tid == 2026120100002);
+            TradeStatusManager.Clear(-1);
+            TradeStatusManager.CreateTrade(Nick, two.Tid, two.BuyerNick, two.Created, two.Modified);
+            TradeStatusManager.SaveExpressInfo(two.Tid, "SF", "SF1234567890");
+            TradeStatusManager.SetPrintedExpress(two.Tid, true);
+
+            Assert.Equal(DialogResult.OK, Download());
+            Assert.Empty(TradeStatusManager.GetChangedList());
+
+            TradeStatusManager.Clear(-1);
+            TradeStatusManager.SetTopTradeStatusLastUpdated(Nick, AppCache.SystemTime.AddDays(-1));
+            Assert.True(TradeStatusManager.FindTrade(two.Tid) <= 0);
+            Assert.Equal(DialogResult.OK, Download());
+            TopTradeLocal local = TradeStatusManager.GetTrade(two.Tid);
+            Assert.Equal(1, local.IsExpress);
+            Assert.Equal("SF", local.ExpressCompany);
+            Assert.Equal("SF1234567890", local.ExpressCode);
         }
 
         [Fact]
@@ -150,6 +204,20 @@ namespace EnterpriseApps.Tests
             Assert.All(saved.Single(t => t.Tid == 880006).Orders, o => Assert.Equal("WAIT_SELLER_AGREE", o.RefundStatus));
             Assert.Contains(saved, t => t.Tid == 880003 && t.Status == "WAIT_BUYER_CONFIRM_GOODS");
             Assert.All(saved, t => Assert.Equal("JD", t.TradeFrom));
+        }
+
+        [Fact]
+        public void AllShopsDownloadFetchesTheTaobaoAndTheJdShop()
+        {
+            TBTradeManager.Clear("JD:jdshop01");
+            using (DlgMultiLoadTrades dlg = new DlgMultiLoadTrades())
+            {
+                // With ConfirmError the dialog closes by itself only when no shop failed.
+                dlg.ConfirmError = true;
+                Assert.Equal(DialogResult.OK, Run(dlg, delegate { }));
+            }
+            Assert.Contains(Listed("WAIT_SELLER_SEND_GOODS"), t => t.Tid == 2026120100010);
+            Assert.Contains(TBTradeManager.GetTradeList("JD:jdshop01", "2026-11-01 00:00:00", "2026-12-31 23:59:59", false, null), t => t.Tid == 880002);
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace EnterpriseApps.Tests
     public class StockTests : IDisposable
     {
         private readonly IDisposable server;
-        private readonly string address;
+        private readonly string[] addresses;
         private readonly Main main;
         private readonly List<string> messages = new List<string>();
         private readonly System.Windows.Forms.Timer messageBoxes = new System.Windows.Forms.Timer { Interval = 50 };
@@ -38,8 +38,9 @@ namespace EnterpriseApps.Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             server = Server.Host.Start(port, null);
-            address = Settings.Default.HttpServerAddress;
+            addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress };
             Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
+            Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
             using (FrmLogin login = new FrmLogin { DefaultUserName = "admin", DefaultPassword = "168" })
             {
                 Assert.Equal(DialogResult.OK, login.ShowDialog());
@@ -64,7 +65,8 @@ namespace EnterpriseApps.Tests
             messageBoxes.Dispose();
             main.Dispose();
             Utility.Ticket = null;
-            Settings.Default.HttpServerAddress = address;
+            Settings.Default.HttpServerAddress = addresses[0];
+            Settings.Default.ApiServerAddress = addresses[1];
             server.Dispose();
         }
 
@@ -218,6 +220,37 @@ namespace EnterpriseApps.Tests
             File.Delete(file);
         }
 
+        [Fact]
+        public void StockQueryShowsEachSkuPerWarehouseAndInAll()
+        {
+            using (FrmStockQuery form = new FrmStockQuery { Product = AppCache.GetProduct(1) })
+            {
+                form.Show();
+                DataGridView grid = Field<DataGridView>(form, "grdStocks");
+                Pump(() => grid.Rows.Count == 4);
+                Assert.Equal(new[] { "黑色 S|20|0|20", "黑色 M|18|0|18", "白色 S|20|0|20", "白色 M|20|5|25" },
+                    grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))));
+            }
+        }
+
+        [Fact]
+        public void SyncToTaobaoSetsEachSkuQuantityOnTheShopToItsStock()
+        {
+            // The shop's client is made once per shop; it must post to this test's gateway.
+            AppCache.GetTopClient(Utility.TaobaoMainNick).PortalUrl = Utility.ApiServerAddress;
+            using (FrmSynctotaobao form = new FrmSynctotaobao(main) { PreselectedItemIds = new List<int> { 1 } })
+            {
+                form.Show();
+                DataGridView grid = Field<DataGridView>(form, "grdItems");
+                Pump(() => grid.Rows.Count == 4);
+                Field<ToolStripButton>(form, "btnSync").PerformClick();
+                Pump(() => grid.Rows.Cast<DataGridViewRow>().All(r => "成功".Equals(r.Cells[r.Cells.Count - 1].Value)));
+            }
+            JObject item = Server.Store.Current.List("taobaoItems").Children<JObject>().Single(i => (long)i["num_iid"] == 520001);
+            Assert.Equal(new[] { "TX001-BK-S:20", "TX001-BK-M:18", "TX001-WT-S:20", "TX001-WT-M:25" }, item["skus"].Select(s => (string)s["outer_id"] + ":" + (long)s["quantity"]));
+            Assert.Equal(83, (long)item["num"]);
+        }
+
         /// <summary>Opens the profit report over a date range and returns its rows (the totals row last).</summary>
         private List<string[]> SaleProfit(DateTime from, DateTime to)
         {
@@ -277,6 +310,34 @@ namespace EnterpriseApps.Tests
                 // Code | sold | sales | stock in all warehouses | replenishment.
                 Assert.Equal(new[] { "NZ002|0|0|20|0", "TX001|2|118|83|0" }, Enumerable.Range(0, list.Items.Count).Select(i => list.Items[i]).OrderBy(r => r.Text)
                     .Select(r => string.Join("|", r.Text, number(r.SubItems[3].Text), number(r.SubItems[4].Text), number(r.SubItems[8].Text), number(r.SubItems[9].Text))));
+            }
+        }
+
+        [Fact]
+        public void PurchaseDetailListsThePurchaseFormsOfAProductInTheRange()
+        {
+            using (DlgPurchaseStatsDetail dlg = new DlgPurchaseStatsDetail { ItemId = 1, DateBegin = new DateTime(2026, 12, 1), DateEnd = new DateTime(2026, 12, 31) })
+            {
+                dlg.Show();
+                TreeListView list = Field<TreeListView>(dlg, "treeListView1");
+                Pump(() => list.Items.Count > 0);
+                // The purchase form (its T-shirt line only) and the totals row; sales and stocktakes are not purchases.
+                Assert.Equal(new[] { "采购入库|20|500", "|20|500" }, Enumerable.Range(0, list.Items.Count).Select(i => list.Items[i])
+                    .Select(r => string.Join("|", r.SubItems[1].Text, r.SubItems[2].Text, r.SubItems[4].Text)));
+            }
+        }
+
+        [Fact]
+        public void FreightDetailListsTheBillsWithFreightAndTheirFreightCost()
+        {
+            using (DlgSaleStatsDetail dlg = new DlgSaleStatsDetail { FreightStats = true, DateBegin = new DateTime(2026, 12, 1), DateEnd = new DateTime(2026, 12, 31) })
+            {
+                dlg.Show();
+                TreeListView list = Field<TreeListView>(dlg, "treeListView1");
+                Pump(() => list.Items.Count > 0);
+                // The seed sale (both lines, amount with its freight) and the totals row; the purchase has no freight.
+                Assert.Equal(new[] { "销售出库|3|216|10", "|3|216|10" }, Enumerable.Range(0, list.Items.Count).Select(i => list.Items[i])
+                    .Select(r => string.Join("|", r.SubItems[1].Text, r.SubItems[2].Text, r.SubItems[4].Text, r.SubItems[10].Text)));
             }
         }
 

@@ -36,10 +36,12 @@ namespace EnterpriseApps.Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             server = Server.Host.Start(port, null);
-            addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress, Settings.Default.TaobaoOAuthServerAddress };
+            addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress, Settings.Default.TaobaoOAuthServerAddress, Settings.Default.JdOAuthServerAddress, Settings.Default.JdServerAddress };
             Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
             Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
             Settings.Default.TaobaoOAuthServerAddress = "http://127.0.0.1:" + port + "/oauth/taobao";
+            Settings.Default.JdOAuthServerAddress = "http://127.0.0.1:" + port + "/oauth/jd";
+            Settings.Default.JdServerAddress = "http://127.0.0.1:" + port + "/routerjson";
             Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
             // Every message box is recorded and answered with OK / No, so no service-market page is opened.
             messageBoxes.Tick += delegate
@@ -61,6 +63,8 @@ namespace EnterpriseApps.Tests
             Settings.Default.HttpServerAddress = addresses[0];
             Settings.Default.ApiServerAddress = addresses[1];
             Settings.Default.TaobaoOAuthServerAddress = addresses[2];
+            Settings.Default.JdOAuthServerAddress = addresses[3];
+            Settings.Default.JdServerAddress = addresses[4];
             server.Dispose();
         }
 
@@ -139,6 +143,28 @@ namespace EnterpriseApps.Tests
             Assert.Equal(new[] { 1 }, AppCache.ModuleList.Select(m => m.ModuleId));
         }
     
+        /// <summary>
+        /// Asks DlgAddShop for a code; once the code box opens, logs in as the seller on the authorisation page the
+        /// dialog opened (its field urlField) and pastes the code shown there.
+        /// </summary>
+        private static void Authorise(DlgAddShop add, string urlField, string seller)
+        {
+            Field<Button>(add, "btnRequestAuthCode").PerformClick();
+            Timer browser = new Timer { Interval = 100 };
+            browser.Tick += delegate
+            {
+                if (!Field<TextBox>(add, "txtAuthCode").Enabled)
+                {
+                    return;
+                }
+                browser.Dispose();
+                string page = new WebClient { Encoding = Encoding.UTF8 }.DownloadString(Field<string>(add, urlField) + "&nick=" + Uri.EscapeDataString(seller));
+                Field<TextBox>(add, "txtAuthCode").Text = Regex.Match(page, "授权码：(\\w+)").Groups[1].Value;
+                Field<Button>(add, "btnOK").PerformClick();
+            };
+            browser.Start();
+        }
+
         [Fact]
         public void BranchShopWithoutSubscriptionIsRefusedAndShopsAreListedAsExpired()
         {
@@ -175,21 +201,7 @@ namespace EnterpriseApps.Tests
                 DialogResult result = Run(add, delegate
                 {
                     Field<TextBox>(add, "txtNick").Text = "测试分店";
-                    Field<Button>(add, "btnRequestAuthCode").PerformClick();
-                    Timer browser = new Timer { Interval = 100 };
-                    browser.Tick += delegate
-                    {
-                        if (!Field<TextBox>(add, "txtAuthCode").Enabled)
-                        {
-                            return;
-                        }
-                        browser.Dispose();
-                        // The seller logs in on the authorisation page the dialog opened and pastes the code shown.
-                        string page = new WebClient { Encoding = Encoding.UTF8 }.DownloadString(Field<string>(add, "authUrl") + "&nick=" + Uri.EscapeDataString("测试分店"));
-                        Field<TextBox>(add, "txtAuthCode").Text = Regex.Match(page, "授权码：(\\w+)").Groups[1].Value;
-                        Field<Button>(add, "btnOK").PerformClick();
-                    };
-                    browser.Start();
+                    Authorise(add, "authUrl", "测试分店");
                 });
                 Assert.Equal(DialogResult.OK, result);
             }
@@ -200,6 +212,23 @@ namespace EnterpriseApps.Tests
             Assert.Equal(expiry, shop.InvalidateDate);
         }
     
+        [Fact]
+        public void JdShopWhoseSellerHasNotSubscribedIsRefusedAtAuthorisation()
+        {
+            using (DlgAddShop add = new DlgAddShop())
+            {
+                Run(add, delegate
+                {
+                    Field<RadioButton>(add, "rdoJD").Checked = true;
+                    Field<TextBox>(add, "txtNick").Text = "银狐京东二店";
+                    Authorise(add, "jdAuthUrl", "jdshop02");
+                    CloseWhen(add, () => messages.Count > 0 && !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm" && f.Visible));
+                });
+            }
+            Assert.Equal(new[] { "会员“银狐京东二店”尚未订购《银狐库存管家-京东分店版》，是否前往订购？" }, messages);
+            Assert.DoesNotContain(AppCache.TaobaoStatusList, s => s.Nick == "JD:jdshop02");
+        }
+
         [Fact]
         public void StockQueryShowsTheBoundItemsStockOnTheShopPerSkuWithTheTotal()
         {
@@ -217,6 +246,45 @@ namespace EnterpriseApps.Tests
                     stocks.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text))));
             }
             Assert.Empty(messages);
+        }
+    
+        [Fact]
+        public void ItemIsBoundToAProductOnlyWhenItsSpecNamesMatchTheProducts()
+        {
+            Product product = new Product { Code = "NZ-NEW", Name = "新款牛仔裤" };
+            using (FrmBindTaobao bind = new FrmBindTaobao(product) { Keyword = "牛仔" })
+            {
+                ListView items = Field<ListView>(bind, "listview1");
+                Button ok = Field<Button>(bind, "btnOK");
+                int step = 0;
+                Timer user = new Timer { Interval = 100 };
+                user.Tick += delegate
+                {
+                    if (step == 0 && items.Items.Count > 0)
+                    {
+                        step = 1;
+                        items.Items.Cast<ListViewItem>().Single(i => ((Top.Api.Domain.Item)i.Tag).NumIid == 520002).Selected = true;
+                        ok.PerformClick();
+                    }
+                    else if (step == 1 && messages.Count > 0)
+                    {
+                        step = 2;
+                        user.Dispose();
+                        product.SpecProps = "<SaleProps><Prop Name=\"尺码\" InputMode=\"CHECKBOX_GROUP\"><Option Value=\"1\" Text=\"30\" /></Prop></SaleProps>";
+                        ok.PerformClick();
+                    }
+                };
+                DialogResult result = Run(bind, delegate
+                {
+                    // The shop's items are all bound to products already, so the filter is switched off to see them.
+                    Field<CheckBox>(bind, "chkFilter").Checked = false;
+                    user.Start();
+                });
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal(520002, bind.TaobaoId);
+                Assert.Equal("NZ002", bind.OuterId);
+            }
+            Assert.Equal(new[] { "绑定失败，本地产品与淘宝宝贝规格不匹配：\n本地产品：[无]\n淘宝宝贝：尺码,\n\n请通过修改其类别的商品规格来匹配\n" }, messages);
         }
     }
 }

@@ -256,8 +256,13 @@ namespace Evmenia.DranoNo.Windows
                 {
                     System.Net.WebRequest request = System.Net.WebRequest.Create(img.ImgUrl);
                     request.Timeout = 15000;
-                    Stream stream = request.GetResponse().GetResponseStream();
-                    img.Image = Image.FromStream(stream);
+                    // The response is closed once read, so the connections to the server are not used up.
+                    using (WebResponse response = request.GetResponse())
+                    {
+                        MemoryStream stream = new MemoryStream();
+                        response.GetResponseStream().CopyTo(stream);
+                        img.Image = Image.FromStream(stream);
+                    }
                     Utility.WriteLine("download img:" + img.ImgUrl + " success");
                     // ReportProgress goes through the field, not the captured worker. If a later
                     // page has already replaced the field, this report is raised by that newer

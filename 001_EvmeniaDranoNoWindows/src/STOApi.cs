@@ -17,12 +17,18 @@ namespace Evmenia.DranoNo.Windows
         /// <summary>
 		/// 申通E物流开发服务器地址
 		/// </summary>
-		public const string DEV_SERVER_URL = "http://203.0.113.27:9098/msd_vip/";
+		public static string DEV_SERVER_URL
+		{
+			get { return Properties.Settings.Default.STOServerAddress; }
+		}
 
         /// <summary>
         /// 申通E物流正式服务器地址
         /// </summary>
-        public const string SERVER_URL = "http://vip.sto.cn/";
+        public static string SERVER_URL
+        {
+            get { return Properties.Settings.Default.STOServerAddress; }
+        }
 
         #region 申通
 

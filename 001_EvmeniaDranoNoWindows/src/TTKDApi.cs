@@ -24,7 +24,10 @@ namespace Evmenia.DranoNo.Windows
     {
         public const string APPKEY = "YOUR_APP_KEY";
         public const string APPSECRET = "YOUR_APP_SECRET";
-        public const string SERVER_URL = "http://api.ttk.cn:22220/InterfacePlatform/ApiService";
+        public static string SERVER_URL
+        {
+            get { return Properties.Settings.Default.TTKDServerAddress; }
+        }
 
         /// <summary>
         /// 大头笔接口

@@ -16,7 +16,10 @@ namespace Evmenia.DranoNo.Windows
         /// <summary>
         /// 商用服务URL
         /// </summary>
-        public const string SERVER_URL = "http://service.yto56.net.cn/";
+        public static string SERVER_URL
+        {
+            get { return Properties.Settings.Default.YTOServerAddress; }
+        }
 
         /// <summary>
         /// 模拟环境Client Id
@@ -31,7 +34,10 @@ namespace Evmenia.DranoNo.Windows
         /// <summary>
         /// 模拟服务URL
         /// </summary>
-        public const string DEV_SERVER_URL = "http://112.64.239.247:7800/";
+        public static string DEV_SERVER_URL
+        {
+            get { return Properties.Settings.Default.YTOServerAddress; }
+        }
 
         /// <summary>
         /// 提交电子面单订单

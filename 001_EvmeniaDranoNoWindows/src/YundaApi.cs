@@ -14,8 +14,14 @@ namespace Evmenia.DranoNo.Windows
 {
     public class YundaApi
     {
-        public const string SERVER_URL = "http://order.yundasys.com:10235/cus_order/";
-        public const string DEV_SERVER_URL = "http://orderdev.yundasys.com:10209/cus_order/";
+        public static string SERVER_URL
+        {
+            get { return Properties.Settings.Default.YundaServerAddress; }
+        }
+        public static string DEV_SERVER_URL
+        {
+            get { return Properties.Settings.Default.YundaServerAddress; }
+        }
 
         public const string DEV_USER = "YOUR_DEV_PARTNER_ID";
         public const string DEV_PWD = "YOUR_DEV_PASSWORD";

@@ -138,7 +138,8 @@ namespace Server
                     result = ex.InnerException.Message;
                 }
                 body = result as byte[] ?? Encoding.UTF8.GetBytes(result == null ? "" : result.ToString());
-                response.ContentType = result is byte[] ? "application/octet-stream" : "text/plain; charset=utf-8";
+                // An XML answer (XDocument/XElement) goes out as text/xml, which SOAP clients insist on.
+                response.ContentType = result is byte[] ? "application/octet-stream" : result is System.Xml.Linq.XNode ? "text/xml; charset=utf-8" : "text/plain; charset=utf-8";
             }
             response.ContentLength64 = body.Length;
             response.OutputStream.Write(body, 0, body.Length);

@@ -166,8 +166,17 @@ namespace Server
                 case "taobao.item.quantity.update":
                     return UpdateItemQuantity(nick, p);
                 case "taobao.item.skus.get":
+                    // Here Taobao names each property as "pid:vid:name:value" (the store keeps "name:value" as orders show it).
                     return new JObject(new JProperty("skus", new JArray(Required(p, "num_iids").Split(',')
-                        .SelectMany(id => (JArray)Item(nick, long.Parse(id.Trim()))["skus"]).Select(s => Fields((JObject)s, p["fields"])))));
+                        .SelectMany(id => (JArray)Item(nick, long.Parse(id.Trim()))["skus"]).Select(s =>
+                        {
+                            JObject sku = Fields((JObject)s, p["fields"]);
+                            if (sku["properties_name"] != null)
+                            {
+                                sku["properties_name"] = string.Join(";", ((string)s["properties"]).Split(';').Zip(((string)s["properties_name"]).Split(';'), (pv, nv) => pv + ":" + nv));
+                            }
+                            return sku;
+                        }))));
                 case "taobao.sellercats.list.get":
                     return new JObject(new JProperty("seller_cats", new JArray(Mine("taobaoSellerCats", "nick", Required(p, "nick")).Select(c => Fields(c, null)))));
                 case "taobao.shop.get":

@@ -18,8 +18,12 @@ namespace Server
             switch (method)
             {
                 case "taobao.wlb.waybill.i.search":
-                    JObject search = Json(p, "waybill_apply_request");
-                    return new JObject(new JProperty("subscribtions", new JArray(Accounts(nick, (string)search["cp_code"])
+                    string searched = (string)Json(p, "waybill_apply_request")["cp_code"];
+                    if (!Accounts(nick, searched).Any())
+                    {
+                        throw TaobaoGateway.Error("isv.branch-account-not-exist", "店铺未开通" + searched + "电子面单网点账号");
+                    }
+                    return new JObject(new JProperty("subscribtions", new JArray(Accounts(nick, searched)
                         .GroupBy(a => (string)a["cp_code"])
                         .Select(g => new JObject(
                             new JProperty("cp_code", g.Key),

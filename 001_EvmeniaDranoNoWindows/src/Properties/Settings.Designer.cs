@@ -82,6 +82,78 @@ namespace Evmenia.DranoNo.Windows.Properties
         }
 
         /// <summary>
+        /// 顺丰 BSP 电子面单服务（SOAP）的地址
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:18080/courier/sf")]
+        public string SFServerAddress
+        {
+            get
+            {
+                return ((string)(this["SFServerAddress"]));
+            }
+            set
+            {
+                this["SFServerAddress"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 圆通电子面单服务的地址
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:18080/courier/yto/")]
+        public string YTOServerAddress
+        {
+            get
+            {
+                return ((string)(this["YTOServerAddress"]));
+            }
+            set
+            {
+                this["YTOServerAddress"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 申通电子面单服务的地址
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:18080/courier/sto/")]
+        public string STOServerAddress
+        {
+            get
+            {
+                return ((string)(this["STOServerAddress"]));
+            }
+            set
+            {
+                this["STOServerAddress"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 韵达电子面单服务的地址
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:18080/courier/yunda/")]
+        public string YundaServerAddress
+        {
+            get
+            {
+                return ((string)(this["YundaServerAddress"]));
+            }
+            set
+            {
+                this["YundaServerAddress"] = value;
+            }
+        }
+
+        /// <summary>
         /// 淘宝授权（OAuth）服务的地址，其下有 /authorize 与 /token
         /// </summary>
         [global::System.Configuration.UserScopedSettingAttribute()]
@@ -114,6 +186,60 @@ namespace Evmenia.DranoNo.Windows.Properties
             set
             {
                 this["JdOAuthServerAddress"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 百世汇通电子面单服务（EbillSdk）的地址
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:18080/courier/htky")]
+        public string HtkyServerAddress
+        {
+            get
+            {
+                return ((string)(this["HtkyServerAddress"]));
+            }
+            set
+            {
+                this["HtkyServerAddress"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 优速电子面单服务（SOAP，OrderInfService）的地址
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:18080/courier/uc")]
+        public string UCServerAddress
+        {
+            get
+            {
+                return ((string)(this["UCServerAddress"]));
+            }
+            set
+            {
+                this["UCServerAddress"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 天天快递大头笔接口的地址
+        /// </summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:18080/courier/ttkd")]
+        public string TTKDServerAddress
+        {
+            get
+            {
+                return ((string)(this["TTKDServerAddress"]));
+            }
+            set
+            {
+                this["TTKDServerAddress"] = value;
             }
         }
 

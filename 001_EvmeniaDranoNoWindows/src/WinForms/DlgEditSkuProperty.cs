@@ -381,7 +381,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 }
                 else
                 {
-                    sb.Append(propertyNames);
+                    sb.Append(s);
                 }
             }
             return sb.ToString();

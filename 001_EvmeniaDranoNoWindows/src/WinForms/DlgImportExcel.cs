@@ -371,7 +371,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 rowNumber = Convert.ToInt32(strRowNumber) + 1;
                 strRowNumber = rowNumber.ToString();
 
-                e.Graphics.DrawString(strRowNumber, (e.InheritedRowStyle.Font ?? ((Control)sender).Font), b,
+                e.Graphics.DrawString(strRowNumber, e.InheritedRowStyle.Font ?? ((Control)sender).Font, b,
                         e.RowBounds.Location.X + 20, e.RowBounds.Location.Y + 5);
             }
         }

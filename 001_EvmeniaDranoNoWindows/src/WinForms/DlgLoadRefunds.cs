@@ -94,6 +94,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "下载退款单";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DlgLoadRefunds_FormClosing);
             this.Load += new System.EventHandler(this.DlgLoadRefunds_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -241,7 +242,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             }
         }
 
-        private void DlgLoadTrades_FormClosing(object sender, FormClosingEventArgs e)
+        private void DlgLoadRefunds_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (onRunning)
             {

@@ -803,9 +803,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private void btnImport_Click(object sender, EventArgs e)
         {
             OpenFileDialog fd = new OpenFileDialog();
-            // Only .zip files can be picked, and the chosen file is read directly as UTF-8 text in
-            // the same layout as the downloaded file.
-            fd.Filter = "数据文件|*.zip;";
+            // The data file as downloaded from the copied address (".txt", gzip) or already unpacked
+            // (".zip", UTF-8 text), in the same layout as the downloaded file.
+            fd.Filter = "数据文件|*.txt;*.zip;";
             fd.CheckPathExists = true;
             fd.CheckFileExists = true;
             fd.Multiselect = false;
@@ -827,11 +827,21 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
             string file = e.Argument as string;
             string error = null;
-            if (File.Exists(file))
+            string data = file;
+            if (file.EndsWith(".txt") && File.Exists(file))
             {
-                using (StreamReader sw = new StreamReader(file, Encoding.UTF8))
+                data = Application.StartupPath + "\\Data\\cache_" + Utility.Ticket.UserId + "_" + DateTime.Now.Millisecond + ".rds";
+                GZipWrapper.DeCompressFile(file, data);
+            }
+            if (File.Exists(data))
+            {
+                using (StreamReader sw = new StreamReader(data, Encoding.UTF8))
                 {
                     error = ImportTradeFromFile(sw, sender as BackgroundWorker);
+                }
+                if (data != file)
+                {
+                    File.Delete(data);
                 }
             }
             // The chosen file is also deleted when it did not exist, since error stays null in

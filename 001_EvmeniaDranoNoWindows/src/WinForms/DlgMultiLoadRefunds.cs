@@ -102,10 +102,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     string doenloadCacheName = DlgMultiLoadTrades.DownloadFile(worker, sellerNick, Utility.RdsServerAddress + "/" + response.Text.Trim(), ref message);
                     if (doenloadCacheName != null)
                     {
-                        //解压
-                        string tradeCacheName = Application.StartupPath + "\\Data\\cache_" + Utility.Ticket.UserId + "_" + DateTime.Now.Millisecond + ".rds";
-                        GZipWrapper.DeCompressFile(doenloadCacheName, tradeCacheName);
-                        System.IO.File.Delete(doenloadCacheName);
+                        //解压（.txt 为压缩文件）
+                        string tradeCacheName = doenloadCacheName;
+                        if (response.Text.Trim().EndsWith(".txt"))
+                        {
+                            tradeCacheName = Application.StartupPath + "\\Data\\cache_" + Utility.Ticket.UserId + "_" + DateTime.Now.Millisecond + ".rds";
+                            GZipWrapper.DeCompressFile(doenloadCacheName, tradeCacheName);
+                            System.IO.File.Delete(doenloadCacheName);
+                        }
                         //处理下载到的退款数据
                         if (System.IO.File.Exists(tradeCacheName))
                         {
@@ -132,6 +136,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
                             message = "出错了：缺少数据文件";
                             worker.ReportProgress(-1, new string[3] { sellerNick, message, "1" });
                         }
+                    }
+                    else
+                    {
+                        worker.ReportProgress(-1, new string[3] { sellerNick, "出错了：" + message, "1" });
                     }
                 }
                 else

@@ -12,7 +12,6 @@ using EbillSdk.BizData.Request;
 using EbillSdk.Client;
 using EbillSdk.Request;
 using Jayrock.Json;
-using Evmenia.DranoNo.Common;
 using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows.Dbase;
 using Evmenia.DranoNo.Windows.Entities;

@@ -223,9 +223,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
             for (int row = 0; row < grd.Rows.Count; row++)
             {
                 // The check column stores the strings "True" and "False" (its TrueValue and
-                // FalseValue), so the formatted value is parsed back with bool.Parse rather than
-                // cast.
-                if (bool.Parse(grd.Rows[row].Cells[0].EditedFormattedValue.ToString()))
+                // FalseValue), so the value is parsed back with bool.Parse rather than cast. The
+                // committed value is read: ticks are committed at once (CurrentCellDirtyStateChanged),
+                // and under Mono the current cell's edited value misses ticks set in code.
+                if (bool.Parse(grd.Rows[row].Cells[0].Value.ToString()))
                 {
                     list.Add(grd.Rows[row]);
                 }
@@ -720,15 +721,15 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 // The cancel call takes the order id and the waybill number as they appear in the
                 // grid, in that order.
                 SfOrderCancelResponse response = api.OrderCancel(orders[i][0], orders[i][1]);
-                // Unlike the create path, the mail number is collected for UpdateCanceled only
-                // when the response came back without an order id and without error.
                 if (response.OrderId == null)
                 {
                     response.OrderId = orders[i][0];
-                    if (!response.IsError)
-                    {
-                        waybillCodeNOs.Add(response.Mailno);
-                    }
+                }
+                // Every cancel the service accepts is recorded, whether or not the reply named
+                // the order.
+                if (!response.IsError)
+                {
+                    waybillCodeNOs.Add(orders[i][1]);
                 }
                 worker.ReportProgress(i + 1, response);
             }
@@ -962,9 +963,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         msg.ExpressCode = GetCellValue(row.Cells["colMainNo"]);
                         msg.OrderWareExplain = GetCellValue(row.Cells["colExplain1"]);
                         msg.OrderNum = GetCellValue(row.Cells["colNum"]);
-                        // Weight is set to the unit text only; the printed label does not carry
-                        // the grid weight.
-                        msg.Weight = "KG";
+                        // The label prints the grid weight with its unit, as "1.5KG".
+                        double weight = Utility.ParseDouble(Convert.ToString(row.Cells["colWeight"].Value).Replace("KG", string.Empty));
+                        msg.Weight = weight > 0 ? weight + "KG" : string.Empty;
                         msg.ReceiverName = GetCellValue(row.Cells["colName"]);
                         msg.ReceiverTel = GetCellValue(row.Cells["colPhone"]);
                         msg.ReceiverMobile = GetCellValue(row.Cells["colMobile"]);

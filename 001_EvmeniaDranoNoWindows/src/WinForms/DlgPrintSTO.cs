@@ -636,9 +636,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
             List<DataGridViewRow> rows = new List<DataGridViewRow>();
             for (int i = 0; i < grd.Rows.Count; i++)
             {
-                // EditedFormattedValue includes a checkbox change that has not been committed yet.
+                // Ticks are committed at once (grdTrades_CurrentCellDirtyStateChanged), so the value
+                // is current; under Mono the current cell's edited value misses ticks set in code.
                 // Parsing relies on the cell holding "True" or "False".
-                if (bool.Parse(grd.Rows[i].Cells[0].EditedFormattedValue.ToString()))
+                if (bool.Parse(grd.Rows[i].Cells[0].Value.ToString()))
                 {
                     rows.Add(grd.Rows[i]);
                 }

@@ -236,7 +236,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 // Column 0 holds the strings "True"/"False" (TrueValue/FalseValue in the designer,
                 // and chkHeader1 writes bool.ToString()). bool.Parse accepts these but throws on
                 // any other text, so every writer of this column must keep to these two values.
-                if (bool.Parse(grd.Rows[i].Cells[0].EditedFormattedValue.ToString()))
+                // The committed value is read: ticks are committed at once, and under Mono the
+                // current cell's edited value misses ticks set in code.
+                if (bool.Parse(grd.Rows[i].Cells[0].Value.ToString()))
                 {
                     checkedRows.Add(grd.Rows[i]);
                 }

@@ -554,9 +554,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
 			List<DataGridViewRow> checkedRows = new List<DataGridViewRow>();
 			for (int i = 0; i < grd.Rows.Count; i++)
 			{
-				// The check column stores "True" or "False" as strings. EditedFormattedValue is
-				// read so that a tick still being edited is counted.
-				if (bool.Parse(grd.Rows[i].Cells[0].EditedFormattedValue.ToString()))
+				// The check column stores "True" or "False" as strings. Ticks are committed at once,
+				// so the value is read; under Mono the current cell's edited value misses ticks set
+				// in code.
+				if (bool.Parse(grd.Rows[i].Cells[0].Value.ToString()))
 				{
 					checkedRows.Add(grd.Rows[i]);
 				}
@@ -858,7 +859,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 							mailNos.Add(responses[orderId].MailNo);
 						}
 						// 保留运单
-						if (waybillCodes.Count > 0)
+						if (mailNos.Count > 0)
 						{
 							WlbWaybillCodeV2Manager.UpdatePrinted("YUNDA", mailNos);
 						}

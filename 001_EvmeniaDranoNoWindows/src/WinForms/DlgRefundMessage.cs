@@ -105,9 +105,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
         /// <param name="e">e</param>
         private void DlgRefundMessage_Load(object sender, EventArgs e)
         {
-            // Status must be set before the dialog loads; a refund in the CLOSED or SUCCESS state
-            // hides the post panel, so no new message can be sent on a finished refund.
-            if (Status.Equals("CLOSED") || Status.Equals("SUCCESS"))
+            // A refund in the CLOSED or SUCCESS state hides the post panel, so no new message can
+            // be sent on a finished refund.
+            if ("CLOSED".Equals(Status) || "SUCCESS".Equals(Status))
             {
                 this.pnlPostMessage.Visible = false;
             }

@@ -277,8 +277,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     row.DeleteRow += new MyControl.ReplaceGoodsRow.OnDeleteRow(row_DeleteRow);
                     row.DataChanged += new MyControl.ReplaceGoodsRow.OnDataChanged(row_DataChanged);
 
-                    // A row added here does not refresh the totals until its data changes.
                     this.pnlRows.Controls.Add(row);
+                    Sum();
                 }
             }    
         }
@@ -378,7 +378,6 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     form2.OrderSource = SellerNick;
                 }
                 form2.Freight = 0;
-                form2.Money = totalRefundMoney;
                 form2.TaxRate = 0;
 
                 form2.OperatorId = Utility.Ticket.UserId;
@@ -386,6 +385,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 // Only rows with action 2 go into the defective-goods intake, so this list is a
                 // subset of the return lines.
                 form2.Items = GetScrapItems();
+                foreach (StockFormDetail scrap in form2.Items)
+                {
+                    form2.Money += scrap.DiscountMoney;
+                }
                 if (form2.Items.Count > 0)
                 {
                     list.Add(form2);
@@ -799,12 +802,12 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     if (arr.Length >= 2)
                     {
                         message.SenderCity = arr[1];
-                        message.SenderSite = FrmImportTaobaoOrder.GetSiteName(message.SenderCity, message.SenderTown);
                     }
                     if (arr.Length >= 3)
                     {
                         message.SenderTown = arr[2];
                     }
+                    message.SenderSite = FrmImportTaobaoOrder.GetSiteName(message.SenderCity, message.SenderTown);
                     if (arr.Length >= 4)
                     {
                         message.SenderAddress = arr[3];

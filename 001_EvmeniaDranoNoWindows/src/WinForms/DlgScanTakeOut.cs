@@ -349,7 +349,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                             double price = Utility.ParseDouble(grdProducts.Rows[e.RowIndex].Cells[e.ColumnIndex + 1].Value.ToString());
                             double total = price * Utility.ParseDouble(dlg.Value);
 
-                            grdProducts.Rows[e.RowIndex].Cells[e.ColumnIndex + 2].Value = total.ToString();
+                            grdProducts.Rows[e.RowIndex].Cells[e.ColumnIndex + 2].Value = Math.Round(total, 2).ToString();
 
                             //触发重新计算本次出库的总金额
                             Sum();
@@ -807,7 +807,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     }
                     else
                     {
-                        item.SpecProps = FrmStockForm.BuildSpecPropsText(row.SpecProps);
+                        item.SpecProps = FrmStockQuery.BuildSpecPropsText(row.SpecProps);
                     }
 
                     data.Items.Add(item);
@@ -914,8 +914,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
         }
 
         /// <summary>
-        /// Switching price mode reprices every row from the product-level Price1 or Price2 and
-        /// recomputes line totals and the grand totals.
+        /// Switching price mode reprices every row from Price1 or Price2, of the row's SKU when it
+        /// has one (as a scan does) or else of the product, and recomputes line totals and the
+        /// grand totals.
         /// </summary>
         private void chkPrice2_CheckedChanged(object sender, EventArgs e)
         {
@@ -924,14 +925,15 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 if (grdProducts.Rows[i].Tag != null)
                 {
                     Product product = grdProducts.Rows[i].Tag as Product;
+                    SkuItem si = grdProducts.Rows[i].Cells[1].Tag as SkuItem;
                     double price = 0;
                     if (chkPrice2.Checked)
                     {
-                        price = product.Price2;
+                        price = si != null ? si.Price2 : product.Price2;
                     }
                     else
                     {
-                        price = product.Price1;
+                        price = si != null ? si.Price1 : product.Price1;
                     }
 
                     // A row's price is replaced here even if it was set earlier, unlike a rescan,
@@ -940,7 +942,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
                     double num = Utility.ParseDouble(grdProducts.Rows[i].Cells[3].Value.ToString());
 
-                    grdProducts.Rows[i].Cells[5].Value = num * price;
+                    grdProducts.Rows[i].Cells[5].Value = Math.Round(num * price, 2).ToString();
                 }
             }
 

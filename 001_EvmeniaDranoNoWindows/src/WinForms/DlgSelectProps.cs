@@ -684,7 +684,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     {
                         return s.EndNum;
                     }
-                    else if (s.SpecProps !=null
+                    else if (s.SpecProps !=null && prop != null
                         && s.SpecProps.Trim().Equals(prop.Trim())) 
                     {
                         // With a warehouse set, only that warehouse's record counts and the first

@@ -91,7 +91,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     list.Items.Add(item);
                 }
             }
-            parent.SetFormStatus(string.Format("共 {0} 个{1}", list.Items.Count, type == 1 ? "客户" : "供应商"));
+            if ((type == 1) == ConsumerTab)
+            {
+                parent.SetFormStatus(string.Format("共 {0} 个{1}", list.Items.Count, type == 1 ? "客户" : "供应商"));
+            }
         }
 
         private bool ConsumerTab

@@ -34,6 +34,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             // 
             this.Name = "FrmComponentEdit";
             this.Load += new System.EventHandler(this.FrmComponentEdit_Load);
+            this.ResumeLayout(false);
         }
 
         #endregion

@@ -608,6 +608,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             bool result = report.Print(lstPrinter.SelectedItem.ToString());
             if (result)
             {
+                SuccessCount += ds.Count;
                 //保存打印机
                 UserSetting.ExpressTemplatePrinter[template.TemplateId.ToString()] = lstPrinter.SelectedItem.ToString();
                 UserSetting.SaveSettingValue("ExpressTemplatePrinter", UserSetting.ExpressTemplatePrinterToString());

@@ -805,9 +805,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
             {
                 if (msg != null)
                 {
-                    // The check is > 0, so "session" at the very start of the message is not
-                    // recognised as an expired authorization.
-                    if (msg.IndexOf("session") > 0)
+                    // "session" anywhere in the message, the start included, means an expired
+                    // authorization.
+                    if (msg.IndexOf("session") >= 0)
                     {
                         MessageBox.Show("授权已过期，请重新登录淘宝授权");
                     }

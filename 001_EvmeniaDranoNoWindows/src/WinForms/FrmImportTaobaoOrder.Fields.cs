@@ -34,6 +34,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
         /// </summary>
         private const int PAGE_SIZE = 50;
 
+        /// <summary>
+        /// 订单表格中按列号取值（BuildCellValue）的列
+        /// </summary>
+        private enum TradeProps
+        {
+            LogisticsCompanyName = 7
+        }
+
         private Main parent;
         private string currentNick;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
+using Evmenia.DranoNo.Components.Enumerations;
 using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows.WinForms.MyControl;
 using Evmenia.DranoNo.Windows.WinForms.PropertyControl;
@@ -94,7 +95,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 holder.Left = 72;
                 holder.Width = row.Width - 72;
                 Option selected = prop.Options.Find(o => o.Selected);
-                if (prop.InputMode != Components.Enumerations.InputMode.CHECKBOX_GROUP && selected != null)
+                if (prop.InputMode != InputMode.CHECKBOX_GROUP && selected != null)
                 {
                     holder.DefaultText = selected.Text;
                 }
@@ -124,7 +125,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 PropertyHolder holder = (PropertyHolder)row.Controls[1];
                 CustomProperty prop = holder.BindData;
                 List<Option> options;
-                if (prop.InputMode == Components.Enumerations.InputMode.CHECKBOX_GROUP)
+                if (prop.InputMode == InputMode.CHECKBOX_GROUP)
                 {
                     options = holder.ResultOptions ?? prop.Options;
                 }

@@ -704,17 +704,20 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             if (listview1.SelectedItems.Count > 0)
             {
-                // The totals row has no product and no int Tag, so opening detail for it is
-                // refused here.
-                if (listview1.SelectedItems[0].SubItems[0].Text.Equals("合计"))
-                {
-                    return;
-                }
                 DlgSaleStatsDetail frmDetail = new DlgSaleStatsDetail();
-                // The Tag is the product id set in bindList.
-                frmDetail.ItemId = (int)listview1.SelectedItems[0].Tag;
                 frmDetail.DateBegin = DateBegin;
                 frmDetail.DateEnd = DateEnd;
+                // The totals row has no product and no int Tag: it opens the freight detail of the
+                // period's bills, whose freight the total profit takes off.
+                if (listview1.SelectedItems[0].SubItems[0].Text.Equals("合计"))
+                {
+                    frmDetail.FreightStats = true;
+                    frmDetail.Title = "运费";
+                    frmDetail.ShowDialog(this);
+                    return;
+                }
+                // The Tag is the product id set in bindList.
+                frmDetail.ItemId = (int)listview1.SelectedItems[0].Tag;
                 frmDetail.FreightStats = false;
                 // Sub-item 2 is the product name column.
                 frmDetail.Title = "产品-" + listview1.SelectedItems[0].SubItems[2].Text;

@@ -26,6 +26,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
             cmbMaster.Text = string.IsNullOrEmpty(Utility.Ticket.NickName) ? Utility.Ticket.UserName : Utility.Ticket.NickName;
             foreach (StockForm form in stockForms.Values)
             {
+                //按产品排列各行
+                form.Items.Sort(new StockFormDetailComparer());
                 foreach (StockFormDetail item in form.Items)
                 {
                     Product product = AppCache.GetProduct(item.ItemId);

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Evmenia.DranoNo.Components.Enumerations;
 using Evmenia.DranoNo.DataProviders.Entities;
-using Evmenia.DranoNo.Windows.Entities;
 
 namespace Evmenia.DranoNo.Windows.WinForms
 {
@@ -30,36 +28,19 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private void FrmStockLog_Load(object sender, EventArgs e)
         {
             Text = "出入记录：" + Product.Name;
-            Utility.ShowWait(this);
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork += delegate(object s, DoWorkEventArgs args)
+            BackEndRequest.Run(this, StockForm.ParseJSONArray, BindForms, "StockService", "GetStockLog", string.Empty, string.Empty, Product.ItemId.ToString());
+        }
+
+        private void BindForms(List<StockForm> forms)
+        {
+            foreach (StockForm form in forms)
             {
-                ResponseError error;
-                string text = Main.PostAction(out error, "StockService", "GetStockLog", string.Empty, string.Empty, Product.ItemId.ToString());
-                args.Result = error != null ? (object)error : StockForm.ParseJSONArray(text);
-            };
-            worker.RunWorkerCompleted += delegate(object s, RunWorkerCompletedEventArgs args)
-            {
-                if (IsDisposed)
-                {
-                    return;
-                }
-                Utility.CancelWait(this);
-                if (args.Result is ResponseError)
-                {
-                    Utility.ShowError(args.Result as ResponseError);
-                    return;
-                }
-                foreach (StockForm form in args.Result as List<StockForm>)
-                {
-                    int index = grdForms.Rows.Add(form.CreateDate.ToString("yyyy-MM-dd HH:mm"), form.Code, form.SBCName,
-                        AppCache.GetWareHouseName(form.TargetWAID), form.IOType == (int)StorageIO.Out ? "出库" : "入库",
-                        form.Items.Sum(i => i.Num), form.Master, form.Note);
-                    grdForms.Rows[index].Tag = form;
-                }
-                parent.SetFormStatus(string.Format("共 {0} 张单据", grdForms.Rows.Count));
-            };
-            worker.RunWorkerAsync();
+                int index = grdForms.Rows.Add(form.CreateDate.ToString("yyyy-MM-dd HH:mm"), form.Code, form.SBCName,
+                    AppCache.GetWareHouseName(form.TargetWAID), form.IOType == (int)StorageIO.Out ? "出库" : "入库",
+                    form.Items.Sum(i => i.Num), form.Master, form.Note);
+                grdForms.Rows[index].Tag = form;
+            }
+            parent.SetFormStatus(string.Format("共 {0} 张单据", grdForms.Rows.Count));
         }
 
         /// <summary>

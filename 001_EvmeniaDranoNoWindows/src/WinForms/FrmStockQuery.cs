@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Evmenia.DranoNo.DataProviders.Entities;
-using Evmenia.DranoNo.Windows.Entities;
 using Newtonsoft.Json;
 
 namespace Evmenia.DranoNo.Windows.WinForms
@@ -49,29 +47,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 BindStocks(Product.StockDetail ?? new List<Stock>());
                 return;
             }
-            Utility.ShowWait(this);
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork += delegate(object s, DoWorkEventArgs args)
-            {
-                ResponseError error;
-                string text = Main.PostAction(out error, "StockService", "GetStockDetail", "0", Product.ItemId.ToString());
-                args.Result = error != null ? (object)error : JsonConvert.DeserializeObject<List<Stock>>(text);
-            };
-            worker.RunWorkerCompleted += delegate(object s, RunWorkerCompletedEventArgs args)
-            {
-                if (IsDisposed)
-                {
-                    return;
-                }
-                Utility.CancelWait(this);
-                if (args.Result is ResponseError)
-                {
-                    Utility.ShowError(args.Result as ResponseError);
-                    return;
-                }
-                BindStocks(args.Result as List<Stock>);
-            };
-            worker.RunWorkerAsync();
+            BackEndRequest.Run(this, JsonConvert.DeserializeObject<List<Stock>>, BindStocks, "StockService", "GetStockDetail", "0", Product.ItemId.ToString());
         }
 
         /// <summary>

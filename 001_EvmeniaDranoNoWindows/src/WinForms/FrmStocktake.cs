@@ -797,7 +797,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 // is drawn 20 pixels into the row header.
                 rowNumber = Convert.ToInt32(strRowNumber) + 1; // offset for header row
                 string drawstring = rowNumber.ToString();
-                e.Graphics.DrawString(drawstring, (e.InheritedRowStyle.Font ?? ((Control)sender).Font), SolidBrush, e.RowBounds.Location.X + 20, e.RowBounds.Location.Y + 5);
+                e.Graphics.DrawString(drawstring, e.InheritedRowStyle.Font ?? ((Control)sender).Font, SolidBrush, e.RowBounds.Location.X + 20, e.RowBounds.Location.Y + 5);
                 SolidBrush RedBrush = new SolidBrush(Color.Red);
             }
         }

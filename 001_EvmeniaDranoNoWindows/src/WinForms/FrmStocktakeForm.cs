@@ -217,7 +217,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
 		private void FrmStocktakeForm_Load(object sender, System.EventArgs e)
 		{
-            Utility.WriteLine("FrmTakeOut_Load");
+            Utility.WriteLine("FrmStocktakeForm_Load");
             setupTime = AppCache.SystemTime;
 
             BindData();
@@ -240,7 +240,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 				index = Convert.ToInt32(rowIndex) + 1;
 
 				string newRowIndex = index.ToString();
-				e.Graphics.DrawString(newRowIndex, (e.InheritedRowStyle.Font ?? ((Control)sender).Font), b, e.RowBounds.Location.X+20, e.RowBounds.Location.Y+5);
+				e.Graphics.DrawString(newRowIndex, e.InheritedRowStyle.Font ?? ((Control)sender).Font, b, e.RowBounds.Location.X+20, e.RowBounds.Location.Y+5);
 				SolidBrush brush = new SolidBrush(Color.Red);
 			}
 		}
@@ -716,7 +716,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             this.labType.Name = "labType";
             this.labType.Size = new System.Drawing.Size(53, 12);
             this.labType.TabIndex = 0;
-            this.labType.Text = "入库类型";
+            this.labType.Text = "单据类型";
             // 
             // pnlButtonBar
             // 

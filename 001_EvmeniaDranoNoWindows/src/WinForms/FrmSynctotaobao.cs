@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Evmenia.DranoNo.DataProviders.Entities;
-using Evmenia.DranoNo.Windows.Entities;
 using Top.Api.Request;
 using Top.Api.Response;
 
@@ -30,29 +29,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
         private void FrmSynctotaobao_Load(object sender, EventArgs e)
         {
-            Utility.ShowWait(this);
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork += delegate(object s, DoWorkEventArgs args)
-            {
-                ResponseError error;
-                string text = Main.PostAction(out error, "StockService", "GetProductStocksList");
-                args.Result = error != null ? (object)error : Stock.ParseJSONArray(text);
-            };
-            worker.RunWorkerCompleted += delegate(object s, RunWorkerCompletedEventArgs args)
-            {
-                if (IsDisposed)
-                {
-                    return;
-                }
-                Utility.CancelWait(this);
-                if (args.Result is ResponseError)
-                {
-                    Utility.ShowError(args.Result as ResponseError);
-                    return;
-                }
-                BindProducts(args.Result as List<Stock>);
-            };
-            worker.RunWorkerAsync();
+            BackEndRequest.Run(this, Stock.ParseJSONArray, BindProducts, "StockService", "GetProductStocksList");
         }
 
         /// <summary>

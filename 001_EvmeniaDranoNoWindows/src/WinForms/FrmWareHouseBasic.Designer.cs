@@ -130,6 +130,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             this.Controls.Add(this.txtTelphone);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.btnCancel);
+            this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(369, 274);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

@@ -158,7 +158,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
             // menuExpress
             // 
             this.menuExpress.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.menuExpressTemplate});
+            this.menuExpressTemplate,
+            new System.Windows.Forms.ToolStripMenuItem("电子面单设置(&L)", null, this.menuELogistics_Click)});
             this.menuExpress.Name = "menuExpress";
             this.menuExpress.Size = new System.Drawing.Size(59, 21);
             this.menuExpress.Text = "快递(&E)";

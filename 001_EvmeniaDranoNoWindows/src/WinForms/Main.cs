@@ -133,6 +133,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
             Welcome.ShowFrmExpressTemplate(this);
         }
 
+        private void menuELogistics_Click(object sender, EventArgs e)
+        {
+            using (DlgELogistics dlg = new DlgELogistics())
+            {
+                dlg.ShowDialog(this);
+            }
+        }
+
         /// <summary>
         /// 切换到已打开的同类窗口，没有时新建一个
         /// </summary>

@@ -118,8 +118,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
             SelectProduct(product.ItemId);
             if (componentMode)
             {
-                // 组合产品先建成普通产品，再在组合产品窗体中选组件
-                new FrmComponentEdit(this, product).ShowDialog(this);
+                // 组合产品先建成普通产品，新增窗体关闭后再在组合产品窗体中选组件
+                BeginInvoke(new MethodInvoker(delegate { new FrmComponentEdit(this, product).ShowDialog(this); }));
             }
         }
 

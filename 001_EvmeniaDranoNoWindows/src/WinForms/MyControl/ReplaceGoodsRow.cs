@@ -245,7 +245,7 @@ namespace Evmenia.DranoNo.Windows.WinForms.MyControl
             dlg.Order.OuterIid = RefundItem.Code;
             dlg.Order.OuterSkuId = RefundItem.SkuCode;
             dlg.Order.SkuPropertiesName = RefundItem.SkuName;
-            dlg.Order.Num = RefundItem.Num;
+            dlg.Order.Num = (long)RefundItem.Num;
             dlg.Order.Price = RefundItem.Price.ToString();
             dlg.Order.TotalFee = RefundItem.DiscountMoney.ToString();
             if (dlg.ShowDialog(this).Equals(DialogResult.OK))
@@ -303,6 +303,10 @@ namespace Evmenia.DranoNo.Windows.WinForms.MyControl
                 action = 2;
             }
             BindReplaceItem();
+            if (this.DataChanged != null)
+            {
+                this.DataChanged((object)sender, this);
+            }
         }
 
     }

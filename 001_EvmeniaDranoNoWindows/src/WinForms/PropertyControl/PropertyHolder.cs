@@ -45,7 +45,7 @@ namespace Evmenia.DranoNo.Windows.WinForms.PropertyControl
                                     ftb.MatchMessage = data.ErrorMsg;
                                 }
                                 ftb.ReadOnly = ReadOnly;
-                                if (Text != null)
+                                if (DefaultText != null)
                                 {
                                     ftb.Text = DefaultText;
                                 }

@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Evmenia.DranoNo.Windows;
+using Evmenia.DranoNo.Windows.Dbase;
+using Evmenia.DranoNo.Windows.Properties;
+using Evmenia.DranoNo.Windows.WinForms;
+using Newtonsoft.Json.Linq;
+using Top.Api.Domain;
+using Xunit;
+
+namespace EnterpriseApps.Tests
+{
+    /// <summary>
+    /// Refunds through the program's own dialogs against the stand-in server started in-process and a login as admin:
+    /// downloading a shop's refunds (DlgLoadRefunds / DlgMultiLoadRefunds, RDS refund file) into the local TbRefund the
+    /// refund tab lists, the refund messages (DlgRefundMessage) and the refund stock-in dialogs.
+    /// </summary>
+    public partial class RefundTests : IDisposable
+    {
+        private const string Nick = "测试店铺";
+        private const long RefundId = 7026120500001;
+        private const string From = "2026-11-01 00:00:00";
+        private const string To = "2026-12-31 23:59:59";
+
+        private readonly IDisposable server;
+        private readonly string[] addresses;
+        private readonly List<string> messages = new List<string>();
+        private readonly System.Windows.Forms.Timer messageBoxes = new System.Windows.Forms.Timer { Interval = 50 };
+
+        public RefundTests()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = Server.Host.Start(port, null);
+            addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress, Settings.Default.RdsServerAddress };
+            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
+            Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
+            Settings.Default.RdsServerAddress = "http://127.0.0.1:" + port + "/rds";
+            using (FrmLogin login = new FrmLogin { DefaultUserName = "admin", DefaultPassword = "168" })
+            {
+                Assert.Equal(DialogResult.OK, login.ShowDialog());
+            }
+            new SqliteHelper();
+            TBTradeManager.Clear(Nick);
+            TradeStatusManager.SetUnTakedOut(RefundId);
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Data"));
+            // Every message box is recorded and answered with OK / Yes.
+            messageBoxes.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                {
+                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    messages.Add(text == null ? box.Text : (string)text.GetValue(box));
+                    box.DialogResult = box.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK;
+                }
+            };
+            messageBoxes.Start();
+        }
+
+        public void Dispose()
+        {
+            messageBoxes.Dispose();
+            Utility.Ticket = null;
+            Settings.Default.HttpServerAddress = addresses[0];
+            Settings.Default.ApiServerAddress = addresses[1];
+            Settings.Default.RdsServerAddress = addresses[2];
+            server.Dispose();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>Shows the dialog, runs the action once it is on screen, and gives up (Abort) after 20 s.</summary>
+        private static DialogResult Run(Form dlg, Action<Form> whenShown)
+        {
+            System.Windows.Forms.Timer timeout = new System.Windows.Forms.Timer { Interval = 20000 };
+            timeout.Tick += delegate { timeout.Stop(); dlg.DialogResult = DialogResult.Abort; };
+            dlg.Shown += delegate { timeout.Start(); whenShown(dlg); };
+            DialogResult result = dlg.ShowDialog();
+            timeout.Dispose();
+            return result;
+        }
+
+        /// <summary>Runs the message loop until the condition holds (10 s at most).</summary>
+        private static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 500 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        private static DialogResult Download()
+        {
+            using (DlgLoadRefunds dlg = new DlgLoadRefunds())
+            {
+                dlg.SellerNick = Nick;
+                return Run(dlg, delegate { });
+            }
+        }
+
+        private static JObject OnShop(long refundId)
+        {
+            return Server.Store.Current.List("taobaoRefunds").Children<JObject>().Single(r => (long)r["refund_id"] == refundId);
+        }
+
+        private static int MessageRows(DlgRefundMessage dlg)
+        {
+            object rows = Field<object>(dlg, "tbMsgRows").GetType().GetProperty("Rows").GetValue(Field<object>(dlg, "tbMsgRows"));
+            return (int)rows.GetType().GetProperty("Count").GetValue(rows);
+        }
+
+        [Fact]
+        public void DownloadSavesTheShopsRefundsForTheRefundTab()
+        {
+            Assert.Equal(DialogResult.OK, Download());
+
+            Refund refund = Assert.Single(TBRefundManager.GetRefundList(Nick, From, To, null, null, null));
+            Assert.Equal(RefundId, refund.RefundId);
+            Assert.Equal(2026120100005, refund.Tid);
+            Assert.Equal(3026120100006, refund.Oid);
+            Assert.Equal("tb_buyer01", refund.BuyerNick);
+            Assert.Equal("WAIT_SELLER_AGREE", refund.Status);
+            Assert.Equal("176.00", refund.RefundFee);
+            Assert.Equal(2, refund.Num);
+            Assert.Equal("想换大一号", refund.Desc);
+            Assert.Equal("2026-12-06 10:00:00", refund.Created);
+            Assert.Equal("2026-12-06 10:00:00", TBRefundManager.GetLastModified(Nick));
+        }
+
+        [Fact]
+        public void SecondDownloadUpdatesTheSavedRefundInPlace()
+        {
+            Assert.Equal(DialogResult.OK, Download());
+            lock (Server.Store.Current.Sync)
+            {
+                OnShop(RefundId)["status"] = "SUCCESS";
+                OnShop(RefundId)["modified"] = "2026-12-09 08:00:00";
+            }
+
+            Assert.Equal(DialogResult.OK, Download());
+
+            Refund refund = Assert.Single(TBRefundManager.GetRefundList(Nick, From, To, null, null, null));
+            Assert.Equal("SUCCESS", refund.Status);
+            Assert.Equal("2026-12-09 08:00:00", TBRefundManager.GetLastModified(Nick));
+        }
+
+        [Fact]
+        public void AllShopsDownloadSavesTheRefundsOfEveryShop()
+        {
+            using (DlgMultiLoadRefunds dlg = new DlgMultiLoadRefunds())
+            {
+                // With ConfirmError the dialog closes by itself only when no shop failed.
+                dlg.ConfirmError = true;
+                Assert.Equal(DialogResult.OK, Run(dlg, delegate { }));
+            }
+            Assert.Contains(TBRefundManager.GetRefundList(Nick, From, To, null, null, null), r => r.RefundId == RefundId);
+        }
+
+        [Fact]
+        public void RefundListKeepsTheTabsFiltersAndTheAllShopsList()
+        {
+            Assert.Equal(DialogResult.OK, Download());
+
+            // All shops: a quoted list, with a quote in a nick doubled.
+            Assert.Single(TBRefundManager.GetRefundList("('" + Nick + "','o''brien')", From, To, null, null, null));
+            Assert.Single(TBRefundManager.GetRefundList(Nick, From, To, "buyer01", "WAIT_SELLER_AGREE", null));
+            Assert.Empty(TBRefundManager.GetRefundList(Nick, From, To, "tb_buyer02", null, null));
+            Assert.Empty(TBRefundManager.GetRefundList(Nick, From, To, null, "SUCCESS", null));
+            Assert.Empty(TBRefundManager.GetRefundList(Nick, From, To, null, null, "YT0000"));
+            Assert.Empty(TBRefundManager.GetRefundList(Nick, "2026-12-07 00:00:00", To, null, null, null));
+        }
+
+        [Fact]
+        public void DlgRefundMessageShowsTheMessagesAndAddsOneToTheRefund()
+        {
+            using (DlgRefundMessage dlg = new DlgRefundMessage())
+            {
+                dlg.RefundId = RefundId;
+                dlg.Status = "WAIT_SELLER_AGREE";
+                dlg.SellerNick = Nick;
+                Run(dlg, delegate
+                {
+                    Pump(() => MessageRows(dlg) == 2);
+                    Assert.True(Field<Panel>(dlg, "pnlPostMessage").Visible);
+                    dlg.CreateMessage("已同意，请寄回");
+                    Pump(() => MessageRows(dlg) == 3);
+                    dlg.DialogResult = DialogResult.OK;
+                });
+            }
+            Assert.Contains("发表留言成功", messages);
+            Assert.Contains(Server.Store.Current.List("taobaoRefundMessages").Children<JObject>(),
+                m => (long)m["refund_id"] == RefundId && (string)m["content"] == "已同意，请寄回" && (string)m["owner_nick"] == Nick);
+        }
+
+        [Fact]
+        public void DlgRefundMessageOffersNoPostingOnAFinishedRefundAndLoadsWithoutAStatus()
+        {
+            using (DlgRefundMessage dlg = new DlgRefundMessage { RefundId = RefundId, Status = "SUCCESS", SellerNick = Nick })
+            {
+                Run(dlg, delegate
+                {
+                    Pump(() => MessageRows(dlg) == 2);
+                    Assert.False(Field<Panel>(dlg, "pnlPostMessage").Visible);
+                    dlg.DialogResult = DialogResult.OK;
+                });
+            }
+            using (DlgRefundMessage dlg = new DlgRefundMessage { RefundId = RefundId, SellerNick = Nick })
+            {
+                Run(dlg, delegate
+                {
+                    Pump(() => MessageRows(dlg) == 2);
+                    dlg.DialogResult = DialogResult.OK;
+                });
+            }
+        }
+
+        [Fact]
+        public void DlgRefundToGivesTheChosenWarehouseAndRefusesWhenEveryRefundWasSkipped()
+        {
+            using (DlgRefundTo dlg = new DlgRefundTo { TotalCount = 2, Master = "admin" })
+            {
+                Assert.Equal(DialogResult.OK, Run(dlg, delegate
+                {
+                    Field<ComboBox>(dlg, "cmbWareHouse").SelectedValue = 2;
+                    Field<CheckBox>(dlg, "chkUseRefundTime").Checked = true;
+                    Field<TextBox>(dlg, "txtFreight").Text = "8.5";
+                    Field<Button>(dlg, "btnOK").PerformClick();
+                }));
+                Assert.Equal(2, dlg.WareHouseId);
+                Assert.True(dlg.UseRefundTime);
+                Assert.Equal(8.5, dlg.FreightCost);
+                Assert.Equal("admin", dlg.Master);
+            }
+            using (DlgRefundTo dlg = new DlgRefundTo { TotalCount = 0, Master = "admin" })
+            {
+                Assert.Equal(DialogResult.Cancel, Run(dlg, delegate { }));
+            }
+            Assert.Contains("没有要退货入库的退款单", messages);
+        }
+    }
+}

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Text;
-using System.Text.RegularExpressions;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows;
@@ -19,8 +19,9 @@ using Xunit;
 namespace EnterpriseApps.Tests
 {
     /// <summary>
-    /// Users, shops and Taobao items through their screens (FrmUserAdd, DlgAddShop, FrmTaobaoStockQuery) against
-    /// the stand-in server started in-process, logged in as admin.
+    /// Users, shops, the shop's sender address and Taobao items through their screens (FrmUserAdd, DlgAddShop,
+    /// FrmMultiShop, DlgOrganInfo, FrmTaobaoStockQuery, FrmBindTaobao) against the stand-in server started in-process
+    /// (back end, Taobao and JD gateways, OAuth pages), logged in as admin.
     /// </summary>
     public class UsersShopsTests : IDisposable
     {
@@ -213,20 +214,58 @@ namespace EnterpriseApps.Tests
         }
     
         [Fact]
-        public void JdShopWhoseSellerHasNotSubscribedIsRefusedAtAuthorisation()
+        public void JdShopIsRefusedAtAuthorisationUntilItsSellerSubscribes()
+        {
+            Assert.Equal(DialogResult.Cancel, AddJdShop(true));
+            Assert.Equal(new[] { "会员“银狐京东二店”尚未订购《银狐库存管家-京东分店版》，是否前往订购？" }, messages);
+            Assert.DoesNotContain(AppCache.TaobaoStatusList, s => s.Nick == "JD:jdshop02");
+
+            Server.Store.Current.List("jdSubscriptions").Add(new JObject { ["user_name"] = "jdshop02", ["end_date"] = DateTime.Today.AddYears(1).ToString("yyyy-MM-dd") });
+            Assert.Equal(DialogResult.OK, AddJdShop(false));
+            TaobaoStatus shop = AppCache.TaobaoStatusList.Single(s => s.Nick == "JD:jdshop02");
+            Assert.Equal(2, shop.Platform);
+            Assert.Equal(60002, shop.UserId);
+            Assert.Equal("jd-session-60002", shop.SessionKey);
+        }
+
+        /// <summary>Adds the JD shop 银狐京东二店 (account jdshop02); closes the dialog after a refusal when asked to.</summary>
+        private DialogResult AddJdShop(bool closeWhenRefused)
         {
             using (DlgAddShop add = new DlgAddShop())
             {
-                Run(add, delegate
+                return Run(add, delegate
                 {
                     Field<RadioButton>(add, "rdoJD").Checked = true;
                     Field<TextBox>(add, "txtNick").Text = "银狐京东二店";
                     Authorise(add, "jdAuthUrl", "jdshop02");
-                    CloseWhen(add, () => messages.Count > 0 && !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm" && f.Visible));
+                    if (closeWhenRefused)
+                    {
+                        CloseWhen(add, () => messages.Count > 0 && !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm" && f.Visible));
+                    }
                 });
             }
-            Assert.Equal(new[] { "会员“银狐京东二店”尚未订购《银狐库存管家-京东分店版》，是否前往订购？" }, messages);
-            Assert.DoesNotContain(AppCache.TaobaoStatusList, s => s.Nick == "JD:jdshop02");
+        }
+
+        [Fact]
+        public void SenderAddressSavedForTheShopReplacesItsCachedOne()
+        {
+            using (DlgOrganInfo info = new DlgOrganInfo { Shop = "测试店铺" })
+            {
+                DialogResult result = Run(info, delegate
+                {
+                    Assert.Equal("文三路100号", Field<TextBox>(info, "txtAddress").Text);
+                    Field<TextBox>(info, "txtContactMan").Text = "王五";
+                    Field<TextBox>(info, "txtTown").Text = "拱墅区";
+                    Field<Button>(info, "btnOK").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, result);
+            }
+            Assert.Equal(new[] { "保存成功" }, messages);
+            ShopMail cached = AppCache.ShopMailList.Single(m => m.Shop == "测试店铺");
+            Assert.Equal("王五", cached.ContactMan);
+            JObject saved = Server.Store.Current.List("ShopMail").Children<JObject>().Single(m => (string)m["Shop"] == "测试店铺");
+            Assert.Equal("浙江省|杭州市|拱墅区|文三路100号", (string)saved["Address"]);
+            Assert.Equal("王五", (string)saved["ContactMan"]);
         }
 
         [Fact]

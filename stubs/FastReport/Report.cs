@@ -95,7 +95,7 @@ namespace FastReport
         /// <summary>A row's values as "name: value" lines; each item of a list value on a line of its own.</summary>
         private static IEnumerable<string> Lines(object row)
         {
-            foreach (PropertyInfo property in row.GetType().GetProperties())
+            foreach (PropertyInfo property in row.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0))
             {
                 object value = property.GetValue(row, null);
                 if (value == null || value is byte[])

@@ -54,7 +54,7 @@ namespace Server
             return new JObject { ["code"] = "1000", ["message"] = "成功", ["data"] = data }.ToString();
         }
 
-        /// <summary>A place name without its last 省/市/区/县 when more than two characters are left, e.g. 广州市 → 广州, 天河区 → 天河.</summary>
+        /// <summary>A place name without its last 省/市/区/县 when at least two characters are left, e.g. 广州市 → 广州, 天河区 → 天河.</summary>
         private static string Short(string name)
         {
             name = (name ?? "").Trim();

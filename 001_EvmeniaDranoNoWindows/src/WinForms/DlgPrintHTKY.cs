@@ -270,10 +270,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
             List<DataGridViewRow> orders = new List<DataGridViewRow>();
             for (int i = 0; i < grd.Rows.Count; i++)
             {
-                // EditedFormattedValue includes an edit still in progress in the checkbox cell. It
-                // renders as "True" or "False", matching the column's TrueValue and FalseValue
-                // strings.
-                if (Boolean.Parse(grd.Rows[i].Cells[0].EditedFormattedValue.ToString()))
+                // The committed value is read, the column's TrueValue or FalseValue string: ticks
+                // are committed at once (CurrentCellDirtyStateChanged), and under Mono the current
+                // cell's edited value misses ticks set in code.
+                if (Boolean.Parse(grd.Rows[i].Cells[0].Value.ToString()))
                 {
                     orders.Add(grd.Rows[i]);
                 }
@@ -518,9 +518,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     row.Cells["colResult"].Style.ForeColor = Color.Blue;
                     orderResponses[response.OrderId] = response;
                 }
-                // This block runs on error responses too whenever OrderId is set, so trade status
-                // is written with response.MailNo even for a failed request.
-                if (!string.IsNullOrEmpty(response.OrderId))
+                // Trade status is written only for a created waybill, as with the other couriers.
+                if (!response.IsError && !string.IsNullOrEmpty(response.MailNo))
                 {
                     row.Cells["colMainNo"].Value = response.MailNo;
 
@@ -753,10 +752,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     row.Cells["colResult"].Style.ForeColor = Color.Blue;
                     orderResponses.Remove(response.OrderId);
                 }
-                // This block is keyed on MailNo, which is supplied from the request, not on
-                // success. A failed cancel can therefore still reset the grid cell and the trade
-                // status to "0".
-                if (!string.IsNullOrEmpty(response.MailNo))
+                // MailNo is supplied from the request, so only a successful cancel resets the
+                // grid cell and the trade status to "0".
+                if (!response.IsError && !string.IsNullOrEmpty(response.MailNo))
                 {
                     row.Cells["colMainNo"].Value = "0";
 

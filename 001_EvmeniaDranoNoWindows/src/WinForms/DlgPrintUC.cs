@@ -288,9 +288,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
             List<DataGridViewRow> rows = new List<DataGridViewRow>();
             for (int i = 0; i < grd.Rows.Count; i++)
             {
-                // The checkbox column stores the strings "True" and "False", and
-                // EditedFormattedValue is read so a tick not yet committed still counts.
-                if (bool.Parse(grd.Rows[i].Cells[0].EditedFormattedValue.ToString()))
+                // The checkbox column stores the strings "True" and "False". The committed value
+                // is read: ticks are committed at once (CurrentCellDirtyStateChanged), and under
+                // Mono the current cell's edited value misses ticks set in code.
+                if (bool.Parse(grd.Rows[i].Cells[0].Value.ToString()))
                 {
                     rows.Add(grd.Rows[i]);
                 }
@@ -314,10 +315,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
             for (int i = 0; i < rows.Count; ++i)
             {
                 ExpressMessage msg = rows[i].Tag as ExpressMessage;
-                // The order id is taken from the grid cell, which may have been edited, while the
-                // request's orderCode uses msg.OrderId; both must match for the response to find
-                // its row and map entry.
+                // The order id is taken from the grid cell, which may have been edited, and is
+                // written back so the request's orderCode matches the row and its map entry.
                 string orderId = GetCellValue(rows[i].Cells["colOrderId"]);
+                msg.OrderId = orderId;
 
                 // Grid edits are written back into the message before the request is built, so the
                 // request and the saved waybill record use what staff typed.
@@ -545,10 +546,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     orderResponses[response.orderCode] = response;
                 }
 
-                // This block runs whenever the order code is present, including after an error
-                // response, so the trade records are updated with whatever bill code the response
-                // holds.
-                if (!string.IsNullOrEmpty(response.orderCode))
+                // The trade records are updated only for a created waybill, as with the other
+                // couriers.
+                if (!response.IsError && !string.IsNullOrEmpty(response.billCode))
                 {
                     row.Cells["colMainNo"].Value = response.billCode;
 

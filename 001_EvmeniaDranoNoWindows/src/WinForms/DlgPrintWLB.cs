@@ -281,8 +281,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
             for (int i = 0; i < grd.Rows.Count; i++)
             {
                 // The checkbox column stores the strings "True" and "False" (its TrueValue and
-                // FalseValue). EditedFormattedValue also counts a tick that is not yet committed.
-                if (bool.Parse(grd.Rows[i].Cells[0].EditedFormattedValue.ToString()))
+                // FalseValue). Ticks are committed at once (grdTrades_CurrentCellDirtyStateChanged),
+                // so the value is current; under Mono the current cell's edited value misses ticks set in code.
+                if (bool.Parse(grd.Rows[i].Cells[0].Value.ToString()))
                 {
                     rows.Add(grd.Rows[i]);
                 }

@@ -135,7 +135,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         /// </summary>
         private string TakeOut(Trade trade, List<Trade> sources, int wareHouseId, DateTime createDate, List<int> itemIds)
         {
-            if ("WAIT_BUYER_PAY".Equals(trade.Status))
+            if (sources.Any(t => "WAIT_BUYER_PAY".Equals(t.Status)))
             {
                 return "买家还未付款，不能出库";
             }
@@ -175,7 +175,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 form.Note1 = "淘宝网店";
                 form.OrderSource = trade.SellerNick;
             }
-            form.Note2 = trade.ReceiverName + " " + trade.ReceiverState + trade.ReceiverCity + trade.ReceiverDistrict + trade.ReceiverAddress;
+            form.Note2 = "无";
             form.OrderSourceId = trade.Tid.ToString();
             form.Money = Math.Round(form.Items.Sum(item => item.DiscountMoney), 2);
             form.Discount = Math.Round(form.Items.Sum(item => item.DiscountValue), 2);

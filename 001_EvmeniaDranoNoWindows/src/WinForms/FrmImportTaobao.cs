@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using System.Web;
 using Evmenia.DranoNo.Windows.Trans;
 using Top.Api.Domain;
 using Top.Api.Request;
@@ -33,11 +34,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
         }
 
         /// <summary>
-        /// 属性值中与本地规格文本（XML 属性）冲突的字符转义
+        /// 淘宝属性文本中的 HTML 转义字符（如 "&amp;amp;"、"&amp;quot;"）还原为原字符，以便与本地规格值比较和显示
         /// </summary>
         public static string escapeProps(string props)
         {
-            return props == null ? null : props.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
+            return props == null ? null : HttpUtility.HtmlDecode(props);
         }
 
         /// <summary>

@@ -2249,6 +2249,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
                                 rowData.Add(grdProduct.Rows[j].Cells[1].Value);
                                 rowData.Add(product.Shelf);
                                 rowData.Add(vid);
+                                if (Utility.EnableSkuMode)
+                                {
+                                    // SKU mode has a SKU name column as well.
+                                    rowData.Add(string.Empty);
+                                }
                                 List<double> plist = new List<double>();
                                 double pt = 0, totalCost = 0;
                                 for (int k = 0; k < AppCache.WareHouseList.Count; k++)
@@ -2258,8 +2263,6 @@ namespace Evmenia.DranoNo.Windows.WinForms
                                     pt += stock;
                                 }
                                 // Spec-variant rows value the variant total at the product cost.
-                                // Their row has one variant column, which matches the non-SKU
-                                // layout.
                                 totalCost = pt * product.Cost;
                                 if (Utility.CheckOperation(1901))
                                 {

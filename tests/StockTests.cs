@@ -236,15 +236,24 @@ namespace EnterpriseApps.Tests
         [Fact]
         public void SyncToTaobaoSetsEachSkuQuantityOnTheShopToItsStock()
         {
-            // The shop's client is made once per shop; it must post to this test's gateway.
-            AppCache.GetTopClient(Utility.TaobaoMainNick).PortalUrl = Utility.ApiServerAddress;
-            using (FrmSynctotaobao form = new FrmSynctotaobao(main) { PreselectedItemIds = new List<int> { 1 } })
+            // The shop's client is made once per shop and kept: it posts to this test's gateway for this test only.
+            Evmenia.DranoNo.Windows.Trans.TopClient client = AppCache.GetTopClient(Utility.TaobaoMainNick);
+            string portal = client.PortalUrl;
+            client.PortalUrl = Utility.ApiServerAddress;
+            try
             {
-                form.Show();
-                DataGridView grid = Field<DataGridView>(form, "grdItems");
-                Pump(() => grid.Rows.Count == 4);
-                Field<ToolStripButton>(form, "btnSync").PerformClick();
-                Pump(() => grid.Rows.Cast<DataGridViewRow>().All(r => "成功".Equals(r.Cells[r.Cells.Count - 1].Value)));
+                using (FrmSynctotaobao form = new FrmSynctotaobao(main) { PreselectedItemIds = new List<int> { 1 } })
+                {
+                    form.Show();
+                    DataGridView grid = Field<DataGridView>(form, "grdItems");
+                    Pump(() => grid.Rows.Count == 4);
+                    Field<ToolStripButton>(form, "btnSync").PerformClick();
+                    Pump(() => grid.Rows.Cast<DataGridViewRow>().All(r => "成功".Equals(r.Cells[r.Cells.Count - 1].Value)));
+                }
+            }
+            finally
+            {
+                client.PortalUrl = portal;
             }
             JObject item = Server.Store.Current.List("taobaoItems").Children<JObject>().Single(i => (long)i["num_iid"] == 520001);
             Assert.Equal(new[] { "TX001-BK-S:20", "TX001-BK-M:18", "TX001-WT-S:20", "TX001-WT-M:25" }, item["skus"].Select(s => (string)s["outer_id"] + ":" + (long)s["quantity"]));

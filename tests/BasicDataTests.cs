@@ -225,9 +225,7 @@ namespace EnterpriseApps.Tests
             using (FrmBasicDataTabHolder holder = OpenTab("tabComponent"))
             {
                 TabProductList bundles = (TabProductList)TabControl(holder, "tabComponent");
-                Product bundle = AppCache.GetProduct(5);
-                bundle.SkuMode = 1;
-                FrmComponentEdit edit = new FrmComponentEdit(bundles, bundle);
+                FrmComponentEdit edit = new FrmComponentEdit(bundles, AppCache.GetProduct(5));
                 edit.Show();
                 DataGridView parts = Field<DataGridView>(edit, "grdProducts");
                 parts.Rows[0].Cells[3].Value = 3;

@@ -143,9 +143,18 @@ namespace EnterpriseApps.Tests
             AppCache.TaobaoStatusList = new List<TaobaoStatus> { new TaobaoStatus { Nick = Nick, AppKey = string.Empty, SessionKey = Session } };
             TopClient client = AppCache.GetTopClient(Nick);
             AppCache.TaobaoStatusList = shops;
-            // AppCache keeps one client per nick; this run's stand-in has its own port.
+            // AppCache keeps one client per nick; it posts to this run's stand-in for this test only.
+            string portal = client.PortalUrl;
             client.PortalUrl = Utility.ApiServerAddress;
-            TradeMemoUpdateResponse response = client.Request<TradeMemoUpdateResponse>(request);
+            TradeMemoUpdateResponse response;
+            try
+            {
+                response = client.Request<TradeMemoUpdateResponse>(request);
+            }
+            finally
+            {
+                client.PortalUrl = portal;
+            }
 
             Assert.True(response.IsError);
             Assert.Equal("15", response.ErrCode);

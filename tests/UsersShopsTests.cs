@@ -79,13 +79,13 @@ namespace EnterpriseApps.Tests
             }
         }
 
-        private static T Field<T>(Form form, string name)
+        private static T Field<T>(Control form, string name)
         {
             return Field<T>(form, form.GetType(), name);
         }
 
         /// <summary>A field declared by one of the form's base classes.</summary>
-        private static T Field<T>(Form form, Type declaring, string name)
+        private static T Field<T>(Control form, Type declaring, string name)
         {
             return (T)declaring.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
@@ -324,6 +324,47 @@ namespace EnterpriseApps.Tests
                 Assert.Equal("NZ002", bind.OuterId);
             }
             Assert.Equal(new[] { "绑定失败，本地产品与淘宝宝贝规格不匹配：\n本地产品：[无]\n淘宝宝贝：尺码,\n\n请通过修改其类别的商品规格来匹配\n" }, messages);
+        }
+
+        [Fact]
+        public void ProductListBindsTheSelectedProductToTheChosenItemAndSavesIt()
+        {
+            lock (Server.Store.Current.Sync)
+            {
+                Server.Store.Current.List("taobaoItems").Add(new JObject { ["num_iid"] = 520004, ["nick"] = "测试店铺", ["title"] = "帆布袋 环保款", ["outer_id"] = "BAG-04", ["price"] = "15.00", ["approve_status"] = "onsale" });
+            }
+            using (Main main = new Main())
+            using (Form host = new Form())
+            {
+                TabProductList list = new TabProductList(main);
+                host.Controls.Add(list);
+                host.Show();
+                DataGridView products = Field<DataGridView>(list, "grdProducts");
+                products.CurrentCell = products.Rows.Cast<DataGridViewRow>().Single(r => ((Product)r.Tag).ItemId == 4).Cells[0];
+                int ticks = 0;
+                Timer user = new Timer { Interval = 100 };
+                user.Tick += delegate
+                {
+                    // The dialog lists the unbound items whose title holds the product's name; the user picks the first.
+                    FrmBindTaobao bind = Application.OpenForms.OfType<FrmBindTaobao>().SingleOrDefault();
+                    if (bind != null && Field<ListView>(bind, "listview1").Items.Count > 0)
+                    {
+                        user.Dispose();
+                        Field<ListView>(bind, "listview1").Items[0].Selected = true;
+                        Field<Button>(bind, "btnOK").PerformClick();
+                    }
+                    else if (bind != null && ++ticks > 200)
+                    {
+                        user.Dispose();
+                        bind.DialogResult = DialogResult.Abort;
+                    }
+                };
+                user.Start();
+                Field<ToolStripButton>(list, "btnBindTaobao").PerformClick();
+            }
+            Assert.Equal(520004, AppCache.GetProduct(4).TaobaoId);
+            Assert.Equal(520004, (long)Server.Store.Current.List("Product").Children<JObject>().Single(p => (int)p["ItemId"] == 4)["TaobaoId"]);
+            Assert.Empty(messages);
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the vendor's back end (`/api`): form POSTs of service, action and param1..param8, dispatched to the
 // [Action(service, action)] static methods of any class in this assembly (BackEndSecurity.cs, BackEndProducts.cs ...).
-// Every action except SecurityService/Login needs the `Ticket` header of a login; errors answer
+// Every action except SecurityService/Login and SendErrorReport needs the `Ticket` header of a login; errors answer
 // {"Error":"<code>","Message":"<text>"}.
 using System;
 using System.Collections.Generic;
@@ -48,7 +48,7 @@ namespace Server
             Store store = Store.Current;
             lock (store.Sync)
             {
-                if (name != "SecurityService/Login" && Ticket(request) == null)
+                if (name != "SecurityService/Login" && name != "SecurityService/SendErrorReport" && Ticket(request) == null)
                 {
                     return Error("11", "您尚未登录或登录已过期，请重新登录");
                 }

@@ -79,6 +79,7 @@ namespace Server
                 return BackEnd.Error("20", "用户不存在");
             }
             BackEnd.Merge(user, posted, "UserId", "UserName", "Password", "OrganId", "RegDate");
+            user["ModuleIds"] = BackEndUsers.ModuleIds(r, user["OperationIds"] as JArray ?? new JArray());
             return (string)user["UserId"];
         }
 
@@ -191,13 +192,15 @@ namespace Server
             return "OK";
         }
 
+        /// <summary>Taken with or without a login (BackEnd.Handle): a crash before login is reported too.</summary>
         [Action("SecurityService", "SendErrorReport")]
         public static string SendErrorReport(Request r)
         {
+            JObject ticket = BackEnd.Ticket(r);
             Store.Current.List("ErrorReports").Add(new JObject
             {
-                ["OrganId"] = BackEnd.OrganId(r),
-                ["UserId"] = BackEnd.Ticket(r)["UserId"],
+                ["OrganId"] = ticket?["OrganId"],
+                ["UserId"] = ticket?["UserId"],
                 ["Time"] = DateTime.Now,
                 ["Message"] = BackEnd.Param(r, 1)
             });

@@ -39,9 +39,7 @@ namespace Server
                 ["Status"] = posted["Status"],
                 ["UserType"] = 1,
                 ["RegDate"] = DateTime.Now,
-                ["ModuleIds"] = new JArray(BackEnd.Mine(r, "Module")
-                    .Where(m => (m["Operations"] as JArray ?? new JArray()).Any(o => operations.Any(id => (string)id == (string)o["Value"])))
-                    .Select(m => m["ModuleId"])),
+                ["ModuleIds"] = ModuleIds(r, operations),
                 ["OperationIds"] = operations
             };
             JObject answer = (JObject)user.DeepClone();
@@ -75,6 +73,14 @@ namespace Server
             }
             user["Password"] = BackEnd.Param(r, 3);
             return (string)user["UserId"];
+        }
+
+        /// <summary>The ids of the modules that hold any of these operations.</summary>
+        internal static JArray ModuleIds(Request r, JArray operations)
+        {
+            return new JArray(BackEnd.Mine(r, "Module")
+                .Where(m => (m["Operations"] as JArray ?? new JArray()).Any(o => operations.Any(id => (string)id == (string)o["Value"])))
+                .Select(m => m["ModuleId"]));
         }
 
         private static bool CallerIsAdmin(Request r)

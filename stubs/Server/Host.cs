@@ -134,7 +134,7 @@ namespace Server
                 catch (TargetInvocationException ex)
                 {
                     Console.Error.WriteLine(ex.InnerException);
-                    response.StatusCode = 500;
+                    response.StatusCode = ex.InnerException is HttpException ? ((HttpException)ex.InnerException).GetHttpCode() : 500;
                     result = ex.InnerException.Message;
                 }
                 body = result as byte[] ?? Encoding.UTF8.GetBytes(result == null ? "" : result.ToString());

@@ -44,11 +44,11 @@ namespace Server
         }
 
         /// <summary>
-        /// Host answers an exception with a non-2xx status and its message as the body, which is the JD Cloud error object.
+        /// Host answers the HttpException with its status (401) and its message as the body, which is the JD Cloud error object.
         /// </summary>
         private static void Fail(string message)
         {
-            throw new UnauthorizedAccessException(new JObject(new JProperty("error", new JObject(
+            throw new System.Web.HttpException(401, new JObject(new JProperty("error", new JObject(
                 new JProperty("code", 401), new JProperty("status", "UNAUTHENTICATED"), new JProperty("message", message)))).ToString(Formatting.None));
         }
     }

@@ -107,12 +107,12 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 {
                     continue;
                 }
-                if ((p.Name.ToLower().IndexOf(keyword) >= 0
-                     || p.ShortName.ToLower().IndexOf(keyword) >= 0
-                     || p.Code.ToLower().IndexOf(keyword) >= 0
-                     || p.Model.ToLower().IndexOf(keyword) >= 0
-                     || p.Brand.ToLower().IndexOf(keyword) >= 0
-                     || p.Barcode.ToLower().IndexOf(keyword) >= 0)
+                if (((p.Name ?? "").ToLower().IndexOf(keyword) >= 0
+                     || (p.ShortName ?? "").ToLower().IndexOf(keyword) >= 0
+                     || (p.Code ?? "").ToLower().IndexOf(keyword) >= 0
+                     || (p.Model ?? "").ToLower().IndexOf(keyword) >= 0
+                     || (p.Brand ?? "").ToLower().IndexOf(keyword) >= 0
+                     || (p.Barcode ?? "").ToLower().IndexOf(keyword) >= 0)
                     &&
                     p.TaobaoId>0)
                 {

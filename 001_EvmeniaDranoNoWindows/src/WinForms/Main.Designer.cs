@@ -37,6 +37,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             this.menuStock = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStocktake = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStockNotify = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuScanTakeOut = new System.Windows.Forms.ToolStripMenuItem();
             this.menuTaobaoStock = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStockAnalyse = new System.Windows.Forms.ToolStripMenuItem();
             this.menuSaleProfit = new System.Windows.Forms.ToolStripMenuItem();
@@ -90,6 +91,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             this.menuStock.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuStocktake,
             this.menuStockNotify,
+            this.menuScanTakeOut,
             this.menuTaobaoStock,
             this.menuStockAnalyse,
             this.menuSaleProfit});
@@ -109,6 +111,12 @@ namespace Evmenia.DranoNo.Windows.WinForms
             this.menuStockNotify.Size = new System.Drawing.Size(152, 22);
             this.menuStockNotify.Text = "库存警报(&W)";
             this.menuStockNotify.Click += new System.EventHandler(this.menuStockNotify_Click);
+            // 
+            // menuScanTakeOut
+            // 
+            this.menuScanTakeOut.Name = "menuScanTakeOut";
+            this.menuScanTakeOut.Text = "扫描出库(&S)";
+            this.menuScanTakeOut.Click += new System.EventHandler(this.menuScanTakeOut_Click);
             // 
             // menuTaobaoStock
             // 
@@ -232,6 +240,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private System.Windows.Forms.ToolStripMenuItem menuStock;
         private System.Windows.Forms.ToolStripMenuItem menuStocktake;
         private System.Windows.Forms.ToolStripMenuItem menuStockNotify;
+        private System.Windows.Forms.ToolStripMenuItem menuScanTakeOut;
         private System.Windows.Forms.ToolStripMenuItem menuTaobaoStock;
         private System.Windows.Forms.ToolStripMenuItem menuStockAnalyse;
         private System.Windows.Forms.ToolStripMenuItem menuSaleProfit;

@@ -82,6 +82,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
             new DlgStockNotifyForm().Show(this);
         }
 
+        private void menuScanTakeOut_Click(object sender, EventArgs e)
+        {
+            using (DlgScanTakeOut dlg = new DlgScanTakeOut())
+            {
+                dlg.ShowDialog(this);
+            }
+        }
+
         private void menuTaobaoStock_Click(object sender, EventArgs e)
         {
             if (Utility.CheckTopAppSessionKey(this))

@@ -45,6 +45,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             this.btnCopy = new System.Windows.Forms.ToolStripButton();
             this.btnEdit = new System.Windows.Forms.ToolStripButton();
             this.btnView = new System.Windows.Forms.ToolStripButton();
+            this.btnBindTaobao = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.btnBack = new System.Windows.Forms.ToolStripButton();
             this.btnRefresh = new System.Windows.Forms.ToolStripButton();
@@ -159,6 +160,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             this.btnCopy,
             this.btnEdit,
             this.btnView,
+            this.btnBindTaobao,
             this.toolStripSeparator1,
             this.btnBack,
             this.btnRefresh});
@@ -217,6 +219,19 @@ namespace Evmenia.DranoNo.Windows.WinForms
             this.btnView.ToolTipText = "查看选中产品";
             this.btnView.Click += new System.EventHandler(this.btnView_Click);
             this.btnView.Name = "btnView";
+            // 
+            // btnBindTaobao
+            // 
+            this.btnBindTaobao.Image = global::Evmenia.DranoNo.Windows.Properties.Resources.icon_taobao;
+            this.btnBindTaobao.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.btnBindTaobao.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnBindTaobao.Margin = new System.Windows.Forms.Padding(5, 1, 5, 2);
+            this.btnBindTaobao.Padding = new System.Windows.Forms.Padding(10, 0, 10, 0);
+            this.btnBindTaobao.Text = "绑定淘宝宝贝";
+            this.btnBindTaobao.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.btnBindTaobao.ToolTipText = "把选中产品绑定到淘宝宝贝";
+            this.btnBindTaobao.Click += new System.EventHandler(this.btnBindTaobao_Click);
+            this.btnBindTaobao.Name = "btnBindTaobao";
             // 
             // toolStripSeparator1
             // 
@@ -284,6 +299,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private System.Windows.Forms.ToolStripButton btnCopy;
         private System.Windows.Forms.ToolStripButton btnEdit;
         private System.Windows.Forms.ToolStripButton btnView;
+        private System.Windows.Forms.ToolStripButton btnBindTaobao;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripButton btnBack;
         private System.Windows.Forms.ToolStripButton btnRefresh;

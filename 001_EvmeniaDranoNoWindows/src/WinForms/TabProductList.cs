@@ -189,6 +189,38 @@ namespace Evmenia.DranoNo.Windows.WinForms
             }
         }
 
+        /// <summary>
+        /// 选淘宝宝贝与选中产品绑定，绑定的宝贝编号经 ProductService/Modify 保存
+        /// </summary>
+        private void btnBindTaobao_Click(object sender, EventArgs e)
+        {
+            Product product = SelectedProduct;
+            if (product == null)
+            {
+                return;
+            }
+            using (FrmBindTaobao dlg = new FrmBindTaobao(product) { Keyword = product.Name })
+            {
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                Product bound = product.Clone();
+                bound.TaobaoId = dlg.TaobaoId;
+                ResponseError error;
+                Utility.ShowWait(this);
+                Main.PostAction(out error, "ProductService", "Modify", bound.ToJSONString());
+                Utility.CancelWait(this);
+                if (error != null)
+                {
+                    Utility.ShowError(error);
+                    return;
+                }
+                product.TaobaoId = bound.TaobaoId;
+                UpdateProduct(product);
+            }
+        }
+
         private void grdProducts_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex >= 0)

@@ -28,7 +28,8 @@ case "${1:-}" in
     out=tests/bin/Debug/net48
     log=$(mktemp)
     set +e
-    xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+    # a test left waiting on a modal dialog must fail the run, not hang it
+    timeout 1800 xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
       "$out/EnterpriseApps.Tests.dll" -noshadow -parallel none 2>&1 | tee "$log"
     rc=${PIPESTATUS[0]}
     set -e

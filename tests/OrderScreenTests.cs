@@ -286,5 +286,124 @@ namespace EnterpriseApps.Tests
             Assert.Equal("原备注", trade.SellerMemo);
             Assert.Equal(3, trade.SellerFlag);
         }
+
+        /// <summary>
+        /// Runs the message loop until the condition holds (at most 30 s).
+        /// </summary>
+        private static void PumpUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// Drives the next dialog of type T the screen opens (modally) once it is on screen.
+        /// </summary>
+        private static Timer WhenOpened<T>(Action<T> drive) where T : Form
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dlg != null)
+                {
+                    timer.Stop();
+                    drive(dlg);
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static object Call(Form form, string name, params object[] args)
+        {
+            return form.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(form, args);
+        }
+
+        /// <summary>
+        /// The order screen as a user drives it: download the shop's trades, see them split by status, search by
+        /// buyer (an empty search shows all again), set a memo on the selected trade and a batch memo on two others.
+        /// </summary>
+        [Fact]
+        public void OrderScreenDownloadsListsSearchesAndWritesMemos()
+        {
+            // Under the test runner the screen's workers must report back to this thread, as in the program.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            bool autoLoad = UserSetting.AutoLoadTrade;
+            UserSetting.AutoLoadTrade = false;
+            try
+            {
+                using (FrmImportTaobaoOrder frm = new FrmImportTaobaoOrder(new Main()))
+                {
+                    frm.Show();
+                    Field<ComboBox>(frm, "cmbCreateDate").SelectedValue = "30";
+                    Call(frm, "DownloadTrades");
+                    TabPage waiting = Field<TabPage>(frm, "tabWaitSended");
+                    PumpUntil(() => !waiting.Text.Contains("下载中"));
+                    DataGridView grid = Field<DataGridView>(frm, "lvWaitSended");
+                    Assert.Equal("待发货(4)", waiting.Text);
+                    Assert.Equal("已发货(4)", Field<TabPage>(frm, "tabSended").Text);
+                    Assert.Equal("待出库(8)", Field<TabPage>(frm, "tabWaitOut").Text);
+                    Assert.All(Enumerable.Range(0, grid.RowCount), i => Assert.Equal("WAIT_SELLER_SEND_GOODS", ((Trade)grid.Rows[i].Tag).Status));
+
+                    Field<TextBox>(frm, "txtBuyer").Text = "tb_buyer03";
+                    Call(frm, "SearchTrades");
+                    Assert.Equal("待发货(2)", waiting.Text);
+                    Assert.All(Enumerable.Range(0, 2), i => Assert.Equal("tb_buyer03", ((Trade)grid.Rows[i].Tag).BuyerNick));
+                    Field<TextBox>(frm, "txtBuyer").Text = string.Empty;
+                    Call(frm, "SearchTrades");
+                    Assert.Equal("待发货(4)", waiting.Text);
+                    // DlgSelectArea's choice as the screen keeps it: area names ending with a comma.
+                    Field<Button>(frm, "btnAreaFilter").Tag = "广东省,";
+                    Call(frm, "SearchTrades");
+                    Assert.Equal("待发货(2)", waiting.Text);
+                    Field<Button>(frm, "btnAreaFilter").Tag = null;
+                    Call(frm, "SearchTrades");
+
+                    grid.ClearSelection();
+                    grid.Rows[0].Selected = true;
+                    Trade first = (Trade)grid.Rows[0].Tag;
+                    Assert.Same(first, Field<TabControl>(frm, "tabContainerBottom").Tag);
+                    Assert.Equal(first.Orders.Count, Field<DataGridView>(frm, "grdOrders").RowCount);
+                    using (WhenOpened<DlgMemo>(dlg =>
+                    {
+                        Field<TextBox>(dlg, "txtMemo").Text = "单个备注";
+                        Field<RadioButton>(dlg, "rdoFlag1").Checked = true;
+                        Field<Button>(dlg, "btnOK").PerformClick();
+                    }))
+                    {
+                        Call(frm, "btnMemo_Click", null, EventArgs.Empty);
+                    }
+                    Assert.Equal("红:单个备注", grid.Rows[0].Cells[12].FormattedValue);
+                    Assert.Equal("单个备注", OnShop(first.Tid).SellerMemo);
+                    Assert.Equal("单个备注", Listed(null).Single(t => t.Tid == first.Tid).SellerMemo);
+
+                    grid.ClearSelection();
+                    grid.Rows[1].Selected = true;
+                    grid.Rows[2].Selected = true;
+                    Trade[] two = { (Trade)grid.Rows[1].Tag, (Trade)grid.Rows[2].Tag };
+                    using (WhenOpened<DlgBatchMemo>(dlg =>
+                    {
+                        Field<TextBox>(dlg, "txtMemo").Text = "批量";
+                        Field<RadioButton>(dlg, "rdoFlag3").Checked = true;
+                        Field<Button>(dlg, "btnOK").PerformClick();
+                    }))
+                    {
+                        Call(frm, "menuBatchMemo_Click", null, EventArgs.Empty);
+                    }
+                    Assert.All(two, t => Assert.Equal("绿:批量", grid.Rows[Array.IndexOf(Enumerable.Range(0, grid.RowCount).Select(i => grid.Rows[i].Tag).ToArray(), t)].Cells[12].FormattedValue));
+                    Assert.All(two, t => Assert.Equal(3, OnShop(t.Tid).SellerFlag));
+                }
+            }
+            finally
+            {
+                UserSetting.AutoLoadTrade = autoLoad;
+            }
+        }
     }
 }

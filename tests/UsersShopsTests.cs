@@ -143,6 +143,28 @@ namespace EnterpriseApps.Tests
             Assert.False(Utility.CheckOperation(1104));
             Assert.Equal(new[] { 1 }, AppCache.ModuleList.Select(m => m.ModuleId));
         }
+
+        [Fact]
+        public void EditedUserLogsInWithTheModulesOfTheOperationsNowTicked()
+        {
+            using (FrmUserEdit edit = new FrmUserEdit(AppCache.UserList.Single(u => u.UserName == "clerk")))
+            {
+                DialogResult result = Run(edit, delegate
+                {
+                    List<CheckboxPlus> boxes = Field<Panel>(edit, typeof(FrmUserBasic), "pnlProps").Controls.Cast<Control>()
+                        .SelectMany(p => p.Controls[1].Controls[0].Controls.OfType<CheckboxPlus>()).ToList();
+                    boxes.Single(c => c.Value == "1201").Checked = false;
+                    boxes.Single(c => c.Value == "1104").Checked = true;
+                    Field<Button>(edit, typeof(FrmUserBasic), "btnOK").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, result);
+            }
+
+            Assert.Equal(DialogResult.OK, LogIn("clerk", "888"));
+            Assert.True(Utility.CheckOperation(1104));
+            Assert.False(Utility.CheckOperation(1201));
+            Assert.Equal(new[] { 3 }, AppCache.ModuleList.Select(m => m.ModuleId));
+        }
     
         /// <summary>
         /// Asks DlgAddShop for a code; once the code box opens, logs in as the seller on the authorisation page the

@@ -1245,6 +1245,22 @@ outer_iid=?,buyer_rate=?,seller_rate=? WHERE Oid=? AND manual <> 1";
     }
 
     /// <summary>
+    /// 保存手工添加的商品行：oid 取本地最大值加一，manual 为真（下载更新时不覆盖它）
+    /// </summary>
+    public static void AddOrder(long tid, string sellerNick, Order order)
+    {
+      lock (SqliteHelper.locker)
+      {
+        order.Oid = Convert.ToInt64(SqliteHelper.ExecuteScalar("SELECT IFNULL(MAX(oid),0)+1 FROM TbOrder"));
+        order.Tid = tid;
+        order.SellerNick = sellerNick;
+        order.Manual = true;
+        SqliteHelper.ExecuteNonQuery("INSERT INTO TbOrder(oid,tid,seller_nick,status,title,price,num_iid,num,outer_iid,outer_sku_id,sku_properties_name,total_fee,payment,manual) Values(?,?,?,?,?,?,?,?,?,?,?,?,?,?)",
+          order.Oid, tid, sellerNick, order.Status, order.Title, order.Price, order.NumIid, order.Num, order.OuterIid, order.OuterSkuId, order.SkuPropertiesName, order.TotalFee, order.Payment, true);
+      }
+    }
+
+    /// <summary>
     /// A null memo updates only the flag and leaves the stored memo as it is. An empty string
     /// clears it. Returns false when no trade has the tid.
     /// </summary>

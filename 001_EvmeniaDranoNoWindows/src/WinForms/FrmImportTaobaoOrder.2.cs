@@ -583,9 +583,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
                             AddPromotionToOrders(trade);
                         }
 
-                        // Num and Title are cleared here. The grid's title column then shows null
-                        // for every kept trade, and the product column lists the orders instead.
-                        trade.Num = 0;
+                        // Num becomes the count of the kept orders (gifts included); Title is cleared, so
+                        // the grid's title column shows null and the product column lists the orders instead.
+                        trade.Num = trade.Orders.Sum(o => o.Num);
                         trade.Title = null;
                         continue;
                     }

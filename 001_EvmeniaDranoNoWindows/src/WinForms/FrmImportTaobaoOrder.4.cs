@@ -442,7 +442,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             return product;
         }
 
-        private List<StockFormDetail> GetItems(string nick, List<Order> orders, ref StringBuilder nomatchItemNames, ref double refundFee, bool isFenXiao)
+        internal static List<StockFormDetail> GetItems(string nick, List<Order> orders, ref StringBuilder nomatchItemNames, ref double refundFee, bool isFenXiao)
         {
             List<StockFormDetail> result = new List<StockFormDetail>();
             double sellerDiscount = 0;

@@ -800,13 +800,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     }
                     grdOrders.Rows[e.RowIndex].Cells[e.ColumnIndex].ErrorText = string.Empty;
                     order.Price = grdOrders.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
-                    int numval = Utility.ParseInt(grdOrders.Rows[e.RowIndex].Cells[5].Value.ToString());
-                    double priceval = Utility.ParseDouble(grdOrders.Rows[e.RowIndex].Cells[6].Value.ToString());
-                    // The new line amount replaces the old one in column 6. The difference is
+                    int numval = Utility.ParseInt(grdOrders.Rows[e.RowIndex].Cells[6].Value.ToString());
+                    double priceval = Utility.ParseDouble(grdOrders.Rows[e.RowIndex].Cells[7].Value.ToString());
+                    // The new line amount replaces the old one in column 7. The difference is
                     // added to TotalFee and Payment. For example, a line going from 20 to 30
                     // raises both by 10.
                     double val = numval * Utility.ParseDouble(order.Price);
-                    grdOrders.Rows[e.RowIndex].Cells[6].Value = val.ToString();
+                    grdOrders.Rows[e.RowIndex].Cells[7].Value = val.ToString();
                     trade.TotalFee = (Utility.ParseDouble(trade.TotalFee) + (val - priceval)).ToString();
                     trade.Payment = (Utility.ParseDouble(trade.Payment) + (val - priceval)).ToString();
                 }

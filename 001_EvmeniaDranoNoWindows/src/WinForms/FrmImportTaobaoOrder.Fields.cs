@@ -450,7 +450,21 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
         private void btnAddOrder_Click(object sender, EventArgs e)
         {
-            // 添加商品行由 DlgAddTBOrder 完成（出库、拆单部分），该窗口加入后在此打开
+            Trade trade = tabContainerBottom.Tag as Trade;
+            if (trade == null)
+            {
+                return;
+            }
+            DlgAddTBOrder dlg = new DlgAddTBOrder();
+            if (dlg.ShowDialog(this).Equals(DialogResult.OK) && dlg.Order != null)
+            {
+                TBTradeManager.AddOrder(trade.Tid, trade.SellerNick, dlg.Order);
+                trade.Orders.Add(dlg.Order);
+                trade.Num += dlg.Order.Num;
+                int row = grdOrders.Rows.Add(BuildOrderRowData(trade.Type, dlg.Order));
+                grdOrders.Rows[row].Tag = dlg.Order;
+                RefreshTradeGridView();
+            }
         }
 
         private void picWangWang_Click(object sender, EventArgs e)

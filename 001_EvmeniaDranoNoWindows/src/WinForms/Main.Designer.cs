@@ -167,6 +167,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             // 
             this.menuExpress.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuExpressTemplate,
+            new System.Windows.Forms.ToolStripMenuItem("运费模板(&F)", null, this.menuDeliveryTemplate_Click),
             new System.Windows.Forms.ToolStripMenuItem("电子面单设置(&L)", null, this.menuELogistics_Click)});
             this.menuExpress.Name = "menuExpress";
             this.menuExpress.Size = new System.Drawing.Size(59, 21);

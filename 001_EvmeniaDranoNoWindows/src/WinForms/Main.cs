@@ -33,6 +33,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         public Main()
         {
             InitializeComponent();
+            menuStrip.Items.Insert(0, new ToolStripMenuItem("订单处理(&O)", null, delegate { ShowForm(() => new FrmImportTaobaoOrder(this)); }));
         }
 
         /// <summary>
@@ -139,6 +140,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private void menuExpressTemplate_Click(object sender, EventArgs e)
         {
             Welcome.ShowFrmExpressTemplate(this);
+        }
+
+        private void menuDeliveryTemplate_Click(object sender, EventArgs e)
+        {
+            ShowForm(() => new FrmDeliveryTemplate(this));
         }
 
         private void menuELogistics_Click(object sender, EventArgs e)

@@ -334,6 +334,8 @@ namespace EnterpriseApps.Tests
         {
             // Under the test runner the screen's workers must report back to this thread, as in the program.
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // The tabs go by the local send/stock-out marks, which other classes leave on the seed trades.
+            TradeStatusManager.Clear(-1);
             bool autoLoad = UserSetting.AutoLoadTrade;
             UserSetting.AutoLoadTrade = false;
             try

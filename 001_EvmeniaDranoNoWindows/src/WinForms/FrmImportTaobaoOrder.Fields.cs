@@ -698,31 +698,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
             int success = 0;
             foreach (SendWareItem item in sendwareList)
             {
-                string err;
-                if (item.offline)
-                {
-                    LogisticsOfflineSendRequest request = new LogisticsOfflineSendRequest { Tid = item.tid, SubTid = item.subTid, OutSid = item.mailno, CompanyCode = item.company };
-                    err = GetSendError(AppCache.GetTopClient(item.trade.SellerNick).Request<LogisticsOfflineSendResponse>(request));
-                }
-                else
-                {
-                    LogisticsOnlineSendRequest request = new LogisticsOnlineSendRequest { Tid = item.tid, SubTid = item.subTid, OutSid = item.mailno, CompanyCode = item.company };
-                    err = GetSendError(AppCache.GetTopClient(item.trade.SellerNick).Request<LogisticsOnlineSendResponse>(request));
-                }
+                string err = DlgScanSendGoods.SendWare(item);
                 if (err != null)
                 {
                     errors.AppendLine(string.Format("{0}（{1}）：{2}", item.trade.BuyerNick, item.tid, err));
                     continue;
                 }
                 success++;
-                TradeStatusManager.SaveExpressInfo(item.tid, item.company, item.mailno);
-                TradeStatusManager.SetSendedWare(item.tid, true);
                 tradeStatusList[item.tid] = TradeStatusManager.GetTrade(item.tid);
-                if (item.subTid == null)
-                {
-                    item.trade.Status = "WAIT_BUYER_CONFIRM_GOODS";
-                    TBTradeManager.SaveStatus(item.tid, item.trade.Status);
-                }
             }
             Utility.CancelWait(this);
             MessageBox.Show("发货成功 " + success + " 个" + (errors.Length > 0 ? "，失败：\n" + errors : string.Empty));
@@ -730,19 +713,6 @@ namespace Evmenia.DranoNo.Windows.WinForms
             {
                 BindList(tradeList);
             }
-        }
-
-        private static string GetSendError(Top.Api.TopResponse response)
-        {
-            if (response == null)
-            {
-                return "淘宝服务正忙";
-            }
-            if (response.IsError)
-            {
-                return string.IsNullOrEmpty(response.SubErrMsg) ? response.ErrMsg + "," + response.SubErrCode : response.SubErrMsg;
-            }
-            return null;
         }
 
         private void btnReceipt_Click(object sender, EventArgs e)

@@ -7,10 +7,12 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows;
 using Evmenia.DranoNo.Windows.Dbase;
 using Evmenia.DranoNo.Windows.Properties;
 using Evmenia.DranoNo.Windows.WinForms;
+using Evmenia.DranoNo.Windows.WinForms.MyControl;
 using Newtonsoft.Json.Linq;
 using Top.Api.Domain;
 using Xunit;
@@ -20,9 +22,10 @@ namespace EnterpriseApps.Tests
     /// <summary>
     /// Refunds through the program's own dialogs against the stand-in server started in-process and a login as admin:
     /// downloading a shop's refunds (DlgLoadRefunds / DlgMultiLoadRefunds, RDS refund file) into the local TbRefund the
-    /// refund tab lists, the refund messages (DlgRefundMessage) and the refund stock-in dialogs.
+    /// refund tab lists, the refund messages (DlgRefundMessage), the refund stock-in dialog (DlgRefundTo) and returns and
+    /// exchanges through DlgSelectTBRefund and DlgReplaceGoods (StockService/CreateRefundAndReplaceFormWithGzip).
     /// </summary>
-    public partial class RefundTests : IDisposable
+    public class RefundTests : IDisposable
     {
         private const string Nick = "测试店铺";
         private const long RefundId = 7026120500001;
@@ -250,6 +253,131 @@ namespace EnterpriseApps.Tests
                 Assert.Equal(DialogResult.Cancel, Run(dlg, delegate { }));
             }
             Assert.Contains("没有要退货入库的退款单", messages);
+        }
+
+        private static void Call(object owner, string method)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { owner, EventArgs.Empty });
+        }
+
+        /// <summary>Once a visible form of type T is open (e.g. a modal dialog), runs act on it once.</summary>
+        private static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Dispose();
+                    act(form);
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>The shop's trade as the order screen lists it, after downloading trades and refunds.</summary>
+        private static Trade Downloaded(long tid)
+        {
+            using (DlgLoadTrades dlg = new DlgLoadTrades { SellerNick = Nick })
+            {
+                Assert.Equal(DialogResult.OK, Run(dlg, delegate { }));
+            }
+            Assert.Equal(DialogResult.OK, Download());
+            return TBTradeManager.GetTradeList(Nick, From, To, false, null).Single(t => t.Tid == tid);
+        }
+
+        private static List<JObject> Forms(string prefix)
+        {
+            return Server.Store.Current.List("StockForm").Children<JObject>().Where(f => ((string)f["Code"]).StartsWith(prefix)).ToList();
+        }
+
+        private static double Stock(int itemId, string skuCode, int wareHouseId)
+        {
+            JObject row = Server.Store.Current.List("Stock").Children<JObject>()
+                .SingleOrDefault(s => (int)s["ItemId"] == itemId && (string)s["SkuCode"] == skuCode && (int)s["WareHouseId"] == wareHouseId);
+            return row == null ? 0 : (double)row["EndNum"];
+        }
+
+        [Fact]
+        public void RefundGoesIntoStockThroughDlgReplaceGoodsAndIsThenRefused()
+        {
+            Trade trade = Downloaded(2026120100005);
+            double before = Stock(3, "WJ003-RD", 1);
+            int forms = Forms("SR").Count;
+
+            WhenShown<DlgReplaceGoods>(dlg => Call(dlg, "btnOK_Click"));
+            using (DlgSelectTBRefund select = new DlgSelectTBRefund())
+            {
+                select.TradeList.Add(trade);
+                Assert.Equal(DialogResult.OK, Run(select, dlg => Call(dlg, "btnOK_Click")));
+            }
+
+            Assert.Contains("单据提交成功(已审核)", messages);
+            JObject form = Forms("SR").Last();
+            Assert.Equal(forms + 1, Forms("SR").Count);
+            Assert.Equal(1, (int)form["TargetWAID"]);
+            Assert.Equal(176.0, (double)form["Money"]);
+            JToken item = Assert.Single(form["Items"]);
+            Assert.Equal("WJ003-RD", (string)item["SkuCode"]);
+            Assert.Equal(2.0, (double)item["Num"]);
+            Assert.Equal(before + 2, Stock(3, "WJ003-RD", 1));
+            Assert.Equal(1, TradeStatusManager.GetTrade(RefundId).IsTakeOut);
+
+            // The refund now shows as taken in, is not ticked, and ticking it is refused.
+            using (DlgSelectTBRefund select = new DlgSelectTBRefund())
+            {
+                select.TradeList.Add(trade);
+                Run(select, dlg =>
+                {
+                    DataGridViewRow row = Field<DataGridView>(dlg, "grdOrders").Rows[0];
+                    Assert.False((bool)row.Cells[0].Value);
+                    Assert.StartsWith("√已入库", (string)row.Cells[7].Value);
+                    row.Cells[0].Value = true;
+                    Call(dlg, "btnOK_Click");
+                    dlg.DialogResult = DialogResult.Cancel;
+                });
+            }
+            Assert.Contains(messages, m => m.Contains("已退货入库，不能再退换货"));
+            Assert.Equal(forms + 1, Forms("SR").Count);
+        }
+
+        [Fact]
+        public void ExchangeScrapsOneLineAndSendsItsReplacement()
+        {
+            Trade trade = Downloaded(2026120100002);
+            double before = Stock(2, "NZ002-32", 1);
+
+            WhenShown<DlgReplaceGoods>(dlg =>
+            {
+                ReplaceGoodsRow jeans = Field<FlowLayoutPanel>(dlg, "pnlRows").Controls.OfType<ReplaceGoodsRow>().Single(r => r.RefundItem.SkuCode == "NZ002-30");
+                jeans.ReplaceItem = new RefundReplaceItem { ItemId = 2, Code = "NZ002", Name = "休闲牛仔裤", SkuCode = "NZ002-32", SkuName = "32", Num = 1, Price = 129, DiscountMoney = 129 };
+                Field<RadioButton>(jeans, "rdoScrap").Checked = true;
+                Call(dlg, "btnOK_Click");
+            });
+            using (DlgSelectTBRefund select = new DlgSelectTBRefund())
+            {
+                select.TradeList.Add(trade);
+                Assert.Equal(DialogResult.OK, Run(select, dlg =>
+                {
+                    foreach (DataGridViewRow row in Field<DataGridView>(dlg, "grdOrders").Rows)
+                    {
+                        row.Cells[0].Value = true;
+                    }
+                    Call(dlg, "btnOK_Click");
+                }));
+            }
+
+            Assert.Equal(247.0, (double)Forms("SR").Last()["Money"]);
+            Assert.Equal(2, Forms("SR").Last()["Items"].Count());
+            // The defective intake carries only the scrapped line, and its money is that line's.
+            JObject scrap = Forms("IU").Last();
+            Assert.Equal("NZ002-30", (string)Assert.Single(scrap["Items"])["SkuCode"]);
+            Assert.Equal(129.0, (double)scrap["Money"]);
+            JObject replace = Forms("RE").Last();
+            Assert.Equal("NZ002-32", (string)Assert.Single(replace["Items"])["SkuCode"]);
+            Assert.Equal(129.0, (double)replace["Money"]);
+            Assert.Equal(before - 1, Stock(2, "NZ002-32", 1));
         }
     }
 }

@@ -221,7 +221,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 contextMenuStrip2Target = sender as DataGridView;
                 Utility.WriteLine("grdRefund_MouseClick:" + contextMenuStrip2Target.Name);
 
-                contextMenuStrip2.Show(PointToClient(Control.MousePosition));
+                contextMenuStrip2.Show(Control.MousePosition);
             }
         }
         #endregion

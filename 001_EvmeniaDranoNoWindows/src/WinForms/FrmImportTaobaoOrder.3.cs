@@ -626,6 +626,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 if (f.ShowDialog(this).Equals(DialogResult.OK)) {
                     // The chosen warehouse is kept on the form for the import that follows.
                     this.warehouseId = f.WareHouseId;
+                    this.useRefundTime = f.UseRefundTime;
                     ImportRefundForms(refunds, trades, f.FreightCost, f.Master, f.CreateDate);
                 }
             }

@@ -161,11 +161,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 // The counter grows for every processed refund, whether it failed or not. It is
                 // sent as the progress value and the success count as the user state.
                 processRefundOrder++;
-                requestImportRefundWorker.ReportProgress(processRefundOrder, importSuccess);
+                worker.ReportProgress(processRefundOrder, importSuccess);
             }
             // The completed handler reads element 0 as the total when it works out how many
             // failed.
-            e.Result = new object[] { tradeMaps.Count, importSuccess, sbLog.ToString() };
+            e.Result = new object[] { refundlist.Count, importSuccess, sbLog.ToString() };
         }
         private void requestImportRefundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
@@ -218,8 +218,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     getIsTakeOut = "√已入库(" + local.TakeOutTime.ToString("M月dd日 HH:mm:ss") + ")";
                 }
             }
-            // Column 11 of the refund grids holds the stock-in status text.
-            row.Cells[11].Value = getIsTakeOut;
+            // The stock-in status text is column 10 of grdRefund and column 11 of grdAllRefunds.
+            row.Cells[row.DataGridView == grdRefund ? 10 : 11].Value = getIsTakeOut;
         }
 
 		private void btnBack_Click(object sender, EventArgs e)

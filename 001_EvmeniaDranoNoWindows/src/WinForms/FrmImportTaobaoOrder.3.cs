@@ -552,7 +552,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     int row = grdRefund.Rows.Add("False", refund.RefundId, refund.Title, refund.Price, refund.Num, refund.RefundFee,
                         refund.Created, GetOrderStatusText(refund.OrderStatus), GetRefundStatusText(refund.Status), GetGoodStatusText(refund.GoodStatus),
                         log, refund.Reason, refund.Desc, refund.GoodReturnTime, refund.CompanyName, refund.Sid,
-                        GetTimeOutText(refund.RefundRemindTimeout), refund.Tid);
+                        GetTimeOutText(refund.RefundRemindTimeout));
                     grdRefund.Rows[row].Tag = refund;
                 }
                 tabHadRefund.Text = "退货处理(" + refunds.Count + ")";

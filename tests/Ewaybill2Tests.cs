@@ -35,11 +35,8 @@ namespace EnterpriseApps.Tests
 
         public Ewaybill2Tests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server = Server.Host.Start(port, null);
+            int port;
+            server = StandIn.Start(out port);
             new SqliteHelper();
             // The local waybill records outlive the stand-in's store, so each run's numbers start elsewhere.
             foreach (string counter in new[] { "ucBillNo", "htkyMailNo" })

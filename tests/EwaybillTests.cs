@@ -30,11 +30,7 @@ namespace EnterpriseApps.Tests
 
         public EwaybillTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server = Server.Host.Start(port, null);
+            server = StandIn.Start(out port);
             new SqliteHelper();
             // The local waybill records outlive the stand-in's store, so each run's waybill numbers start elsewhere.
             foreach (string counter in new[] { "sfMailNo", "ytoMailNo", "stoBillNo", "yundaMailNo" })

@@ -37,11 +37,7 @@ namespace EnterpriseApps.Tests
 
         public JdTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server = Server.Host.Start(port, null);
+            server = StandIn.Start(out port);
             address = Settings.Default.JdServerAddress;
             Settings.Default.JdServerAddress = "http://127.0.0.1:" + port + "/routerjson";
             backEnd = Settings.Default.HttpServerAddress;

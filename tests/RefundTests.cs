@@ -39,11 +39,8 @@ namespace EnterpriseApps.Tests
 
         public RefundTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server = Server.Host.Start(port, null);
+            int port;
+            server = StandIn.Start(out port);
             addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress, Settings.Default.RdsServerAddress };
             Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
             Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";

@@ -25,11 +25,8 @@ namespace EnterpriseApps.Tests
 
         public StartTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server = Server.Host.Start(port, null);
+            int port;
+            server = StandIn.Start(out port);
             address = Settings.Default.HttpServerAddress;
             Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
             Utility.Ticket = null;

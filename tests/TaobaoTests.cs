@@ -35,11 +35,8 @@ namespace EnterpriseApps.Tests
 
         public TaobaoTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server = Server.Host.Start(port, null);
+            int port;
+            server = StandIn.Start(out port);
             apiAddress = Settings.Default.ApiServerAddress;
             rdsAddress = Settings.Default.RdsServerAddress;
             Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";

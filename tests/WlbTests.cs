@@ -38,11 +38,8 @@ namespace EnterpriseApps.Tests
 
         public WlbTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server = Server.Host.Start(port, null);
+            int port;
+            server = StandIn.Start(out port);
             new SqliteHelper();
             // The local waybill records outlive the stand-in's store, so each test's waybill numbers start elsewhere.
             Server.Store.Current.List("Counters").Add(new JObject { ["Name"] = "taobaoWaybillNo", ["Value"] = Interlocked.Add(ref lastNo, 100) });

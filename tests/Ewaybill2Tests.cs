@@ -137,9 +137,11 @@ namespace EnterpriseApps.Tests
             }
         }
 
-        /// <summary>Creates the waybills of all rows; each created number is recorded on its trade and as a waybill record.</summary>
+        /// <summary>Creates the waybills of all rows (the grid's edit ends first, as when the button takes the focus); each
+        /// created number is recorded on its trade and as a waybill record.</summary>
         private static List<DataGridViewRow> Create(Form dialog, string cp)
         {
+            Field<DataGridView>(dialog, "grdTrades").EndEdit();
             Click(dialog, "btnCreate");
             List<DataGridViewRow> rows = Field<DataGridView>(dialog, "grdTrades").Rows.Cast<DataGridViewRow>().ToList();
             foreach (DataGridViewRow row in rows.Where(r => Cell(r, "colResult") == "下单成功"))

@@ -67,6 +67,9 @@ namespace EnterpriseApps.Tests
         {
             dialog.Show();
             Application.DoEvents();
+            // As a user's click into another cell does: the first row's tick must survive leaving its cell.
+            Field<DataGridView>(dialog, "grdTrades").CurrentCell = Field<DataGridView>(dialog, "grdTrades").Rows[1].Cells["colName"];
+            Application.DoEvents();
             Click(dialog, button);
             List<DataGridViewRow> rows = Field<DataGridView>(dialog, "grdTrades").Rows.Cast<DataGridViewRow>().ToList();
             Assert.Equal(2, rows.Count);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -337,6 +338,61 @@ namespace EnterpriseApps.Tests
             }
             Assert.Contains(messages, m => m.Contains("已退货入库，不能再退换货"));
             Assert.Equal(forms + 1, Forms("SR").Count);
+        }
+
+        [Fact]
+        public void RefundTabStocksTheCheckedRefundInAndMarksItsRow()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Assert.Equal(DialogResult.OK, Download());
+            double before = Stock(3, "WJ003-RD", 1);
+            bool autoLoad = UserSetting.AutoLoadTrade;
+            UserSetting.AutoLoadTrade = false;
+            // AppCache keeps one client per shop: the bottom tab's refunds come through it from this run's stand-in.
+            Evmenia.DranoNo.Windows.Trans.TopClient client = AppCache.GetTopClient(Nick);
+            string portal = client.PortalUrl;
+            client.PortalUrl = Utility.ApiServerAddress;
+            try
+            {
+                using (FrmImportTaobaoOrder frm = new FrmImportTaobaoOrder(new Main()))
+                {
+                    frm.Show();
+                    frm.LoadRefunds();
+                    DataGridView grid = Field<DataGridView>(frm, "grdAllRefunds");
+                    // Earlier tests may have left other refunds in the local store: take the seed shop's.
+                    Pump(() => grid.Rows.Cast<DataGridViewRow>().Any(r => ((Refund)r.Tag).RefundId == RefundId));
+                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => ((Refund)r.Tag).RefundId == RefundId);
+                    // The row clicked, the trade's refund is listed in the bottom tab too.
+                    row.Selected = true;
+                    DataGridView bottom = Field<DataGridView>(frm, "grdRefund");
+                    Pump(() => bottom.RowCount == 1);
+                    row.Cells[0].Value = "True";
+                    WhenShown<DlgRefundTo>(dlg =>
+                    {
+                        Field<ComboBox>(dlg, "cmbWareHouse").SelectedValue = 1;
+                        Field<Button>(dlg, "btnOK").PerformClick();
+                    });
+                    Call(frm, "btnRefund_Click");
+                    object[] result = null;
+                    Field<BackgroundWorker>(frm, "requestImportRefundWorker").RunWorkerCompleted += (s, e) => result = (object[])e.Result;
+                    Pump(() => result != null);
+
+                    // Total and successes: the one refund went in.
+                    Assert.Equal(new[] { 1, 1 }, result.Take(2).Cast<int>());
+                    Assert.StartsWith("√已入库", (string)row.Cells[11].Value);
+                    Assert.StartsWith("√已入库", (string)bottom.Rows[0].Cells[10].Value);
+                }
+            }
+            finally
+            {
+                UserSetting.AutoLoadTrade = autoLoad;
+                client.PortalUrl = portal;
+            }
+            JObject form = Server.Store.Current.List("StockForm").Children<JObject>().Single(f => (string)f["OrderSourceId"] == RefundId.ToString());
+            Assert.Equal(1, (int)form["TargetWAID"]);
+            Assert.Equal(176.0, (double)form["Money"]);
+            Assert.Equal(before + 2, Stock(3, "WJ003-RD", 1));
+            Assert.Contains(messages, m => m.StartsWith("成功转化 1 个退货入库单"));
         }
 
         [Fact]

@@ -223,6 +223,17 @@ namespace EnterpriseApps.Tests
         }
 
         [Fact]
+        public void GoingToTheSecondRowKeepsTheFirstRowTicked()
+        {
+            using (DlgPrintWLB dialog = Open("ZTO", Trade("测试店铺", "世纪大道8号"), Trade("测试店铺", "张杨路9号")))
+            {
+                DataGridView grid = Field<DataGridView>(dialog, "grdTrades");
+                grid.CurrentCell = grid.Rows[1].Cells[0];
+                Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.Equal("True", Cell(r, "colId")));
+            }
+        }
+
+        [Fact]
         public void ShopWithoutBranchAccountGetsNoWaybill()
         {
             using (DlgPrintWLB dialog = Open("ZTO", Trade("测试分店", "世纪大道8号")))

@@ -234,8 +234,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 int rowIndex = grdTrades.Rows.Add(BuildListItem(form));
                 grdTrades.Rows[rowIndex].Tag = form;
             }
+            // Under Mono the first row's tick went into edit mode (EditOnEnter) before its value was set; drop that edit
+            // so the unticked edit is not committed when the grid loses the focus.
+            grdTrades.CancelEdit();
             // Setting Checked to true raises CheckedChanged only when the value actually changes.
-            // The rows are already created with "True" in column 0 by BuildListItem.
+            // The rows are already created checked in column 0 by BuildListItem.
             chkHeader1.Checked = true;
         }
 
@@ -245,7 +248,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             // result, waybill number, order id, explain, quantity, weight, name, phone, mobile,
             // province, city, district, address, zip code, buyer message, memo.
             return new object[] {
-                "True",
+                true,
                 "等待处理",
                 form.ExpressCode,
                 form.OrderId,
@@ -270,7 +273,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             List<DataGridViewRow> orders = new List<DataGridViewRow>();
             for (int i = 0; i < grd.Rows.Count; i++)
             {
-                // The committed value is read, the column's TrueValue or FalseValue string: ticks
+                // The committed value is read, a bool (Mono draws the text "True" unchecked): ticks
                 // are committed at once (CurrentCellDirtyStateChanged), and under Mono the current
                 // cell's edited value misses ticks set in code.
                 if (Boolean.Parse(grd.Rows[i].Cells[0].Value.ToString()))
@@ -1067,9 +1070,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             CheckBox chk = sender as CheckBox;
             for (int i = 0; i < grdTrades.Rows.Count; i++)
             {
-                // Stores the same "True"/"False" strings as the column's TrueValue and FalseValue,
-                // which GetCheckedRows parses.
-                grdTrades.Rows[i].Cells[0].Value = chk.Checked.ToString();
+                grdTrades.Rows[i].Cells[0].Value = chk.Checked;
             }
         }
 

@@ -153,9 +153,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private object[] BuildListItem(ExpressMessage form)
         {
             object[] items = new object[17];
-            // The string "True" matches the check column's TrueValue, so every row starts out
-            // selected.
-            items[0] = "True"; // already checked
+            // A bool, which the check box cell draws under .NET and Mono alike; every row starts
+            // out selected.
+            items[0] = true; // already checked
             items[1] = "等待处理";
             items[2] = form.ExpressCode;
             items[3] = form.OrderId;
@@ -222,10 +222,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
             List<DataGridViewRow> list = new List<DataGridViewRow>();
             for (int row = 0; row < grd.Rows.Count; row++)
             {
-                // The check column stores the strings "True" and "False" (its TrueValue and
-                // FalseValue), so the value is parsed back with bool.Parse rather than cast. The
-                // committed value is read: ticks are committed at once (CurrentCellDirtyStateChanged),
-                // and under Mono the current cell's edited value misses ticks set in code.
+                // The check column holds bools (a test may set "True"/"False"), so the value is
+                // parsed back with bool.Parse rather than cast. The committed value is read: ticks
+                // are committed at once (CurrentCellDirtyStateChanged), and under Mono the current
+                // cell's edited value misses ticks set in code.
                 if (bool.Parse(grd.Rows[row].Cells[0].Value.ToString()))
                 {
                     list.Add(grd.Rows[row]);
@@ -1156,12 +1156,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private void chkHeader1_CheckedChanged(object sender, EventArgs e)
         {
             CheckBox chk = sender as CheckBox;
-
+            // The current check cell leaves edit mode first; under Mono it would otherwise write its
+            // stale edited state back over the new value when the user moves on.
+            grdTrades.CancelEdit();
             for (int row = 0; row < grdTrades.Rows.Count; row++)
             {
-                // Writes "True" or "False" as text to match the check column's TrueValue and
-                // FalseValue; a bool here would not compare equal to them.
-                grdTrades.Rows[row].Cells[0].Value = chk.Checked.ToString();
+                // A bool, as Mono's check box cell draws no string as checked.
+                grdTrades.Rows[row].Cells[0].Value = chk.Checked;
             }
         }
 

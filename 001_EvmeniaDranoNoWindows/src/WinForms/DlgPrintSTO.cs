@@ -562,14 +562,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 grdTrades.Rows[index].Tag = item;
             }
             // Setting Checked fires CheckedChanged only when the state actually changes. The rows
-            // are already created with "True".
+            // are already created checked.
             chkHeader1.Checked = true;
         }
 
         private object[] BuildListItem(ExpressMessage form)
         {
             return new object[] {
-                "True",
+                true,
                 "等待处理",
                 form.ExpressCode,
                 form.OrderId,
@@ -638,7 +638,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             {
                 // Ticks are committed at once (grdTrades_CurrentCellDirtyStateChanged), so the value
                 // is current; under Mono the current cell's edited value misses ticks set in code.
-                // Parsing relies on the cell holding "True" or "False".
+                // Parsing relies on the cell holding true/false or "True"/"False".
                 if (bool.Parse(grd.Rows[i].Cells[0].Value.ToString()))
                 {
                     rows.Add(grd.Rows[i]);
@@ -1326,11 +1326,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private void chkHeader1_CheckedChanged(object sender, EventArgs e)
         {
             CheckBox sn = sender as CheckBox;
+            // The current check cell leaves edit mode first; under Mono it would otherwise write its
+            // stale edited state back over the new value when the user moves on.
+            grdTrades.CancelEdit();
             for (int i = 0; i < grdTrades.Rows.Count; i++)
             {
-                // The strings match the column's TrueValue and FalseValue, which is what
-                // bool.Parse in GetCheckedRows expects.
-                grdTrades.Rows[i].Cells[0].Value = sn.Checked.ToString();
+                // A bool, as Mono's check box cell draws no string as checked.
+                grdTrades.Rows[i].Cells[0].Value = sn.Checked;
             }
         }
 

@@ -217,8 +217,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 i = grdTrades.Rows.Add(BuildListItem(form));
                 grdTrades.Rows[i].Tag = form;
             }
+            // Under Mono the first row's tick went into edit mode (EditOnEnter) before its value was set; drop that edit
+            // so the unticked edit is not committed when the grid loses the focus.
+            grdTrades.CancelEdit();
             // Setting the header box raises its CheckedChanged handler, which ticks every row; if
-            // it was already checked no event fires, but the rows are already built with "True".
+            // it was already checked no event fires, but the rows are already built checked.
             chkHeader1.Checked = true;
         }
 
@@ -228,7 +231,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             // column.
             return new object[] 
                 { 
-                    "True",
+                    true,
                     "等待处理",
                     form.ExpressCode,
                     form.OrderId,
@@ -288,7 +291,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             List<DataGridViewRow> rows = new List<DataGridViewRow>();
             for (int i = 0; i < grd.Rows.Count; i++)
             {
-                // The checkbox column stores the strings "True" and "False". The committed value
+                // The checkbox column holds bools (Mono draws the text "True" unchecked). The committed value
                 // is read: ticks are committed at once (CurrentCellDirtyStateChanged), and under
                 // Mono the current cell's edited value misses ticks set in code.
                 if (bool.Parse(grd.Rows[i].Cells[0].Value.ToString()))
@@ -1086,9 +1089,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             CheckBox obj = sender as CheckBox;
             for (int i = 0; i < grdTrades.Rows.Count; ++i)
             {
-                // Values are written as strings to match the checkbox column's TrueValue and
-                // FalseValue.
-                grdTrades.Rows[i].Cells[0].Value = obj.Checked.ToString();
+                grdTrades.Rows[i].Cells[0].Value = obj.Checked;
             }
         }
 

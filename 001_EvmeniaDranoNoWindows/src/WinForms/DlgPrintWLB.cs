@@ -239,6 +239,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 int index = grdTrades.Rows.Add(BuildListItem(form));
                 grdTrades.Rows[index].Tag = form;
             }
+            // No cell stays in edit: Mono would later commit the first tick's stale edit value (unticked).
+            grdTrades.CancelEdit();
+            grdTrades.CurrentCell = null;
             chkHeader1.Checked = true;
         }
 
@@ -250,7 +253,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private object[] BuildListItem(ExpressMessage form)
         {
             object[] row = new object[18];
-            row[0] = "True";
+            row[0] = true;
             row[1] = "等待处理";
             row[2] = form.ExpressCode; //运单号
             row[3] = form.AllOrderIds;
@@ -280,7 +283,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             List<DataGridViewRow> rows = new List<DataGridViewRow>();
             for (int i = 0; i < grd.Rows.Count; i++)
             {
-                // The checkbox column stores the strings "True" and "False" (its TrueValue and
+                // The checkbox column holds bools or the strings "True" and "False" (its TrueValue and
                 // FalseValue). Ticks are committed at once (grdTrades_CurrentCellDirtyStateChanged),
                 // so the value is current; under Mono the current cell's edited value misses ticks set in code.
                 if (bool.Parse(grd.Rows[i].Cells[0].Value.ToString()))
@@ -1559,8 +1562,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
             CheckBox chk = sender as CheckBox;
             for (int i = 0; i < grdTrades.Rows.Count; i++)
             {
-                // String values are written to match the column's TrueValue and FalseValue.
-                grdTrades.Rows[i].Cells[0].Value = chk.Checked.ToString();
+                // A bool, which every check box cell draws (Mono draws the text "True" unchecked).
+                grdTrades.Rows[i].Cells[0].Value = chk.Checked;
             }
         }
 

@@ -173,11 +173,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
         private object[] BuildListItem(ExpressMessage form)
         {
-            // The first element must be the string "True" to match the checkbox column's
-            // TrueValue. Element order must follow the designer's column order, colId through
+            // The first element is the bool true (Mono draws the text "True" unchecked). Element
+            // order must follow the designer's column order, colId through
             // colMemo. ytoOption is dereferenced here without a null check, so this throws when no
             // YTO option is stored.
-            object[] objArray = new object[] { "True", "等待处理", form.ExpressCode, form.OrderId, form[ytoOption["WareExplain"].ToString()], form.OrderNum, form.Weight, form.ReceiverName, form.ReceiverTel, form.ReceiverMobile, form.ReceiverProvince, form.ReceiverCity, form.ReceiverTown, form.ReceiverAddress, form.ReceiverZipcode, form.BuyerMessage, form.OrderNote };
+            object[] objArray = new object[] { true, "等待处理", form.ExpressCode, form.OrderId, form[ytoOption["WareExplain"].ToString()], form.OrderNum, form.Weight, form.ReceiverName, form.ReceiverTel, form.ReceiverMobile, form.ReceiverProvince, form.ReceiverCity, form.ReceiverTown, form.ReceiverAddress, form.ReceiverZipcode, form.BuyerMessage, form.OrderNote };
             return objArray;
         }
 
@@ -233,9 +233,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
             List<DataGridViewRow> checkedRows = new List<DataGridViewRow>();
             for (int i = 0; i < grd.Rows.Count; i++)
             {
-                // Column 0 holds the strings "True"/"False" (TrueValue/FalseValue in the designer,
-                // and chkHeader1 writes bool.ToString()). bool.Parse accepts these but throws on
-                // any other text, so every writer of this column must keep to these two values.
+                // Column 0 holds bools (chkHeader1 writes its Checked); bool.Parse reads them and the
+                // strings "True"/"False", and throws on any other text.
                 // The committed value is read: ticks are committed at once, and under Mono the
                 // current cell's edited value misses ticks set in code.
                 if (bool.Parse(grd.Rows[i].Cells[0].Value.ToString()))
@@ -1086,11 +1085,12 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private void chkHeader1_CheckedChanged(object sender, EventArgs e)
         {
             CheckBox chk = sender as CheckBox;
+            // The current check cell leaves edit mode first; under Mono it would otherwise write its
+            // stale edited state back over the new value when the user moves on.
+            this.grdTrades.CancelEdit();
             for (int i = 0; i < this.grdTrades.Rows.Count; i++)
             {
-                // Writes "True"/"False" as strings to match the column's TrueValue/FalseValue, so
-                // bool.Parse in GetCheckedRows can read them back.
-                this.grdTrades.Rows[i].Cells[0].Value = chk.Checked.ToString();
+                this.grdTrades.Rows[i].Cells[0].Value = chk.Checked;
             }
         }
 

@@ -472,7 +472,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 		private object[] BuildListItem(ExpressMessage form)
 		{
 			object[] item = new object[19];
-			item[0] = "True";
+			item[0] = true;
 			item[1] = "等待处理";
 			item[2] = form.ExpressCode;
 			item[3] = form.OrderId;
@@ -554,9 +554,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
 			List<DataGridViewRow> checkedRows = new List<DataGridViewRow>();
 			for (int i = 0; i < grd.Rows.Count; i++)
 			{
-				// The check column stores "True" or "False" as strings. Ticks are committed at once,
-				// so the value is read; under Mono the current cell's edited value misses ticks set
-				// in code.
+				// The check column holds bools (Mono draws the text "True" unchecked). Ticks are
+				// committed at once, so the value is read; under Mono the current cell's edited value
+				// misses ticks set in code.
 				if (bool.Parse(grd.Rows[i].Cells[0].Value.ToString()))
 				{
 					checkedRows.Add(grd.Rows[i]);
@@ -1417,12 +1417,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
 		private void chkHeader1_CheckedChanged(object sender, EventArgs e)
 		{
 			CheckBox chk = sender as CheckBox;
-
+			// The current check cell leaves edit mode first; under Mono it would otherwise write its
+			// stale edited state back over the new value when the user moves on.
+			grdTrades.CancelEdit();
 			for (int i = 0; i < grdTrades.Rows.Count; i++)
 			{
-				// Ticking the header box overwrites every row's check state with the string form
-				// of its own state.
-				grdTrades.Rows[i].Cells[0].Value = chk.Checked.ToString();
+				// Ticking the header box overwrites every row's check state with its own state.
+				grdTrades.Rows[i].Cells[0].Value = chk.Checked;
 			}
 		}
 

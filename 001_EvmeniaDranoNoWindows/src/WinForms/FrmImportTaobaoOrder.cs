@@ -472,6 +472,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 grd.VirtualMode = true;
                 grd.CellValueNeeded += new DataGridViewCellValueEventHandler(grdTrades_CellValueNeeded);
                 grd.CellValuePushed += new DataGridViewCellValueEventHandler(grdTrades_CellValuePushed);
+                // Mono never marks a clicked check box dirty, so the tick is committed on the click itself.
+                grd.CellContentClick += delegate (object s, DataGridViewCellEventArgs ce) { if (ce.ColumnIndex == 0) grd.CommitEdit(DataGridViewDataErrorContexts.Commit); };
             }
             for (int i = 0; i < grd.Columns.Count; i++)
             {
@@ -524,14 +526,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 case 0://checkbox
                     // Check state is kept per grid and trade id, so a row stays checked after
                     // scrolling and the same trade can differ between grids; it is returned as a
-                    // string because the cell expects text.
+                    // bool, which every check box cell draws (Mono draws the text "True" unchecked).
                     if (tradeCheckedMaps.ContainsKey(grd.Name + "-" + item.Tid))
                     {
-                        e.Value = tradeCheckedMaps[grd.Name + "-" + item.Tid].ToString();
+                        e.Value = tradeCheckedMaps[grd.Name + "-" + item.Tid];
                     }
                     else
                     {
-                        e.Value = false.ToString();
+                        e.Value = false;
                     }
                     break;
                 case 8://物流状态

@@ -145,7 +145,11 @@ namespace EnterpriseApps.Tests
             Assert.Equal(DialogResult.OK, Run(map, () => areas.Rows.Count == 3, delegate
             {
                 Func<string, DataGridViewRow> row = name => areas.Rows.Cast<DataGridViewRow>().Single(r => ((Area)r.Tag).Name == name);
-                row("上海").Cells["colFirstCompany"].Value = "YUNDA";
+                // 上海 is chosen in the cell's drop-down, as a user does.
+                areas.CurrentCell = row("上海").Cells["colFirstCompany"];
+                areas.BeginEdit(false);
+                ((ComboBox)areas.EditingControl).SelectedValue = "YUNDA";
+                areas.EndEdit();
                 row("广东省").Cells["colFirstCompany"].Value = "SF";
                 Click(map, "btnOK_Click");
             }));
@@ -164,6 +168,27 @@ namespace EnterpriseApps.Tests
             Assert.Equal(DialogResult.OK, Run(select, () => true, () => Click(select, "btnOK_Click")));
 
             Assert.Equal(new[] { "YTO", "YUNDA", "SF", "STO" }, rows.Select(r => (string)r.Cells["colCompany1"].Value));
+        }
+
+        [Fact]
+        public void ACourierPickedInTheOrderGridIsKeptByItsCode()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Trade trade = NewTrade(9500000000 + DateTime.Now.Ticks % 100000000, "广东省");
+            bool autoLoad = UserSetting.AutoLoadTrade;
+            UserSetting.AutoLoadTrade = false;
+            using (FrmImportTaobaoOrder screen = new FrmImportTaobaoOrder(new Main()))
+            {
+                screen.Show();
+                screen.GetType().GetMethod("BindList", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { new List<Trade> { trade } });
+                DataGridView grid = Field<DataGridView>(screen, "lvWaitSended");
+                grid.CurrentCell = grid.Rows[0].Cells["colCompany1"];
+                grid.BeginEdit(false);
+                ((ComboBox)grid.EditingControl).SelectedValue = "YUNDA";
+                grid.EndEdit();
+            }
+            UserSetting.AutoLoadTrade = autoLoad;
+            Assert.Equal("YUNDA", TradeStatusManager.GetTrade(trade.Tid).ExpressCompany);
         }
 
         [Fact]

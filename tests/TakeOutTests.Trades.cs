@@ -188,5 +188,48 @@ namespace EnterpriseApps.Tests
             Assert.Null(dlg.Result);
             Assert.Equal(new[] { first.Tid, second.Tid }, dlg.NotMergeTradeIds);
         }
+
+        [Fact]
+        public void LineAddedOnTheOrderScreenShowsAndSplitSendShipsOnlyTheCurrentLine()
+        {
+            Trade trade = Trade(2026120100002);
+            FrmImportTaobaoOrder screen = new FrmImportTaobaoOrder(main);
+            dialogs.Add(screen);
+            bool autoLoad = UserSetting.AutoLoadTrade;
+            UserSetting.AutoLoadTrade = false;
+            screen.Show();
+            UserSetting.AutoLoadTrade = autoLoad;
+            screen.GetType().GetMethod("BindTradeDetail", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { trade });
+            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+            answer.Tick += delegate
+            {
+                DlgAddTBOrder dlg = Application.OpenForms.OfType<DlgAddTBOrder>().FirstOrDefault(f => f.Visible);
+                if (dlg != null)
+                {
+                    answer.Stop();
+                    Field<ComboBox>(dlg, "cmbProduct").SelectedValue = "3";
+                    Field<TextBox>(dlg, "txtNum").Text = "1";
+                    Field<Button>(dlg, "btnOK").PerformClick();
+                }
+            };
+            answer.Start();
+            screen.GetType().GetMethod("btnAddOrder_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, EventArgs.Empty });
+            answer.Dispose();
+
+            DataGridView lines = Field<DataGridView>(screen, "grdOrders");
+            Assert.Equal("WJ003-RD", lines.Rows[2].Cells[3].Value);
+            Assert.Equal(1L, lines.Rows[2].Cells[6].Value);
+
+            // A click in a line makes it the current one (the grid has no row headers to select whole rows).
+            lines.CurrentCell = lines.Rows[0].Cells[1];
+            Field<ComboBox>(screen, "cmbCompany").SelectedValue = "SF";
+            Field<TextBox>(screen, "txtExpressCode").Text = "100000000002";
+            screen.GetType().GetMethod("btnSplitOrder_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, EventArgs.Empty });
+
+            Assert.Contains("发货成功 1 个", messages);
+            JObject onShop = Server.Store.Current.List("taobaoTrades").Children<JObject>().Single(t => (long)t["tid"] == trade.Tid);
+            Assert.Equal("SELLER_CONSIGNED_PART", (string)onShop["status"]);
+            Assert.Equal(new[] { "WAIT_BUYER_CONFIRM_GOODS", "WAIT_SELLER_SEND_GOODS" }, onShop["orders"].Select(o => (string)o["status"]));
+        }
     }
 }

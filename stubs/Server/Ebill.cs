@@ -59,7 +59,7 @@ namespace Server
                     {
                         ["partnerId"] = partner["partnerId"],
                         ["txLogisticID"] = order["txLogisticID"],
-                        ["mailNo"] = (50000000000 + Store.Current.NextId("htkyMailNo")).ToString(),
+                        ["mailNo"] = (500000000000 + Store.Current.NextId("htkyMailNo")).ToString(),
                         ["status"] = "created",
                         ["markDestination"] = ((string)order["receiveCity"] + " " + (string)order["receiveCounty"]).Trim(),
                         ["pkgCode"] = (string)order["receiveProvince"] + "集包",

@@ -162,8 +162,10 @@ namespace Evmenia.DranoNo.Windows.Reports
                         RectangleF rectangle = new RectangleF(point, printSize);   //打印矩形框
                         StringFormat format = StringFormat.GenericDefault;
                         // Text that overflows the box is cut at a word boundary and ends with an
-                        // ellipsis.
+                        // ellipsis. NoClip: Mono's printer drops a line whose box is barely taller
+                        // than the font.
                         format.Trimming = StringTrimming.EllipsisWord;
+                        format.FormatFlags |= StringFormatFlags.NoClip;
                         ev.Graphics.DrawString(label.Text, label.Font, brush, rectangle, format);
                         
                     }

@@ -356,6 +356,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     if (e.Value != null)
                     {
                         string logisticsCompany = e.Value.ToString();
+                        // Under Mono a combo cell pushes the name it shows, not its value.
+                        var named = AppCache.EnableLogisticsCompanyList.Find(c => c.Name == logisticsCompany);
+                        logisticsCompany = named != null ? named.Code : logisticsCompany;
 
                         Utility.WriteLine(dataGridView.Name + "_CellValuePushed:" + trade.Tid + " " + trade.BuyerNick + " " + logisticsCompany);
                         //检查待发货的物流公司是否可用

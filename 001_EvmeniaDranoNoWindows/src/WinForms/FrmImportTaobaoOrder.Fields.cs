@@ -328,9 +328,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
             txtWeight.Text = Utility.ParseDouble(trade.AvailableConfirmFee).ToString();
             btnViewStockform.Tag = local != null ? local.StockFormId : 0;
             btnViewStockform.Enabled = local != null && local.IsTakeOut > 0 && local.StockFormId > 0;
-            btnSendWare.Enabled = "WAIT_SELLER_SEND_GOODS".Equals(trade.Status) || "SELLER_CONSIGNED_PART".Equals(trade.Status);
+            // “立即发货”与“修改运单”在同一位置：待发货的订单显示前者
+            bool waitSend = "WAIT_SELLER_SEND_GOODS".Equals(trade.Status) || "SELLER_CONSIGNED_PART".Equals(trade.Status);
+            btnSendWare.Enabled = waitSend;
+            btnReSendWare.Visible = !waitSend;
 
             tabContainerBottom.Enabled = true;
+            // The freight is worked out for this trade also when its weight reads as the last one's.
+            txtWeight_TextChanged(txtWeight, EventArgs.Empty);
             BindTabRefund(refundIds, trade.SellerNick);
         }
 
@@ -434,17 +439,16 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private void btnDelOrder_Click(object sender, EventArgs e)
         {
             Trade trade = tabContainerBottom.Tag as Trade;
-            if (trade == null || grdOrders.SelectedRows.Count <= 0 || !Utility.ShowConfirmDialog("确定删除选定的商品行吗？"))
+            // 商品表格没有行头，点单元格只选中单元格，所以取当前行
+            DataGridViewRow row = grdOrders.CurrentRow;
+            if (trade == null || row == null || !Utility.ShowConfirmDialog("确定删除选定的商品行吗？"))
             {
                 return;
             }
-            foreach (DataGridViewRow row in grdOrders.SelectedRows)
-            {
-                Order order = row.Tag as Order;
-                TBTradeManager.DeleteOrder(order.Oid);
-                trade.Orders.Remove(order);
-                grdOrders.Rows.Remove(row);
-            }
+            Order order = row.Tag as Order;
+            TBTradeManager.DeleteOrder(order.Oid);
+            trade.Orders.Remove(order);
+            grdOrders.Rows.Remove(row);
             RefreshTradeGridView();
         }
 
@@ -461,8 +465,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 TBTradeManager.AddOrder(trade.Tid, trade.SellerNick, dlg.Order);
                 trade.Orders.Add(dlg.Order);
                 trade.Num += dlg.Order.Num;
+                // 与 BindTradeDetail 相同：填行时禁用详情页，grdOrders_CellValueChanged 不处理程序写入的值
+                tabContainerBottom.Enabled = false;
                 int row = grdOrders.Rows.Add(BuildOrderRowData(trade.Type, dlg.Order));
                 grdOrders.Rows[row].Tag = dlg.Order;
+                tabContainerBottom.Enabled = true;
                 RefreshTradeGridView();
             }
         }
@@ -643,22 +650,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
         private void btnSplitOrder_Click(object sender, EventArgs e)
         {
-            // 拆分发货：只发选定的商品行
-            StringBuilder oids = new StringBuilder();
-            foreach (DataGridViewRow row in grdOrders.SelectedRows)
-            {
-                Order order = row.Tag as Order;
-                if (order != null && order.Oid > 0)
-                {
-                    oids.Append(oids.Length > 0 ? "," : string.Empty).Append(order.Oid);
-                }
-            }
-            if (oids.Length <= 0)
+            // 拆分发货：只发当前的商品行（手工添加的行店铺上没有，不能单独发货）
+            Order order = grdOrders.CurrentRow == null ? null : grdOrders.CurrentRow.Tag as Order;
+            if (order == null || order.Oid <= 0 || order.Manual)
             {
                 MessageBox.Show("请选择要发货的商品行");
                 return;
             }
-            SendShownTrade(oids.ToString());
+            SendShownTrade(order.Oid.ToString());
         }
 
         /// <summary>

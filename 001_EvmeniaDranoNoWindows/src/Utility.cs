@@ -511,6 +511,23 @@ namespace Evmenia.DranoNo.Windows
             return MessageBox.Show(message, "询问", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
         }
 
+        /// <summary>
+        /// Under Mono a combo box cell commits the text it shows, not its value: a shown text is turned back into the
+        /// value of the item that shows it; any other value is returned as it is.
+        /// </summary>
+        public static object ComboCellValue(DataGridViewComboBoxCell cell, object value)
+        {
+            foreach (object item in (System.Collections.IEnumerable)cell.DataSource)
+            {
+                System.ComponentModel.PropertyDescriptorCollection properties = System.ComponentModel.TypeDescriptor.GetProperties(item);
+                if (Equals(properties.Find(cell.DisplayMember, true).GetValue(item), value))
+                {
+                    return properties.Find(cell.ValueMember, true).GetValue(item);
+                }
+            }
+            return value;
+        }
+
         public static void ShowToolTip(Control control, string text, ToolTipIcon icon)
         {
             ToolTip tip = new ToolTip { IsBalloon = true, ToolTipIcon = icon, ToolTipTitle = "提示" };

@@ -355,10 +355,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     TopTradeLocal tradeLocal1 = null;
                     if (e.Value != null)
                     {
-                        string logisticsCompany = e.Value.ToString();
-                        // Under Mono a combo cell pushes the name it shows, not its value.
-                        var named = AppCache.EnableLogisticsCompanyList.Find(c => c.Name == logisticsCompany);
-                        logisticsCompany = named != null ? named.Code : logisticsCompany;
+                        string logisticsCompany = Utility.ComboCellValue((DataGridViewComboBoxCell)dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex], e.Value).ToString();
 
                         Utility.WriteLine(dataGridView.Name + "_CellValuePushed:" + trade.Tid + " " + trade.BuyerNick + " " + logisticsCompany);
                         //检查待发货的物流公司是否可用

@@ -299,19 +299,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 // This marks the row as changed for btnOK_Click. Any change counts, including one
                 // set by the batch combo boxes.
                 grdAreas.Rows[e.RowIndex].Cells[0].Tag = true;
-                // Under Mono a combo cell commits the name it shows, not its value: the name is
-                // turned back into the value of the item that shows it.
                 DataGridViewComboBoxCell cell = grdAreas.Rows[e.RowIndex].Cells[e.ColumnIndex] as DataGridViewComboBoxCell;
                 if (cell != null)
                 {
-                    foreach (object item in (Array)cell.DataSource)
+                    object value = Utility.ComboCellValue(cell, cell.Value);
+                    if (!Equals(value, cell.Value))
                     {
-                        PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(item);
-                        if (Equals(properties.Find(cell.DisplayMember, true).GetValue(item), cell.Value))
-                        {
-                            cell.Value = properties.Find(cell.ValueMember, true).GetValue(item);
-                            break;
-                        }
+                        cell.Value = value;
                     }
                 }
             }

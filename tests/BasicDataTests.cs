@@ -13,6 +13,7 @@ using Evmenia.DranoNo.Windows.Properties;
 using Evmenia.DranoNo.Windows.WinForms;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -23,21 +24,13 @@ namespace EnterpriseApps.Tests
     public class BasicDataTests : IDisposable
     {
         private readonly IDisposable server;
-        private readonly string address;
         private readonly Main main;
 
         public BasicDataTests()
         {
             int port;
             server = StandIn.Start(out port);
-            address = Settings.Default.HttpServerAddress;
-            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
-            using (FrmLogin login = new FrmLogin())
-            {
-                login.DefaultUserName = "admin";
-                login.DefaultPassword = "168";
-                Assert.Equal(DialogResult.OK, login.ShowDialog());
-            }
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
             AppCache.CompanyList = null;
             main = new Main();
         }
@@ -47,34 +40,7 @@ namespace EnterpriseApps.Tests
             main.Dispose();
             AppCache.ProductTemplateList = null;
             Utility.Ticket = null;
-            Settings.Default.HttpServerAddress = address;
             server.Dispose();
-        }
-
-        /// <summary>
-        /// Runs the message loop until the condition holds (the forms post to the back end on worker threads).
-        /// </summary>
-        private static void Until(Func<bool> condition)
-        {
-            for (int i = 0; i < 1000 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(condition());
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null)
-                {
-                    return (T)field.GetValue(owner);
-                }
-            }
-            throw new MissingFieldException(name);
         }
 
         /// <summary>
@@ -99,14 +65,14 @@ namespace EnterpriseApps.Tests
             using (FrmBasicDataTabHolder holder = OpenTab("tabCategory"))
             {
                 TabProductCategory categories = (TabProductCategory)TabControl(holder, "tabCategory");
-                Until(() => Field<bool>(categories, "firstTime") == false);
+                Pump(() => Field<bool>(categories, "firstTime") == false);
 
                 ProductCategory parent = new ProductCategory { ParentId = 3, ParentName = "服装" };
                 FrmProductCategoryAdd addCategory = new FrmProductCategoryAdd(categories, CategoryType.CATEGORY, "产品类别 - 新增", null, null, parent);
                 addCategory.Show();
                 Field<TextBox>(addCategory, "txtName").Text = "卫衣";
                 Field<Button>(addCategory, "btnOK").PerformClick();
-                Until(() => addCategory.IsDisposed && AppCache.ProductCategoryList.Exists(c => c.CategoryName == "卫衣"));
+                Pump(() => addCategory.IsDisposed && AppCache.ProductCategoryList.Exists(c => c.CategoryName == "卫衣"));
                 ProductCategory category = AppCache.ProductCategoryList.Find(c => c.CategoryName == "卫衣");
                 Assert.Equal(3, category.ParentId);
 
@@ -114,7 +80,7 @@ namespace EnterpriseApps.Tests
                 TabProductList products = (TabProductList)TabControl(holder, "tabProduct");
                 FrmProductAdd add = new FrmProductAdd(products, new Product { CategoryId = category.CategoryId });
                 add.Show();
-                Until(() => Field<Button>(add, "btnOK").Enabled);
+                Pump(() => Field<Button>(add, "btnOK").Enabled);
                 Field<FormatTextBox>(add, "txtName").Text = "连帽卫衣";
                 Field<FormatTextBox>(add, "txtCode").Text = "WY001";
                 Field<ComboBox>(add, "cmbBrand").Text = "银狐";
@@ -123,7 +89,7 @@ namespace EnterpriseApps.Tests
                 skus.Rows.Add("WY001-GY-M", "灰色 M", "", "60", "129", "99");
                 skus.Rows.Add("WY001-GY-L", "灰色 L", "", "62", "129", "99");
                 Field<Button>(add, "btnOK").PerformClick();
-                Until(() => add.IsDisposed);
+                Pump(() => add.IsDisposed);
 
                 JObject saved = Server.Store.Current.List("Product").Children<JObject>().Single(p => (string)p["Code"] == "WY001");
                 Assert.Equal(category.CategoryId, (int)saved["CategoryId"]);
@@ -147,7 +113,7 @@ namespace EnterpriseApps.Tests
                 int count = Server.Store.Current.List("Product").Count;
                 FrmProductAdd add = new FrmProductAdd(products, new Product { CategoryId = 5 });
                 add.Show();
-                Until(() => Field<Button>(add, "btnOK").Enabled);
+                Pump(() => Field<Button>(add, "btnOK").Enabled);
                 Field<FormatTextBox>(add, "txtCode").Text = "NN001";
                 Field<Button>(add, "btnOK").PerformClick();
                 for (int i = 0; i < 30; i++)
@@ -179,13 +145,13 @@ namespace EnterpriseApps.Tests
                 TabProductList products = (TabProductList)TabControl(holder, "tabProduct");
                 FrmProductAdd add = new FrmProductAdd(products, new Product { CategoryId = 4 });
                 add.Show();
-                Until(() => Field<Button>(add, "btnOK").Enabled);
+                Pump(() => Field<Button>(add, "btnOK").Enabled);
                 Field<FormatTextBox>(add, "txtName").Text = "保温杯";
                 Control group = Field<Panel>(add, "pnlProps").Controls[0].Controls[1].Controls[0];
                 Assert.Equal(new[] { "红", "蓝" }, group.Controls.Cast<Control>().Select(c => c.Text));
                 ((Evmenia.DranoNo.Windows.WinForms.PropertyControl.CheckboxPlus)group.Controls[1]).Checked = true;
                 Field<Button>(add, "btnOK").PerformClick();
-                Until(() => add.IsDisposed);
+                Pump(() => add.IsDisposed);
 
                 JObject saved = Server.Store.Current.List("Product").Children<JObject>().Single(p => (string)p["Name"] == "保温杯");
                 Assert.Equal(JTokenType.Null, saved["SkuItems"].Type);
@@ -204,7 +170,7 @@ namespace EnterpriseApps.Tests
                 TabProductList products = (TabProductList)TabControl(holder, "tabProduct");
                 FrmProductAdd add = new FrmProductAdd(products, new Product { CategoryId = 5 });
                 add.Show();
-                Until(() => Field<Button>(add, "btnOK").Enabled);
+                Pump(() => Field<Button>(add, "btnOK").Enabled);
                 Field<FormatTextBox>(add, "txtName").Text = "重复SKU";
                 DataGridView skus = Field<DataGridView>(add, "grdSkus");
                 skus.Rows.Add("DUP-1", "红色", "", "1", "2", "2");
@@ -227,7 +193,7 @@ namespace EnterpriseApps.Tests
                 DataGridView parts = Field<DataGridView>(edit, "grdProducts");
                 parts.Rows[0].Cells[3].Value = 3;
                 Field<Button>(edit, "btnOK").PerformClick();
-                Until(() => edit.DialogResult == DialogResult.OK);
+                Pump(() => edit.DialogResult == DialogResult.OK);
 
                 JObject saved = Server.Store.Current.List("Product").Children<JObject>().Single(p => (int)p["ItemId"] == 5);
                 Assert.Equal(new[] { "TX001-WT-M", "WJ003-RD" }, saved["ComponentList"].Select(c => (string)c["SkuCode"]));
@@ -273,7 +239,7 @@ namespace EnterpriseApps.Tests
             using (FrmCompany companies = new FrmCompany(main))
             {
                 companies.Show();
-                Until(() => AppCache.CompanyList != null);
+                Pump(() => AppCache.CompanyList != null);
                 Assert.Equal(1, Field<ListView>(companies, "lstSupplier").Items.Count);
 
                 FrmCompanyAdd add = new FrmCompanyAdd(companies);
@@ -284,7 +250,7 @@ namespace EnterpriseApps.Tests
                 Field<TextBox>(add, "txtContact").Text = "李经理";
                 Field<ComboBox>(add, "cmbBank").Text = "招商银行";
                 Field<Button>(add, "btnOK").PerformClick();
-                Until(() => add.DialogResult == DialogResult.OK);
+                Pump(() => add.DialogResult == DialogResult.OK);
 
                 JObject saved = Server.Store.Current.List("Company").Children<JObject>().Single(c => (string)c["FullName"] == "杭州棉纺有限公司");
                 Assert.Equal(2, (int)saved["Type"]);

@@ -19,6 +19,7 @@ using Top.Api.Domain;
 using Top.Api.Request;
 using Top.Api.Response;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -30,50 +31,24 @@ namespace EnterpriseApps.Tests
     public class CourierChoiceTests : IDisposable
     {
         private readonly IDisposable server;
-        private readonly string[] addresses;
-        private readonly System.Windows.Forms.Timer messageBoxes = new System.Windows.Forms.Timer { Interval = 100 };
+        private readonly MessageBoxes messageBoxes;
         private readonly List<string> messages = new List<string>();
 
         public CourierChoiceTests()
         {
             int port;
             server = StandIn.Start(out port);
-            addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress };
-            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
-            Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
-            using (FrmLogin login = new FrmLogin())
-            {
-                login.DefaultUserName = "admin";
-                login.DefaultPassword = "168";
-                Assert.Equal(DialogResult.OK, login.ShowDialog());
-            }
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
             new SqliteHelper();
             AppCache.AreaLogisticsMap = null;
-            // Every message box is recorded and answered with OK / No.
-            messageBoxes.Tick += delegate
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
-                {
-                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    messages.Add(text == null ? box.Text : (string)text.GetValue(box));
-                    box.DialogResult = box.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.No) ? DialogResult.No : DialogResult.OK;
-                }
-            };
-            messageBoxes.Start();
+            messageBoxes = new MessageBoxes(messages, DialogResult.No);
         }
 
         public void Dispose()
         {
             messageBoxes.Dispose();
             Utility.Ticket = null;
-            Settings.Default.HttpServerAddress = addresses[0];
-            Settings.Default.ApiServerAddress = addresses[1];
             server.Dispose();
-        }
-
-        private static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
         private static void Click(Form form, string handler)

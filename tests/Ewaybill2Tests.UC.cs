@@ -4,6 +4,7 @@ using Evmenia.DranoNo.Windows.Dbase;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.WinForms;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {

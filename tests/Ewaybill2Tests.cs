@@ -17,6 +17,7 @@ using Evmenia.DranoNo.Windows.WinForms;
 using Newtonsoft.Json.Linq;
 using Top.Api.Domain;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -26,12 +27,11 @@ namespace EnterpriseApps.Tests
     /// </summary>
     public partial class Ewaybill2Tests : IDisposable
     {
-        private static readonly string[] Addresses = { "HttpServerAddress", "HtkyServerAddress", "UCServerAddress", "TTKDServerAddress" };
         private static long lastTid = DateTime.UtcNow.Ticks / 10000 + 500000;
 
         private readonly IDisposable server;
         private readonly Dictionary<string, object> saved = new Dictionary<string, object>();
-        private readonly System.Windows.Forms.Timer messageBoxes = new System.Windows.Forms.Timer { Interval = 100 };
+        private readonly MessageBoxes messageBoxes;
 
         public Ewaybill2Tests()
         {
@@ -43,11 +43,6 @@ namespace EnterpriseApps.Tests
             {
                 Server.Store.Current.List("Counters").Add(new JObject { ["Name"] = counter, ["Value"] = lastTid % 100000000 * 100 });
             }
-            foreach (string name in Addresses)
-            {
-                saved[name] = Settings.Default[name];
-                Settings.Default[name] = ((string)Settings.Default[name]).Replace("127.0.0.1:18080", "127.0.0.1:" + port);
-            }
             // The dialogs read their report files beside the running program, here the test runner.
             string reports = Path.Combine(Application.StartupPath, "Reports");
             Directory.CreateDirectory(reports);
@@ -57,21 +52,9 @@ namespace EnterpriseApps.Tests
             }
             saved["UCELogisticsOption"] = UserSetting.UCELogisticsOption;
             saved["HTKYELogisticsOption"] = UserSetting.HTKYELogisticsOption;
-            using (FrmLogin login = new FrmLogin())
-            {
-                login.DefaultUserName = "admin";
-                login.DefaultPassword = "168";
-                Assert.Equal(DialogResult.OK, login.ShowDialog());
-            }
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
             // Confirmations and messages are answered with OK.
-            messageBoxes.Tick += delegate
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
-                {
-                    box.DialogResult = DialogResult.OK;
-                }
-            };
-            messageBoxes.Start();
+            messageBoxes = new MessageBoxes(new List<string>(), DialogResult.OK);
         }
 
         public void Dispose()
@@ -80,10 +63,6 @@ namespace EnterpriseApps.Tests
             Utility.Ticket = null;
             UserSetting.UCELogisticsOption = (string)saved["UCELogisticsOption"];
             UserSetting.HTKYELogisticsOption = (string)saved["HTKYELogisticsOption"];
-            foreach (string name in Addresses)
-            {
-                Settings.Default[name] = saved[name];
-            }
             server.Dispose();
         }
 
@@ -97,30 +76,6 @@ namespace EnterpriseApps.Tests
                 ReceiverName = "张收货", ReceiverProvince = "广东省", ReceiverCity = "广州市", ReceiverTown = "天河区", ReceiverAddress = receiverAddress, ReceiverMobile = "13900000002",
                 Trade = new Trade { Tid = tid, SellerNick = "测试店铺", BuyerNick = "买家甲", Created = "2026-12-14 08:00:00", Modified = "2026-12-14 08:00:00", Orders = new List<Order>() }
             };
-        }
-
-        private static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
-        private static string Cell(DataGridViewRow row, string column)
-        {
-            return Convert.ToString(row.Cells[column].Value);
-        }
-
-        /// <summary>Clicks the button, then pumps events until the dialog's workers are done.</summary>
-        private static void Click(Form dialog, string button)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Button>(dialog, button), new object[] { EventArgs.Empty });
-            Stopwatch watch = Stopwatch.StartNew();
-            do
-            {
-                Assert.True(watch.ElapsedMilliseconds < 30000, button + " did not finish");
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            while (dialog.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Select(f => f.GetValue(dialog)).OfType<BackgroundWorker>().Any(w => w.IsBusy));
         }
 
         /// <summary>Enters a courier's account on its tab of DlgELogistics and saves it with OK.</summary>

@@ -12,6 +12,7 @@ using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.WinForms;
 using Top.Api.Domain;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -34,31 +35,6 @@ namespace EnterpriseApps.Tests
                 ReceiverFullAddress = "上海市上海市青浦区" + receiverAddress, ReceiverMobile = "13900000002",
                 Trade = new Trade { Tid = tid, SellerNick = "测试店铺", BuyerNick = "买家甲", Created = "2026-12-14 08:00:00", Modified = "2026-12-14 08:00:00", Orders = new List<Order>() }
             };
-        }
-
-        private static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
-        private static string Cell(DataGridViewRow row, string column)
-        {
-            return Convert.ToString(row.Cells[column].Value);
-        }
-
-        /// <summary>Clicks the button, then pumps the dialog's events until its workers are done (gives up after 30 s).</summary>
-        private static void Click(Form dialog, string button)
-        {
-            // As a click does; PerformClick needs a focusable window, which the test display may not give.
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Button>(dialog, button), new object[] { EventArgs.Empty });
-            Stopwatch watch = Stopwatch.StartNew();
-            do
-            {
-                Assert.True(watch.ElapsedMilliseconds < 30000, button + " did not finish");
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            while (dialog.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Select(f => f.GetValue(dialog)).OfType<System.ComponentModel.BackgroundWorker>().Any(w => w.IsBusy));
         }
 
         /// <summary>Shows the dialog for two trades, creates their waybills with the button and checks the distinct

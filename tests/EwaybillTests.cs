@@ -10,6 +10,7 @@ using Evmenia.DranoNo.Windows.Dbase;
 using Evmenia.DranoNo.Windows.Properties;
 using Evmenia.DranoNo.Windows.WinForms;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -19,13 +20,12 @@ namespace EnterpriseApps.Tests
     /// </summary>
     public partial class EwaybillTests : IDisposable
     {
-        private static readonly string[] Addresses = { "HttpServerAddress", "SFServerAddress", "YTOServerAddress", "STOServerAddress", "YundaServerAddress" };
         private static long lastTid = DateTime.UtcNow.Ticks / 10000;
 
         private readonly IDisposable server;
         private readonly int port;
         private readonly Dictionary<string, object> saved = new Dictionary<string, object>();
-        private readonly System.Windows.Forms.Timer messageBoxes = new System.Windows.Forms.Timer { Interval = 100 };
+        private readonly MessageBoxes messageBoxes;
         private readonly List<string> messages = new List<string>();
 
         public EwaybillTests()
@@ -37,32 +37,12 @@ namespace EnterpriseApps.Tests
             {
                 Server.Store.Current.List("Counters").Add(new Newtonsoft.Json.Linq.JObject { ["Name"] = counter, ["Value"] = lastTid % 100000000 * 10 });
             }
-            foreach (string name in Addresses)
-            {
-                saved[name] = Settings.Default[name];
-                Settings.Default[name] = ((string)Settings.Default[name]).Replace("127.0.0.1:18080", "127.0.0.1:" + port);
-            }
             foreach (PropertyInfo option in typeof(UserSetting).GetProperties().Where(p => p.Name.EndsWith("ELogisticsOption")))
             {
                 saved[option.Name] = option.GetValue(null);
             }
-            using (FrmLogin login = new FrmLogin())
-            {
-                login.DefaultUserName = "admin";
-                login.DefaultPassword = "168";
-                Assert.Equal(DialogResult.OK, login.ShowDialog());
-            }
-            // Every message box is recorded and answered with OK.
-            messageBoxes.Tick += delegate
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
-                {
-                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    messages.Add(text == null ? box.Text : (string)text.GetValue(box));
-                    box.DialogResult = DialogResult.OK;
-                }
-            };
-            messageBoxes.Start();
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
+            messageBoxes = new MessageBoxes(messages, DialogResult.OK);
         }
 
         public void Dispose()
@@ -71,15 +51,7 @@ namespace EnterpriseApps.Tests
             Utility.Ticket = null;
             foreach (KeyValuePair<string, object> value in saved)
             {
-                PropertyInfo option = typeof(UserSetting).GetProperty(value.Key);
-                if (option != null)
-                {
-                    option.SetValue(null, value.Value);
-                }
-                else
-                {
-                    Settings.Default[value.Key] = value.Value;
-                }
+                typeof(UserSetting).GetProperty(value.Key).SetValue(null, value.Value);
             }
             server.Dispose();
         }

@@ -17,6 +17,7 @@ using Evmenia.DranoNo.Windows.Reports;
 using Evmenia.DranoNo.Windows.WinForms;
 using Xunit;
 using ZXing;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -27,40 +28,21 @@ namespace EnterpriseApps.Tests
     public class ExpressTests : IDisposable
     {
         private readonly IDisposable server;
-        private readonly string address;
-        private readonly System.Windows.Forms.Timer messageBoxes = new System.Windows.Forms.Timer { Interval = 100 };
+        private readonly MessageBoxes messageBoxes;
         private readonly List<string> messages = new List<string>();
 
         public ExpressTests()
         {
             int port;
             server = StandIn.Start(out port);
-            address = Settings.Default.HttpServerAddress;
-            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
-            using (FrmLogin login = new FrmLogin())
-            {
-                login.DefaultUserName = "admin";
-                login.DefaultPassword = "168";
-                Assert.Equal(DialogResult.OK, login.ShowDialog());
-            }
-            // Every message box is recorded and answered with OK.
-            messageBoxes.Tick += delegate
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
-                {
-                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    messages.Add(text == null ? box.Text : (string)text.GetValue(box));
-                    box.DialogResult = DialogResult.OK;
-                }
-            };
-            messageBoxes.Start();
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
+            messageBoxes = new MessageBoxes(messages, DialogResult.OK);
         }
 
         public void Dispose()
         {
             messageBoxes.Dispose();
             Utility.Ticket = null;
-            Settings.Default.HttpServerAddress = address;
             server.Dispose();
         }
 

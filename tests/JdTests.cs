@@ -30,18 +30,12 @@ namespace EnterpriseApps.Tests
         private const string OptionalFields = "pay_type,order_total_price,order_seller_price,order_payment,freight_price,seller_discount,balance_used,order_state,return_order,invoice_info,order_remark,order_start_time,order_end_time,modified,vender_remark,pin,waybill,logistics_id,consignee_info,item_info_list,coupon_detail_list";
 
         private readonly IDisposable server;
-        private readonly string address;
-        private readonly string backEnd;
         private readonly List<TaobaoStatus> shops;
         private readonly int port;
 
         public JdTests()
         {
             server = StandIn.Start(out port);
-            address = Settings.Default.JdServerAddress;
-            Settings.Default.JdServerAddress = "http://127.0.0.1:" + port + "/routerjson";
-            backEnd = Settings.Default.HttpServerAddress;
-            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
             shops = AppCache.TaobaoStatusList;
             AppCache.TaobaoStatusList = new List<TaobaoStatus> { new TaobaoStatus { Nick = Nick, SessionKey = Session, Platform = 2 } };
         }
@@ -49,8 +43,6 @@ namespace EnterpriseApps.Tests
         public void Dispose()
         {
             AppCache.TaobaoStatusList = shops;
-            Settings.Default.JdServerAddress = address;
-            Settings.Default.HttpServerAddress = backEnd;
             server.Dispose();
         }
 

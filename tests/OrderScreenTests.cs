@@ -16,6 +16,7 @@ using Top.Api.Domain;
 using Top.Api.Request;
 using Top.Api.Response;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -29,23 +30,12 @@ namespace EnterpriseApps.Tests
         private const string Nick = "测试店铺";
 
         private readonly IDisposable server;
-        private readonly string[] addresses;
 
         public OrderScreenTests()
         {
             int port;
             server = StandIn.Start(out port);
-            addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress, Settings.Default.RdsServerAddress, Settings.Default.JdServerAddress };
-            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
-            Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
-            Settings.Default.RdsServerAddress = "http://127.0.0.1:" + port + "/rds";
-            Settings.Default.JdServerAddress = "http://127.0.0.1:" + port + "/routerjson";
-            using (FrmLogin login = new FrmLogin())
-            {
-                login.DefaultUserName = "admin";
-                login.DefaultPassword = "168";
-                Assert.Equal(DialogResult.OK, login.ShowDialog());
-            }
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
             new SqliteHelper();
             TBTradeManager.Clear(Nick);
             // DlgLoadTrades keeps its download in Data beside the running program, as SqliteHelper makes it beside
@@ -56,29 +46,7 @@ namespace EnterpriseApps.Tests
         public void Dispose()
         {
             Utility.Ticket = null;
-            Settings.Default.HttpServerAddress = addresses[0];
-            Settings.Default.ApiServerAddress = addresses[1];
-            Settings.Default.RdsServerAddress = addresses[2];
-            Settings.Default.JdServerAddress = addresses[3];
             server.Dispose();
-        }
-
-        private static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
-        /// <summary>
-        /// Shows the dialog, runs the action once it is on screen, and gives up (Abort) after 20 s.
-        /// </summary>
-        private static DialogResult Run(Form dlg, Action<Form> whenShown)
-        {
-            Timer timeout = new Timer { Interval = 20000 };
-            timeout.Tick += delegate { timeout.Stop(); dlg.DialogResult = DialogResult.Abort; };
-            dlg.Shown += delegate { timeout.Start(); whenShown(dlg); };
-            DialogResult result = dlg.ShowDialog();
-            timeout.Dispose();
-            return result;
         }
 
         private static DialogResult Download(string nick = Nick)
@@ -285,20 +253,6 @@ namespace EnterpriseApps.Tests
         }
 
         /// <summary>
-        /// Runs the message loop until the condition holds (at most 30 s).
-        /// </summary>
-        private static void PumpUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-            Assert.True(done());
-        }
-
-        /// <summary>
         /// Drives the next dialog of type T the screen opens (modally) once it is on screen.
         /// </summary>
         private static Timer WhenOpened<T>(Action<T> drive) where T : Form
@@ -343,7 +297,7 @@ namespace EnterpriseApps.Tests
                     Field<ComboBox>(frm, "cmbCreateDate").SelectedValue = "30";
                     Call(frm, "DownloadTrades");
                     TabPage waiting = Field<TabPage>(frm, "tabWaitSended");
-                    PumpUntil(() => !waiting.Text.Contains("下载中"));
+                    Pump(() => !waiting.Text.Contains("下载中"), 30);
                     DataGridView grid = Field<DataGridView>(frm, "lvWaitSended");
                     Assert.Equal("待发货(4)", waiting.Text);
                     Assert.Equal("已发货(4)", Field<TabPage>(frm, "tabSended").Text);

@@ -17,6 +17,7 @@ using Evmenia.DranoNo.Windows.WinForms.MyControl;
 using Newtonsoft.Json.Linq;
 using Top.Api.Domain;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -34,74 +35,26 @@ namespace EnterpriseApps.Tests
         private const string To = "2026-12-31 23:59:59";
 
         private readonly IDisposable server;
-        private readonly string[] addresses;
         private readonly List<string> messages = new List<string>();
-        private readonly System.Windows.Forms.Timer messageBoxes = new System.Windows.Forms.Timer { Interval = 50 };
+        private readonly MessageBoxes messageBoxes;
 
         public RefundTests()
         {
             int port;
             server = StandIn.Start(out port);
-            addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress, Settings.Default.RdsServerAddress };
-            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
-            Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
-            Settings.Default.RdsServerAddress = "http://127.0.0.1:" + port + "/rds";
-            using (FrmLogin login = new FrmLogin { DefaultUserName = "admin", DefaultPassword = "168" })
-            {
-                Assert.Equal(DialogResult.OK, login.ShowDialog());
-            }
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
             new SqliteHelper();
             TBTradeManager.Clear(Nick);
             TradeStatusManager.SetUnTakedOut(RefundId);
             Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Data"));
-            // Every message box is recorded and answered with OK / Yes.
-            messageBoxes.Tick += delegate
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
-                {
-                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    messages.Add(text == null ? box.Text : (string)text.GetValue(box));
-                    box.DialogResult = box.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK;
-                }
-            };
-            messageBoxes.Start();
+            messageBoxes = new MessageBoxes(messages, DialogResult.Yes);
         }
 
         public void Dispose()
         {
             messageBoxes.Dispose();
             Utility.Ticket = null;
-            Settings.Default.HttpServerAddress = addresses[0];
-            Settings.Default.ApiServerAddress = addresses[1];
-            Settings.Default.RdsServerAddress = addresses[2];
             server.Dispose();
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
-        /// <summary>Shows the dialog, runs the action once it is on screen, and gives up (Abort) after 20 s.</summary>
-        private static DialogResult Run(Form dlg, Action<Form> whenShown)
-        {
-            System.Windows.Forms.Timer timeout = new System.Windows.Forms.Timer { Interval = 20000 };
-            timeout.Tick += delegate { timeout.Stop(); dlg.DialogResult = DialogResult.Abort; };
-            dlg.Shown += delegate { timeout.Start(); whenShown(dlg); };
-            DialogResult result = dlg.ShowDialog();
-            timeout.Dispose();
-            return result;
-        }
-
-        /// <summary>Runs the message loop until the condition holds (10 s at most).</summary>
-        private static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 500 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
         }
 
         private static DialogResult Download()
@@ -258,22 +211,6 @@ namespace EnterpriseApps.Tests
             owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { owner, EventArgs.Empty });
         }
 
-        /// <summary>Once a visible form of type T is open (e.g. a modal dialog), runs act on it once.</summary>
-        private static void WhenShown<T>(Action<T> act) where T : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form != null)
-                {
-                    timer.Dispose();
-                    act(form);
-                }
-            };
-            timer.Start();
-        }
-
         /// <summary>The shop's trade as the order screen lists it, after downloading trades and refunds.</summary>
         private static Trade Downloaded(long tid)
         {
@@ -348,10 +285,6 @@ namespace EnterpriseApps.Tests
             double before = Stock(3, "WJ003-RD", 1);
             bool autoLoad = UserSetting.AutoLoadTrade;
             UserSetting.AutoLoadTrade = false;
-            // AppCache keeps one client per shop: the bottom tab's refunds come through it from this run's stand-in.
-            Evmenia.DranoNo.Windows.Trans.TopClient client = AppCache.GetTopClient(Nick);
-            string portal = client.PortalUrl;
-            client.PortalUrl = Utility.ApiServerAddress;
             try
             {
                 using (FrmImportTaobaoOrder frm = new FrmImportTaobaoOrder(new Main()))
@@ -386,7 +319,6 @@ namespace EnterpriseApps.Tests
             finally
             {
                 UserSetting.AutoLoadTrade = autoLoad;
-                client.PortalUrl = portal;
             }
             JObject form = Server.Store.Current.List("StockForm").Children<JObject>().Single(f => (string)f["OrderSourceId"] == RefundId.ToString());
             Assert.Equal(1, (int)form["TargetWAID"]);

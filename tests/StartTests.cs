@@ -12,6 +12,7 @@ using Evmenia.DranoNo.Windows.Properties;
 using Evmenia.DranoNo.Windows.WinForms;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -21,46 +22,24 @@ namespace EnterpriseApps.Tests
     public class StartTests : IDisposable
     {
         private readonly IDisposable server;
-        private readonly string address;
 
         public StartTests()
         {
             int port;
             server = StandIn.Start(out port);
-            address = Settings.Default.HttpServerAddress;
-            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
             Utility.Ticket = null;
         }
 
         public void Dispose()
         {
             Utility.Ticket = null;
-            Settings.Default.HttpServerAddress = address;
             server.Dispose();
-        }
-
-        private static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
-        /// <summary>
-        /// As Program does for a dranono:// link: the window logs in by itself.
-        /// </summary>
-        private static DialogResult LogIn()
-        {
-            using (FrmLogin login = new FrmLogin())
-            {
-                login.DefaultUserName = "admin";
-                login.DefaultPassword = "168";
-                return login.ShowDialog();
-            }
         }
 
         [Fact]
         public void LoginFromLinkClosesWithOkAndFillsTicketAndCache()
         {
-            Assert.Equal(DialogResult.OK, LogIn());
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
             Assert.Equal("admin", Utility.Ticket.UserName);
             Assert.False(string.IsNullOrEmpty(Utility.Ticket.TicketId));
             Assert.Equal("127.0.0.1", AppCache.IpAddress);
@@ -90,7 +69,7 @@ namespace EnterpriseApps.Tests
         {
             Server.Store.Current.List("SystemSetting").Children<JObject>()
                 .First(x => (string)x["SettingKey"] == "TBTradeTrace")["SettingValue"] = "X_SERVICE_AUDITED";
-            Assert.Equal(DialogResult.OK, LogIn());
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
 
             Main.PushTBTradeTraceToQueue("1001;1002", "店铺A", "X_SERVICE_AUDITED");
             Main.PushTBTradeTraceToQueue("1003", "店铺A", "X_LOGISTICS_PRINTED");

@@ -15,6 +15,7 @@ using Evmenia.DranoNo.Windows.Properties;
 using Evmenia.DranoNo.Windows.WinForms;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -26,35 +27,18 @@ namespace EnterpriseApps.Tests
     public class StockTests : IDisposable
     {
         private readonly IDisposable server;
-        private readonly string[] addresses;
         private readonly Main main;
         private readonly List<string> messages = new List<string>();
-        private readonly System.Windows.Forms.Timer messageBoxes = new System.Windows.Forms.Timer { Interval = 50 };
+        private readonly MessageBoxes messageBoxes;
 
         public StockTests()
         {
             int port;
             server = StandIn.Start(out port);
-            addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress };
-            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
-            Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
-            using (FrmLogin login = new FrmLogin { DefaultUserName = "admin", DefaultPassword = "168" })
-            {
-                Assert.Equal(DialogResult.OK, login.ShowDialog());
-            }
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
             main = new Main();
             Assert.NotEqual(IntPtr.Zero, main.Handle);
-            // Every message box is recorded and answered with OK / Yes.
-            messageBoxes.Tick += delegate
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
-                {
-                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    messages.Add(text == null ? box.Text : (string)text.GetValue(box));
-                    box.DialogResult = box.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK;
-                }
-            };
-            messageBoxes.Start();
+            messageBoxes = new MessageBoxes(messages, DialogResult.Yes);
         }
 
         public void Dispose()
@@ -62,46 +46,12 @@ namespace EnterpriseApps.Tests
             messageBoxes.Dispose();
             main.Dispose();
             Utility.Ticket = null;
-            Settings.Default.HttpServerAddress = addresses[0];
-            Settings.Default.ApiServerAddress = addresses[1];
             server.Dispose();
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
 
         private static void Call(object owner, string method, params object[] args)
         {
             owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
-        }
-
-        /// <summary>Runs the message loop until the condition holds (10 s at most).</summary>
-        private static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 500 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done());
-        }
-
-        /// <summary>Once a visible form of type T is open (e.g. a modal dialog), runs act on it once.</summary>
-        private static void WhenShown<T>(Action<T> act) where T : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form != null)
-                {
-                    timer.Dispose();
-                    act(form);
-                }
-            };
-            timer.Start();
         }
 
         private static JObject StockRow(int itemId, string skuCode, int wareHouseId)
@@ -233,24 +183,13 @@ namespace EnterpriseApps.Tests
         [Fact]
         public void SyncToTaobaoSetsEachSkuQuantityOnTheShopToItsStock()
         {
-            // The shop's client is made once per shop and kept: it posts to this test's gateway for this test only.
-            Evmenia.DranoNo.Windows.Trans.TopClient client = AppCache.GetTopClient(Utility.TaobaoMainNick);
-            string portal = client.PortalUrl;
-            client.PortalUrl = Utility.ApiServerAddress;
-            try
+            using (FrmSynctotaobao form = new FrmSynctotaobao(main) { PreselectedItemIds = new List<int> { 1 } })
             {
-                using (FrmSynctotaobao form = new FrmSynctotaobao(main) { PreselectedItemIds = new List<int> { 1 } })
-                {
-                    form.Show();
-                    DataGridView grid = Field<DataGridView>(form, "grdItems");
-                    Pump(() => grid.Rows.Count == 4);
-                    Field<ToolStripButton>(form, "btnSync").PerformClick();
-                    Pump(() => grid.Rows.Cast<DataGridViewRow>().All(r => "成功".Equals(r.Cells[r.Cells.Count - 1].Value)));
-                }
-            }
-            finally
-            {
-                client.PortalUrl = portal;
+                form.Show();
+                DataGridView grid = Field<DataGridView>(form, "grdItems");
+                Pump(() => grid.Rows.Count == 4);
+                Field<ToolStripButton>(form, "btnSync").PerformClick();
+                Pump(() => grid.Rows.Cast<DataGridViewRow>().All(r => "成功".Equals(r.Cells[r.Cells.Count - 1].Value)));
             }
             JObject item = Server.Store.Current.List("taobaoItems").Children<JObject>().Single(i => (long)i["num_iid"] == 520001);
             Assert.Equal(new[] { "TX001-BK-S:20", "TX001-BK-M:18", "TX001-WT-S:20", "TX001-WT-M:25" }, item["skus"].Select(s => (string)s["outer_id"] + ":" + (long)s["quantity"]));

@@ -18,6 +18,7 @@ using Top.Api.Domain;
 using Top.Api.Request;
 using Top.Api.Response;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -217,6 +218,8 @@ namespace EnterpriseApps.Tests
             answer.Dispose();
 
             DataGridView lines = Field<DataGridView>(screen, "grdOrders");
+            // The trade is not in the local store, so its added line would outlive the test and join later downloads.
+            TBTradeManager.DeleteOrder(((Order)lines.Rows[2].Tag).Oid);
             Assert.Equal("WJ003-RD", lines.Rows[2].Cells[3].Value);
             Assert.Equal(1L, lines.Rows[2].Cells[6].Value);
 

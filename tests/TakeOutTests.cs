@@ -19,6 +19,7 @@ using Top.Api.Domain;
 using Top.Api.Request;
 using Top.Api.Response;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -32,36 +33,20 @@ namespace EnterpriseApps.Tests
         private const string Nick = "测试店铺";
 
         private readonly IDisposable server;
-        private readonly string[] addresses;
         private readonly Main main;
         private readonly List<string> messages = new List<string>();
         private readonly List<Form> dialogs = new List<Form>();
-        private readonly System.Windows.Forms.Timer messageBoxes = new System.Windows.Forms.Timer { Interval = 50 };
+        private readonly MessageBoxes messageBoxes;
 
         public TakeOutTests()
         {
             int port;
             server = StandIn.Start(out port);
-            addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress };
-            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
-            Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
-            using (FrmLogin login = new FrmLogin { DefaultUserName = "admin", DefaultPassword = "168" })
-            {
-                Assert.Equal(DialogResult.OK, login.ShowDialog());
-            }
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
             new SqliteHelper();
             main = new Main();
             Assert.NotEqual(IntPtr.Zero, main.Handle);
-            messageBoxes.Tick += delegate
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
-                {
-                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    messages.Add(text == null ? box.Text : (string)text.GetValue(box));
-                    box.DialogResult = DialogResult.OK;
-                }
-            };
-            messageBoxes.Start();
+            messageBoxes = new MessageBoxes(messages, DialogResult.OK);
         }
 
         public void Dispose()
@@ -70,14 +55,7 @@ namespace EnterpriseApps.Tests
             dialogs.ForEach(d => d.Dispose());
             main.Dispose();
             Utility.Ticket = null;
-            Settings.Default.HttpServerAddress = addresses[0];
-            Settings.Default.ApiServerAddress = addresses[1];
             server.Dispose();
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
         /// <summary>Shows the dialog and, once it is on screen, runs the action; gives up (Abort) after 20 s.</summary>

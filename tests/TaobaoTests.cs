@@ -30,23 +30,15 @@ namespace EnterpriseApps.Tests
         private const string Session = "tb-session-100001";
 
         private readonly IDisposable server;
-        private readonly string apiAddress;
-        private readonly string rdsAddress;
 
         public TaobaoTests()
         {
             int port;
             server = StandIn.Start(out port);
-            apiAddress = Settings.Default.ApiServerAddress;
-            rdsAddress = Settings.Default.RdsServerAddress;
-            Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
-            Settings.Default.RdsServerAddress = "http://127.0.0.1:" + port + "/rds";
         }
 
         public void Dispose()
         {
-            Settings.Default.ApiServerAddress = apiAddress;
-            Settings.Default.RdsServerAddress = rdsAddress;
             server.Dispose();
         }
 
@@ -140,18 +132,7 @@ namespace EnterpriseApps.Tests
             AppCache.TaobaoStatusList = new List<TaobaoStatus> { new TaobaoStatus { Nick = Nick, AppKey = string.Empty, SessionKey = Session } };
             TopClient client = AppCache.GetTopClient(Nick);
             AppCache.TaobaoStatusList = shops;
-            // AppCache keeps one client per nick; it posts to this run's stand-in for this test only.
-            string portal = client.PortalUrl;
-            client.PortalUrl = Utility.ApiServerAddress;
-            TradeMemoUpdateResponse response;
-            try
-            {
-                response = client.Request<TradeMemoUpdateResponse>(request);
-            }
-            finally
-            {
-                client.PortalUrl = portal;
-            }
+            TradeMemoUpdateResponse response = client.Request<TradeMemoUpdateResponse>(request);
 
             Assert.True(response.IsError);
             Assert.Equal("15", response.ErrCode);

@@ -15,6 +15,7 @@ using Evmenia.DranoNo.Windows.WinForms.PropertyControl;
 using Newtonsoft.Json.Linq;
 using XPTable.Models;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -26,78 +27,23 @@ namespace EnterpriseApps.Tests
     public class UsersShopsTests : IDisposable
     {
         private readonly IDisposable server;
-        private readonly string[] addresses;
-        private readonly Timer messageBoxes = new Timer { Interval = 100 };
+        private readonly MessageBoxes messageBoxes;
         private readonly List<string> messages = new List<string>();
 
         public UsersShopsTests()
         {
             int port;
             server = StandIn.Start(out port);
-            addresses = new[] { Settings.Default.HttpServerAddress, Settings.Default.ApiServerAddress, Settings.Default.TaobaoOAuthServerAddress, Settings.Default.JdOAuthServerAddress, Settings.Default.JdServerAddress };
-            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
-            Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
-            Settings.Default.TaobaoOAuthServerAddress = "http://127.0.0.1:" + port + "/oauth/taobao";
-            Settings.Default.JdOAuthServerAddress = "http://127.0.0.1:" + port + "/oauth/jd";
-            Settings.Default.JdServerAddress = "http://127.0.0.1:" + port + "/routerjson";
             Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
-            // Every message box is recorded and answered with OK / No, so no service-market page is opened.
-            messageBoxes.Tick += delegate
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
-                {
-                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    messages.Add(text == null ? box.Text : (string)text.GetValue(box));
-                    box.DialogResult = box.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.No) ? DialogResult.No : DialogResult.OK;
-                }
-            };
-            messageBoxes.Start();
+            // Questions are answered with No, so no service-market page is opened.
+            messageBoxes = new MessageBoxes(messages, DialogResult.No);
         }
 
         public void Dispose()
         {
             messageBoxes.Dispose();
             Utility.Ticket = null;
-            Settings.Default.HttpServerAddress = addresses[0];
-            Settings.Default.ApiServerAddress = addresses[1];
-            Settings.Default.TaobaoOAuthServerAddress = addresses[2];
-            Settings.Default.JdOAuthServerAddress = addresses[3];
-            Settings.Default.JdServerAddress = addresses[4];
             server.Dispose();
-        }
-
-        private static DialogResult LogIn(string userName, string password)
-        {
-            using (FrmLogin login = new FrmLogin())
-            {
-                login.DefaultUserName = userName;
-                login.DefaultPassword = password;
-                return login.ShowDialog();
-            }
-        }
-
-        private static T Field<T>(Control form, string name)
-        {
-            return Field<T>(form, form.GetType(), name);
-        }
-
-        /// <summary>A field declared by one of the form's base classes.</summary>
-        private static T Field<T>(Control form, Type declaring, string name)
-        {
-            return (T)declaring.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
-        /// <summary>
-        /// Shows the dialog, runs the action once it is on screen, and gives up (Abort) after 20 s.
-        /// </summary>
-        private static DialogResult Run(Form dlg, Action<Form> whenShown)
-        {
-            Timer timeout = new Timer { Interval = 20000 };
-            timeout.Tick += delegate { timeout.Stop(); dlg.DialogResult = DialogResult.Abort; };
-            dlg.Shown += delegate { timeout.Start(); whenShown(dlg); };
-            DialogResult result = dlg.ShowDialog();
-            timeout.Dispose();
-            return result;
         }
 
         /// <summary>
@@ -124,12 +70,12 @@ namespace EnterpriseApps.Tests
             {
                 DialogResult result = Run(add, delegate
                 {
-                    Field<TextBox>(add, typeof(FrmUserBasic), "txtName").Text = "packer";
-                    Field<TextBox>(add, typeof(FrmUserBasic), "txtPassword").Text = "pk123";
-                    Field<Panel>(add, typeof(FrmUserBasic), "pnlProps").Controls.Cast<Control>()
+                    Field<TextBox>(add, "txtName").Text = "packer";
+                    Field<TextBox>(add, "txtPassword").Text = "pk123";
+                    Field<Panel>(add, "pnlProps").Controls.Cast<Control>()
                         .SelectMany(p => p.Controls[1].Controls[0].Controls.OfType<CheckboxPlus>())
                         .Single(c => c.Value == "1402").Checked = true;
-                    Field<Button>(add, typeof(FrmUserBasic), "btnOK").PerformClick();
+                    Field<Button>(add, "btnOK").PerformClick();
                 });
                 Assert.Equal(DialogResult.OK, result);
                 Assert.Equal("packer", add.user.UserName);
@@ -148,11 +94,11 @@ namespace EnterpriseApps.Tests
             {
                 DialogResult result = Run(edit, delegate
                 {
-                    List<CheckboxPlus> boxes = Field<Panel>(edit, typeof(FrmUserBasic), "pnlProps").Controls.Cast<Control>()
+                    List<CheckboxPlus> boxes = Field<Panel>(edit, "pnlProps").Controls.Cast<Control>()
                         .SelectMany(p => p.Controls[1].Controls[0].Controls.OfType<CheckboxPlus>()).ToList();
                     boxes.Single(c => c.Value == "1201").Checked = false;
                     boxes.Single(c => c.Value == "1104").Checked = true;
-                    Field<Button>(edit, typeof(FrmUserBasic), "btnOK").PerformClick();
+                    Field<Button>(edit, "btnOK").PerformClick();
                 });
                 Assert.Equal(DialogResult.OK, result);
             }

@@ -17,6 +17,7 @@ using Evmenia.DranoNo.Windows.WinForms;
 using Newtonsoft.Json.Linq;
 using Top.Api.Domain;
 using Xunit;
+using static EnterpriseApps.Tests.Screens;
 
 namespace EnterpriseApps.Tests
 {
@@ -30,10 +31,8 @@ namespace EnterpriseApps.Tests
         private static long lastTid = DateTime.UtcNow.Ticks / 10000;
 
         private readonly IDisposable server;
-        private readonly string httpAddress = Settings.Default.HttpServerAddress;
-        private readonly string apiAddress = Settings.Default.ApiServerAddress;
         private readonly string wlbOption = UserSetting.WlbELogisticsOption;
-        private readonly System.Windows.Forms.Timer messageBoxes = new System.Windows.Forms.Timer { Interval = 100 };
+        private readonly MessageBoxes messageBoxes;
         private readonly List<string> messages = new List<string>();
 
         public WlbTests()
@@ -46,8 +45,6 @@ namespace EnterpriseApps.Tests
             // A second bound shop that has no waybill branch account.
             Server.Store.Current.List("TaobaoStatus").Add(new JObject { ["OrganId"] = "1", ["UserId"] = 100002, ["Nick"] = "测试分店", ["Platform"] = 0, ["SessionKey"] = "tb-session-100002" });
             Server.Store.Current.List("SystemSetting").Children<JObject>().First(x => (string)x["SettingKey"] == "TBTradeTrace")["SettingValue"] = "X_SERVICE_AUDITED,X_LOGISTICS_PRINTED";
-            Settings.Default.HttpServerAddress = "http://127.0.0.1:" + port + "/api";
-            Settings.Default.ApiServerAddress = "http://127.0.0.1:" + port + "/router/rest";
             UserSetting.WlbELogisticsOption = null;
             // The dialog reads its report files beside the running program, here the test runner.
             string reports = Path.Combine(Application.StartupPath, "Reports");
@@ -56,23 +53,8 @@ namespace EnterpriseApps.Tests
             {
                 File.Copy(Path.Combine(Path.GetDirectoryName(typeof(WlbTests).Assembly.Location), "Reports", file), Path.Combine(reports, file), true);
             }
-            using (FrmLogin login = new FrmLogin())
-            {
-                login.DefaultUserName = "admin";
-                login.DefaultPassword = "168";
-                Assert.Equal(DialogResult.OK, login.ShowDialog());
-            }
-            // Every message box is recorded and answered with OK.
-            messageBoxes.Tick += delegate
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
-                {
-                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    messages.Add(text == null ? box.Text : (string)text.GetValue(box));
-                    box.DialogResult = DialogResult.OK;
-                }
-            };
-            messageBoxes.Start();
+            Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
+            messageBoxes = new MessageBoxes(messages, DialogResult.OK);
         }
 
         public void Dispose()
@@ -80,8 +62,6 @@ namespace EnterpriseApps.Tests
             messageBoxes.Dispose();
             Utility.Ticket = null;
             UserSetting.WlbELogisticsOption = wlbOption;
-            Settings.Default.HttpServerAddress = httpAddress;
-            Settings.Default.ApiServerAddress = apiAddress;
             server.Dispose();
         }
 
@@ -96,16 +76,6 @@ namespace EnterpriseApps.Tests
                 ReceiverAddress = receiverAddress, ReceiverMobile = "13900000002",
                 Trade = new Trade { Tid = tid, SellerNick = shop, BuyerNick = "买家甲", Created = "2026-12-14 08:00:00", Modified = "2026-12-14 08:00:00", Orders = new List<Order>() }
             };
-        }
-
-        private static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
-        private static string Cell(DataGridViewRow row, string column)
-        {
-            return Convert.ToString(row.Cells[column].Value);
         }
 
         /// <summary>Pumps the dialog's events until the condition holds (gives up after 30 s).</summary>

@@ -236,25 +236,56 @@ namespace EnterpriseApps.Tests
             Assert.Equal(new[] { new[] { "合计", "", "", "0", "0", "0", "0", "0", "0", "0" } }, rows);
         }
 
+        /// <summary>Clicks the screen's button and answers the total row ("合计:N个单据") of the detail dialog it opens.</summary>
+        private static string DetailTotal<T>(Form screen, string button) where T : Form
+        {
+            string total = null;
+            WhenShown<T>(dlg =>
+            {
+                TreeListView rows = Field<TreeListView>(dlg, "treeListView1");
+                Pump(() => rows.Items.Count > 0 && rows.Items[rows.Items.Count - 1].Text.StartsWith("合计"));
+                total = rows.Items[rows.Items.Count - 1].Text;
+                dlg.Close();
+            });
+            Field<ToolStripButton>(screen, button).PerformClick();
+            return total;
+        }
+
         [Fact]
         public void StockAnalysisOfACategoryListsItsSubcategoriesWithTheirSalesAndStock()
         {
+            // 帆布袋 (no SKU or spec) sold on a form of its own.
+            JObject sale = (JObject)Server.Store.Current.List("StockForm").Children<JObject>().Single(f => (int)f["SBID"] == 2).DeepClone();
+            sale["SBID"] = 90;
+            sale["Items"] = new JArray(new JObject { ["ItemId"] = 4, ["ItemName"] = "帆布袋", ["Num"] = 3.0, ["Money"] = 15.0 });
+            Server.Store.Current.List("StockForm").Add(sale);
             using (FrmStockAnalyse form = new FrmStockAnalyse(main))
             {
                 form.Show();
                 TreeListView list = Field<TreeListView>(form, "treeListView1");
                 Pump(() => Field<ToolStripButton>(form, "btnRefresh").Enabled);
-                Field<DateTimePicker>(form, "txtDateBeign").Value = new DateTime(2026, 12, 1);
-                Field<DateTimePicker>(form, "txtDateEnd").Value = new DateTime(2026, 12, 31);
+                // As when the screen is opened at noon: the purchase (12-01 10:00) is earlier in the first day, the sale
+                // (12-05 15:30) later in the last day.
+                Field<DateTimePicker>(form, "txtDateBeign").Value = new DateTime(2026, 12, 1, 12, 0, 0);
+                Field<DateTimePicker>(form, "txtDateEnd").Value = new DateTime(2026, 12, 5, 12, 0, 0);
                 // 服装 (3) holds 牛仔裤 directly and the T-shirt through its subcategory T恤 (5).
                 Field<Evmenia.DranoNo.Windows.WinForms.MyControl.ComboBoxTreeView>(form, "cmbCatetory").Tag = 3;
                 Field<Button>(form, "btnSearch").PerformClick();
                 Func<string, double> number = text => double.Parse(text);
-                Pump(() => Enumerable.Range(0, list.Items.Count).Any(i => list.Items[i].Text == "TX001" && number(list.Items[i].SubItems[3].Text) == 2));
+                Func<string, TreeListViewItem> row = code => Enumerable.Range(0, list.Items.Count).Select(i => list.Items[i]).FirstOrDefault(r => r.Text == code);
+                Pump(() => row("TX001") != null && number(row("TX001").SubItems[3].Text) == 2);
 
                 // Code | sold | sales | stock in all warehouses | replenishment.
                 Assert.Equal(new[] { "NZ002|0|0|20|0", "TX001|2|118|83|0" }, Enumerable.Range(0, list.Items.Count).Select(i => list.Items[i]).OrderBy(r => r.Text)
                     .Select(r => string.Join("|", r.Text, number(r.SubItems[3].Text), number(r.SubItems[4].Text), number(r.SubItems[8].Text), number(r.SubItems[9].Text))));
+                row("TX001").Selected = true;
+                Assert.Equal("合计:1个单据", DetailTotal<DlgSaleStatsDetail>(form, "toolStripButton1"));
+                Assert.Equal("合计:1个单据", DetailTotal<DlgPurchaseStatsDetail>(form, "btnPurchaseDetail"));
+
+                // 日用 (4): the plain product's sales.
+                Field<Evmenia.DranoNo.Windows.WinForms.MyControl.ComboBoxTreeView>(form, "cmbCatetory").Tag = 4;
+                Field<Button>(form, "btnSearch").PerformClick();
+                Pump(() => row("FBD-01") != null && number(row("FBD-01").SubItems[3].Text) == 3);
             }
         }
 

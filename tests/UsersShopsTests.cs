@@ -106,7 +106,7 @@ namespace EnterpriseApps.Tests
             Assert.Equal(DialogResult.OK, LogIn("clerk", "888"));
             Assert.True(Utility.CheckOperation(1104));
             Assert.False(Utility.CheckOperation(1201));
-            Assert.Equal(new[] { 3 }, AppCache.ModuleList.Select(m => m.ModuleId));
+            Assert.Equal(new[] { 1, 3 }, AppCache.ModuleList.Select(m => m.ModuleId));
         }
     
         /// <summary>

@@ -121,7 +121,7 @@ namespace Server
         [Action("StockService", "SaleProfitReport")]
         public static string SaleProfitReport(Request r)
         {
-            return BackEnd.Json(Profits(r, SaleLines(r, BackEnd.Param(r, 1), BackEnd.Param(r, 2)), l => null));
+            return BackEnd.Json(Profits(r, SaleLines(r, BackEnd.Param(r, 1), BackEnd.Param(r, 2)), l => null, true));
         }
 
         /// <summary>param1 = SkuMode, param2 = category (0 = all), param3/param4 = dates: per product and SKU (or spec).</summary>
@@ -134,7 +134,7 @@ namespace Server
                 || BackEnd.Mine(r, "ProductCategory").Any(c => (string)c["CategoryId"] == (string)p["CategoryId"] && ((string)c["Path"] + "-").Contains("-" + category + "-")))
                 .Select(p => (string)p["ItemId"]));
             return BackEnd.Json(Profits(r, SaleLines(r, BackEnd.Param(r, 3), BackEnd.Param(r, 4)).Where(l => items.Contains((string)l.Item["ItemId"])),
-                l => string.IsNullOrEmpty((string)l.Item[field]) ? null : (string)l.Item[field]));
+                l => string.IsNullOrEmpty((string)l.Item[field]) ? null : (string)l.Item[field], false));
         }
 
         /// <summary>Sales forms (with the lines of param3's item) after the SBID cursor param8, 100 a page.</summary>
@@ -229,8 +229,9 @@ namespace Server
         }
 
         /// <summary>Sums per product and key: number, money (after discount), cost, taxes (money × TaxRate), freight
-        /// (the form's, shared by money), gross profit and its rate (a fraction, as FrmSaleProfit's total), profit.</summary>
-        private static IEnumerable<JObject> Profits(Request r, IEnumerable<Line> lines, Func<Line, string> key)
+        /// (the form's, shared by money), gross profit and its rate (a fraction, as FrmSaleProfit's total), profit.
+        /// Product is the key, or where that is null the product's name when named, else null.</summary>
+        private static IEnumerable<JObject> Profits(Request r, IEnumerable<Line> lines, Func<Line, string> key, bool named)
         {
             foreach (var group in lines.GroupBy(l => new { ItemId = (int)l.Item["ItemId"], Key = key(l) }).OrderBy(g => g.Key.ItemId))
             {
@@ -249,7 +250,7 @@ namespace Server
                 yield return new JObject
                 {
                     ["ProductId"] = group.Key.ItemId,
-                    ["Product"] = group.Key.Key ?? (product == null ? (string)group.First().Item["ItemName"] : (string)product["Name"]),
+                    ["Product"] = group.Key.Key ?? (!named ? null : product == null ? (string)group.First().Item["ItemName"] : (string)product["Name"]),
                     ["TotalNum"] = num,
                     ["TotalMoney"] = money,
                     ["TotalCost"] = cost,

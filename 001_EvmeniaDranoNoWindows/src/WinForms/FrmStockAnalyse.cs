@@ -1448,8 +1448,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             DlgSaleStatsDetail dlg = new DlgSaleStatsDetail();
             dlg.ItemId = product.ItemId;
-            dlg.DateBegin = txtDateBeign.Value;
-            dlg.DateEnd = txtDateEnd.Value;
+            dlg.DateBegin = txtDateBeign.Value.Date;
+            dlg.DateEnd = DateTime.Parse(txtDateEnd.Value.ToString("yyyy-MM-dd 23:59:59"));
             dlg.FreightStats = false;
             dlg.Title = "产品-" + product.Name;
             dlg.ShowDialog(this);
@@ -1469,8 +1469,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
             Product product = (item.Tag as Product) ?? (item.Parent.Tag as Product);
             DlgPurchaseStatsDetail dlg = new DlgPurchaseStatsDetail();
             dlg.ItemId = product.ItemId;
-            dlg.DateBegin = txtDateBeign.Value;
-            dlg.DateEnd = txtDateEnd.Value;
+            dlg.DateBegin = txtDateBeign.Value.Date;
+            dlg.DateEnd = DateTime.Parse(txtDateEnd.Value.ToString("yyyy-MM-dd 23:59:59"));
             dlg.Title = "产品-" + product.Name;
             dlg.ShowDialog(this);
         }

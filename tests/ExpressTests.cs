@@ -46,11 +46,6 @@ namespace EnterpriseApps.Tests
             server.Dispose();
         }
 
-        private static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-        }
-
         /// <summary>Shows the form, runs the action once it is on screen, and closes it when done() holds (gives up after 20 s).</summary>
         private static void Run(Form form, Action whenShown, Func<bool> done)
         {

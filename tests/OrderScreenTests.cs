@@ -253,30 +253,6 @@ namespace EnterpriseApps.Tests
         }
 
         /// <summary>
-        /// Drives the next dialog of type T the screen opens (modally) once it is on screen.
-        /// </summary>
-        private static Timer WhenOpened<T>(Action<T> drive) where T : Form
-        {
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += delegate
-            {
-                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (dlg != null)
-                {
-                    timer.Stop();
-                    drive(dlg);
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
-        private static object Call(Form form, string name, params object[] args)
-        {
-            return form.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(form, args);
-        }
-
-        /// <summary>
         /// The order screen as a user drives it: download the shop's trades, see them split by status, search by
         /// buyer (an empty search shows all again), set a memo on the selected trade and a batch memo on two others.
         /// </summary>
@@ -323,15 +299,13 @@ namespace EnterpriseApps.Tests
                     Trade first = (Trade)grid.Rows[0].Tag;
                     Assert.Same(first, Field<TabControl>(frm, "tabContainerBottom").Tag);
                     Assert.Equal(first.Orders.Count, Field<DataGridView>(frm, "grdOrders").RowCount);
-                    using (WhenOpened<DlgMemo>(dlg =>
+                    WhenShown<DlgMemo>(dlg =>
                     {
                         Field<TextBox>(dlg, "txtMemo").Text = "单个备注";
                         Field<RadioButton>(dlg, "rdoFlag1").Checked = true;
                         Field<Button>(dlg, "btnOK").PerformClick();
-                    }))
-                    {
-                        Call(frm, "btnMemo_Click", null, EventArgs.Empty);
-                    }
+                    });
+                    Call(frm, "btnMemo_Click", null, EventArgs.Empty);
                     Assert.Equal("红:单个备注", grid.Rows[0].Cells[12].FormattedValue);
                     Assert.Equal("单个备注", OnShop(first.Tid).SellerMemo);
                     Assert.Equal("单个备注", Listed(null).Single(t => t.Tid == first.Tid).SellerMemo);
@@ -340,15 +314,13 @@ namespace EnterpriseApps.Tests
                     grid.Rows[1].Selected = true;
                     grid.Rows[2].Selected = true;
                     Trade[] two = { (Trade)grid.Rows[1].Tag, (Trade)grid.Rows[2].Tag };
-                    using (WhenOpened<DlgBatchMemo>(dlg =>
+                    WhenShown<DlgBatchMemo>(dlg =>
                     {
                         Field<TextBox>(dlg, "txtMemo").Text = "批量";
                         Field<RadioButton>(dlg, "rdoFlag3").Checked = true;
                         Field<Button>(dlg, "btnOK").PerformClick();
-                    }))
-                    {
-                        Call(frm, "menuBatchMemo_Click", null, EventArgs.Empty);
-                    }
+                    });
+                    Call(frm, "menuBatchMemo_Click", null, EventArgs.Empty);
                     Assert.All(two, t => Assert.Equal("绿:批量", grid.Rows[Array.IndexOf(Enumerable.Range(0, grid.RowCount).Select(i => grid.Rows[i].Tag).ToArray(), t)].Cells[12].FormattedValue));
                     Assert.All(two, t => Assert.Equal(3, OnShop(t.Tid).SellerFlag));
                 }

@@ -206,11 +206,6 @@ namespace EnterpriseApps.Tests
             Assert.Contains("没有要退货入库的退款单", messages);
         }
 
-        private static void Call(object owner, string method)
-        {
-            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { owner, EventArgs.Empty });
-        }
-
         /// <summary>The shop's trade as the order screen lists it, after downloading trades and refunds.</summary>
         private static Trade Downloaded(long tid)
         {
@@ -241,11 +236,11 @@ namespace EnterpriseApps.Tests
             double before = Stock(3, "WJ003-RD", 1);
             int forms = Forms("SR").Count;
 
-            WhenShown<DlgReplaceGoods>(dlg => Call(dlg, "btnOK_Click"));
+            WhenShown<DlgReplaceGoods>(dlg => Call(dlg, "btnOK_Click", dlg, EventArgs.Empty));
             using (DlgSelectTBRefund select = new DlgSelectTBRefund())
             {
                 select.TradeList.Add(trade);
-                Assert.Equal(DialogResult.OK, Run(select, dlg => Call(dlg, "btnOK_Click")));
+                Assert.Equal(DialogResult.OK, Run(select, dlg => Call(dlg, "btnOK_Click", dlg, EventArgs.Empty)));
             }
 
             Assert.Contains("单据提交成功(已审核)", messages);
@@ -269,7 +264,7 @@ namespace EnterpriseApps.Tests
                     Assert.False((bool)row.Cells[0].Value);
                     Assert.StartsWith("√已入库", (string)row.Cells[7].Value);
                     row.Cells[0].Value = true;
-                    Call(dlg, "btnOK_Click");
+                    Call(dlg, "btnOK_Click", dlg, EventArgs.Empty);
                     dlg.DialogResult = DialogResult.Cancel;
                 });
             }
@@ -305,7 +300,7 @@ namespace EnterpriseApps.Tests
                         Field<ComboBox>(dlg, "cmbWareHouse").SelectedValue = 1;
                         Field<Button>(dlg, "btnOK").PerformClick();
                     });
-                    Call(frm, "btnRefund_Click");
+                    Call(frm, "btnRefund_Click", frm, EventArgs.Empty);
                     object[] result = null;
                     Field<BackgroundWorker>(frm, "requestImportRefundWorker").RunWorkerCompleted += (s, e) => result = (object[])e.Result;
                     Pump(() => result != null);
@@ -338,7 +333,7 @@ namespace EnterpriseApps.Tests
                 ReplaceGoodsRow jeans = Field<FlowLayoutPanel>(dlg, "pnlRows").Controls.OfType<ReplaceGoodsRow>().Single(r => r.RefundItem.SkuCode == "NZ002-30");
                 jeans.ReplaceItem = new RefundReplaceItem { ItemId = 2, Code = "NZ002", Name = "休闲牛仔裤", SkuCode = "NZ002-32", SkuName = "32", Num = 1, Price = 129, DiscountMoney = 129 };
                 Field<RadioButton>(jeans, "rdoScrap").Checked = true;
-                Call(dlg, "btnOK_Click");
+                Call(dlg, "btnOK_Click", dlg, EventArgs.Empty);
             });
             using (DlgSelectTBRefund select = new DlgSelectTBRefund())
             {
@@ -349,7 +344,7 @@ namespace EnterpriseApps.Tests
                     {
                         row.Cells[0].Value = true;
                     }
-                    Call(dlg, "btnOK_Click");
+                    Call(dlg, "btnOK_Click", dlg, EventArgs.Empty);
                 }));
             }
 

@@ -42,6 +42,12 @@ namespace EnterpriseApps.Tests
             throw new MissingFieldException(name);
         }
 
+        /// <summary>Calls the object's non-public method of that name that takes as many arguments as are given.</summary>
+        public static object Call(object owner, string method, params object[] args)
+        {
+            return owner.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(owner, args);
+        }
+
         public static string Cell(DataGridViewRow row, string column)
         {
             return Convert.ToString(row.Cells[column].Value);

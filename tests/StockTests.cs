@@ -49,11 +49,6 @@ namespace EnterpriseApps.Tests
             server.Dispose();
         }
 
-        private static void Call(object owner, string method, params object[] args)
-        {
-            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
-        }
-
         private static JObject StockRow(int itemId, string skuCode, int wareHouseId)
         {
             return Server.Store.Current.List("Stock").Children<JObject>().Single(s => (int)s["ItemId"] == itemId

@@ -38,8 +38,6 @@ namespace EnterpriseApps.Tests
             int port;
             server = StandIn.Start(out port);
             new SqliteHelper();
-            // DlgELogistics saves the user's settings in Data beside the running program, here the test runner.
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Data"));
             // The local waybill records outlive the stand-in's store, so each run's numbers start elsewhere.
             foreach (string counter in new[] { "ucBillNo", "htkyMailNo" })
             {

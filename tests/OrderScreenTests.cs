@@ -38,9 +38,6 @@ namespace EnterpriseApps.Tests
             Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
             new SqliteHelper();
             TBTradeManager.Clear(Nick);
-            // DlgLoadTrades keeps its download in Data beside the running program, as SqliteHelper makes it beside
-            // welnevia.exe; under the test runner that is the runner's folder.
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Data"));
         }
 
         public void Dispose()

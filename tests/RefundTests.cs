@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -46,7 +45,6 @@ namespace EnterpriseApps.Tests
             new SqliteHelper();
             TBTradeManager.Clear(Nick);
             TradeStatusManager.SetUnTakedOut(RefundId);
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Data"));
             messageBoxes = new MessageBoxes(messages, DialogResult.Yes);
         }
 

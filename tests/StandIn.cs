@@ -14,7 +14,9 @@ namespace EnterpriseApps.Tests
     /// <summary>
     /// Starts the stand-in server in-process on a free loopback port and points the program's address settings (all on
     /// this machine) at it until it is disposed. AppCache keeps one Taobao client per shop, made with the gateway address
-    /// of its time: the clients made for an earlier stand-in are dropped.
+    /// of its time: the clients made for an earlier stand-in are dropped. The program keeps the user's settings and
+    /// downloads in Data beside Application.StartupPath, which SqliteHelper makes beside the program's assembly; under
+    /// the test runner these are two folders, so Data is made beside the runner here.
     /// </summary>
     internal static class StandIn
     {
@@ -24,6 +26,7 @@ namespace EnterpriseApps.Tests
             probe.Start();
             port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
+            Utility.CheckDataDir();
             ((IDictionary)typeof(AppCache).GetField("topClients", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
             return new Running(port);
         }

@@ -258,7 +258,8 @@ namespace EnterpriseApps.Tests
             {
                 form.Show();
                 TreeListView list = Field<TreeListView>(form, "treeListView1");
-                Pump(() => Field<ToolStripButton>(form, "btnRefresh").Enabled);
+                // The opening load is done when its sales are in too (the wait cursor goes), so it cannot overwrite the search's.
+                Pump(() => Field<ToolStripButton>(form, "btnRefresh").Enabled && form.Cursor == Cursors.Default);
                 // As when the screen is opened at noon: the purchase (12-01 10:00) is earlier in the first day, the sale
                 // (12-05 15:30) later in the last day.
                 Field<DateTimePicker>(form, "txtDateBeign").Value = new DateTime(2026, 12, 1, 12, 0, 0);

@@ -21,10 +21,18 @@ printer() {
   fi
 }
 
+speaker() {
+  # With no sound card, ALSA's null device takes the program's beeps; else Mono's player spins a core for each one
+  [ -e /dev/snd ] && return 0
+  printf 'pcm.!default { type null }\n' > "${TMPDIR:-/tmp}/alsa-null.conf"
+  export ALSA_CONFIG_PATH="${TMPDIR:-/tmp}/alsa-null.conf"
+}
+
 case "${1:-}" in
   test)
     build
     printer
+    speaker
     out=tests/bin/Debug/net48
     log=$(mktemp)
     set +e
@@ -45,6 +53,7 @@ case "${1:-}" in
   start)
     build
     printer
+    speaker
     if [ -f stubs/Server/bin/Debug/net48/Server.exe ]; then
       mono stubs/Server/bin/Debug/net48/Server.exe &
       server=$!

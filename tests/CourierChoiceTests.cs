@@ -255,24 +255,16 @@ namespace EnterpriseApps.Tests
                     ReceiverName = trade.ReceiverName, LogisticsCompany = "YTO", Weight = "1" });
             }
             FrmExpressInput input = new FrmExpressInput(list);
-            System.Windows.Forms.Timer fill = new System.Windows.Forms.Timer { Interval = 100 };
-            fill.Tick += delegate
-            {
-                DlgAutoFillNo dlg = Application.OpenForms.OfType<DlgAutoFillNo>().FirstOrDefault(f => f.Visible);
-                if (dlg != null)
-                {
-                    fill.Stop();
-                    Field<FormatTextBox>(dlg, "txtCode").Text = "1000000001";
-                    Click(dlg, "btnOK_Click");
-                }
-            };
             Run(input, () => Field<ComboBox>(input, "cmbTemplate").Items.Count > 0, delegate
             {
-                fill.Start();
+                WhenShown<DlgAutoFillNo>(dlg =>
+                {
+                    Field<FormatTextBox>(dlg, "txtCode").Text = "1000000001";
+                    Click(dlg, "btnOK_Click");
+                });
                 Click(input, "btnAutoNo_Click");
                 input.DialogResult = DialogResult.OK;
             });
-            fill.Dispose();
 
             Assert.Equal("1000000001", TradeStatusManager.GetTrade(tid).ExpressCode);
             Assert.Equal("1000000002", TradeStatusManager.GetTrade(tid + 1).ExpressCode);
@@ -288,26 +280,18 @@ namespace EnterpriseApps.Tests
             File.Delete(FrmImportTaobaoOrder.AreaMapDatPath);
             DlgSelectArea select = new DlgSelectArea();
             CheckedListBox list = Field<CheckedListBox>(select, "chkList");
-            System.Windows.Forms.Timer name = new System.Windows.Forms.Timer { Interval = 100 };
-            name.Tick += delegate
-            {
-                DlgCustomArea dlg = Application.OpenForms.OfType<DlgCustomArea>().FirstOrDefault(f => f.Visible);
-                if (dlg != null)
-                {
-                    name.Stop();
-                    Field<TextBox>(dlg, "txtTitle").Text = title;
-                    Click(dlg, "btnOK_Click");
-                }
-            };
             Assert.Equal(DialogResult.OK, Run(select, () => list.Items.Contains("上海"), delegate
             {
                 list.SetItemChecked(list.Items.IndexOf("浙江省"), true);
                 list.SetItemChecked(list.Items.IndexOf("上海"), true);
-                name.Start();
+                WhenShown<DlgCustomArea>(dlg =>
+                {
+                    Field<TextBox>(dlg, "txtTitle").Text = title;
+                    Click(dlg, "btnOK_Click");
+                });
                 select.GetType().GetMethod("btnCustom_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(select, new object[] { select, new LinkLabelLinkClickedEventArgs(null) });
                 Click(select, "btnOK_Click");
             }));
-            name.Dispose();
             Assert.Equal("浙江省,上海,", select.AreaNames);
 
             // The area map now comes from Data/AreaMap.dat, as the first dialog saved it.

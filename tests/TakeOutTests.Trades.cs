@@ -201,21 +201,13 @@ namespace EnterpriseApps.Tests
             screen.Show();
             UserSetting.AutoLoadTrade = autoLoad;
             screen.GetType().GetMethod("BindTradeDetail", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { trade });
-            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
-            answer.Tick += delegate
+            WhenShown<DlgAddTBOrder>(dlg =>
             {
-                DlgAddTBOrder dlg = Application.OpenForms.OfType<DlgAddTBOrder>().FirstOrDefault(f => f.Visible);
-                if (dlg != null)
-                {
-                    answer.Stop();
-                    Field<ComboBox>(dlg, "cmbProduct").SelectedValue = "3";
-                    Field<TextBox>(dlg, "txtNum").Text = "1";
-                    Field<Button>(dlg, "btnOK").PerformClick();
-                }
-            };
-            answer.Start();
+                Field<ComboBox>(dlg, "cmbProduct").SelectedValue = "3";
+                Field<TextBox>(dlg, "txtNum").Text = "1";
+                Field<Button>(dlg, "btnOK").PerformClick();
+            });
             screen.GetType().GetMethod("btnAddOrder_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, new object[] { null, EventArgs.Empty });
-            answer.Dispose();
 
             DataGridView lines = Field<DataGridView>(screen, "grdOrders");
             // The trade is not in the local store, so its added line would outlive the test and join later downloads.

@@ -62,12 +62,7 @@ namespace EnterpriseApps.Tests
         private DialogResult Run(Form dlg, Action whenShown)
         {
             dialogs.Add(dlg);
-            System.Windows.Forms.Timer timeout = new System.Windows.Forms.Timer { Interval = 20000 };
-            timeout.Tick += delegate { timeout.Stop(); dlg.DialogResult = DialogResult.Abort; };
-            dlg.Shown += delegate { timeout.Start(); whenShown(); };
-            DialogResult result = dlg.ShowDialog();
-            timeout.Dispose();
-            return result;
+            return Screens.Run(dlg, shown => whenShown());
         }
 
         /// <summary>The trade as the order screen holds it: from the shop, with a local status record.</summary>

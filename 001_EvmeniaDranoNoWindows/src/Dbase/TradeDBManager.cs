@@ -112,7 +112,7 @@ namespace Evmenia.DranoNo.Windows.Dbase
                 timeModified = DateTime.Parse(modifyTime);
             }
 
-            String sql = "INSERT INTO TopTrade(SellerNick, TradeId, BuyerNick, CreateTime, ModifyTime, IsExpress, IsReceipt, IsSendWare, IsTakeOut, LastUpdate, Changed) VALUES(?,?,?,?,?,0,0,0,0,0,0)";
+            String sql = "INSERT INTO TopTrade(SellerNick, TradeId, BuyerNick, CreateTime, ModifyTime, IsExpress, IsReceipt, IsSendWare, IsTakeOut, LastUpdate, Changed) VALUES(?,?,?,?,?,0,0,0,0,?,0)";
             int row = SqliteHelper.ExecuteNonQuery(sql, new Object[] { sellerNick, tradeId, buyerNick, SqliteHelper.ParseTimeStamp(timeCreated), SqliteHelper.ParseTimeStamp(timeModified), SqliteHelper.ParseTimeStamp(AppCache.SystemTime) });
            
             if (row > 0)

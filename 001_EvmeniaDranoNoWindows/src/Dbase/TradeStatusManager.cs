@@ -119,9 +119,9 @@ namespace Evmenia.DranoNo.Windows.Dbase
                 dtModifyTime = DateTime.Parse(modifyTime);
             }
 
-            // New rows start with every status flag at 0, LastUpdate at 0 and Changed at 0, so
+            // New rows start with every status flag at 0, LastUpdate at the current time and Changed at 0, so
             // nothing is queued for upload until a setter touches the row.
-            string sqlstr = "INSERT INTO TopTrade(SellerNick, TradeId, BuyerNick, CreateTime, ModifyTime, IsExpress, IsReceipt, IsSendWare, IsTakeOut, LastUpdate, Changed) VALUES(?,?,?,?,?,0,0,0,0,0,0)";
+            string sqlstr = "INSERT INTO TopTrade(SellerNick, TradeId, BuyerNick, CreateTime, ModifyTime, IsExpress, IsReceipt, IsSendWare, IsTakeOut, LastUpdate, Changed) VALUES(?,?,?,?,?,0,0,0,0,?,0)";
             int result = SqliteHelper.ExecuteNonQuery(sqlstr, sellerNick, tradeId, buyerNick,
                 SqliteHelper.ParseTimeStamp(dtCreateTime),
                 SqliteHelper.ParseTimeStamp(dtModifyTime),

@@ -158,6 +158,10 @@ namespace Evmenia.DranoNo.Windows
         {
             button1.Enabled = true;
             Utility.CancelProgressBar(this);
+            if (e.Error != null && !this.IsDisposed)
+            {
+                MessageBox.Show(this, e.Error.Message);
+            }
             return;
         }
 
@@ -188,9 +192,11 @@ namespace Evmenia.DranoNo.Windows
                 string audioPath = PicPath + @"/MobanBg/Small/" + f.Name;
                 if (!File.Exists(audioPath))
                 {
-                    Image img = Image.FromFile(f.FullName);
-                    Image cutImage = ImageLoader.CutForCustom(img, 230, 140, 80);
-                    cutImage.Save(audioPath);
+                    using (Image img = Image.FromFile(f.FullName))
+                    using (Image cutImage = ImageLoader.CutForCustom(img, 230, 140, 80))
+                    {
+                        cutImage.Save(audioPath);
+                    }
                 }
             }
         }

@@ -115,7 +115,8 @@ namespace Evmenia.DranoNo.Windows
             return MacAddress;
         }
 
-        private static string sid = null;
+        private static volatile string sid = null;
+        private static readonly object sidLock = new object();
         /// <summary>
         /// Cached after the first call. The fallback order is CPU id, then disk serial, then MAC,
         /// then a persisted GUID. The result is MD5-hashed, so the raw hardware value is never
@@ -125,35 +126,41 @@ namespace Evmenia.DranoNo.Windows
         {
             if (sid == null)
             {
-                sid = GetCPUId();
-                if (sid == null)
+                lock (sidLock)
                 {
-                    sid = GetHDId();
-                }
-                if (sid == null)
-                {
-                    sid = GetMacAddress();
-                }
-                if (sid == null)
-                {
-                    sid = UserSetting.SID;
-                    if (String.IsNullOrEmpty(sid))
+                    if (sid == null)
                     {
-                        // A new GUID is saved so the identifier stays the same across runs on this
-                        // machine.
-                        Guid guid = Guid.NewGuid();
-                        UserSetting.SID = guid.ToString("N");
-                        UserSetting.SaveSettingValue("SID", UserSetting.SID);
-                        sid = UserSetting.SID;
+                        string id = GetCPUId();
+                        if (id == null)
+                        {
+                            id = GetHDId();
+                        }
+                        if (id == null)
+                        {
+                            id = GetMacAddress();
+                        }
+                        if (id == null)
+                        {
+                            id = UserSetting.SID;
+                            if (String.IsNullOrEmpty(id))
+                            {
+                                // A new GUID is saved so the identifier stays the same across runs on this
+                                // machine.
+                                Guid guid = Guid.NewGuid();
+                                UserSetting.SID = guid.ToString("N");
+                                UserSetting.SaveSettingValue("SID", UserSetting.SID);
+                                id = UserSetting.SID;
+                            }
+                        }
+                        if (id == null)
+                        {
+                            id = "no";
+                        }
+
+                        // Every source is hashed, so all identifiers share one format.
+                        sid = Utility.EncryptString(id, "MD5");
                     }
                 }
-                if (sid == null)
-                {
-                    sid = "no";
-                }
-
-                // Every source is hashed, so all identifiers share one format.
-                sid = Utility.EncryptString(sid, "MD5");
             }
             return sid;
         }

@@ -95,6 +95,7 @@ namespace Evmenia.DranoNo.Windows
                 //如果图片已经加载在缓存中
                 if (cache.ContainsKey(key) && cache[key].Image != null)
                 {
+                    image.Image = cache[key].Image;
                     //设置图片更新时间
                     image.Modified = DateTime.Now.Ticks;
 
@@ -341,7 +342,10 @@ namespace Evmenia.DranoNo.Windows
                         //加载本地图片
                         try
                         {
-                            image = Image.FromStream(stream);
+                            using (Image loaded = Image.FromStream(stream))
+                            {
+                                image = new Bitmap(loaded);
+                            }
                         }
                         catch (Exception ex)
                         {

@@ -90,7 +90,7 @@ namespace Evmenia.DranoNo.Windows.Reports.WLB
             //QRCoder start
             ThoughtWorks.QRCode.Codec.QRCodeEncoder encoder = new ThoughtWorks.QRCode.Codec.QRCodeEncoder();
             //要编码的版本号
-            encoder.QRCodeVersion = 1;
+            encoder.QRCodeVersion = 0;
             //根据订单内容生成自定义二维码
             using (Bitmap bm = encoder.Encode(form.ExpressCode, System.Text.Encoding.UTF8))
             {

@@ -76,8 +76,8 @@ namespace Evmenia.DranoNo.Windows.Reports.WLB
             }
 
             QRCodeEncoder qrCodeEncoder = new QRCodeEncoder();
-            // The QR version is fixed at 1 rather than chosen from the data length.
-            qrCodeEncoder.QRCodeVersion = 1;
+            // The QR version is chosen by the encoder from the data length.
+            qrCodeEncoder.QRCodeVersion = 0;
             using (Bitmap bitmap = qrCodeEncoder.Encode(form.ExpressCode, System.Text.Encoding.UTF8))
             {
                 form.QRCode = Utility.Bitmap2Byte(bitmap);

@@ -97,7 +97,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     // The index must be greater than zero, so a body that begins with "error": at
                     // index 0 does not match here. It falls through to the next check or to token
                     // parsing.
-                    if(result.Text.Trim().IndexOf("\"error\":") > 0)  /// .NET Framework 2.0不支持以"error":开头的JSON字符串的自动反序列化，需要手动过滤
+                    if(rdoTaobao.Checked && result.Text.Trim().IndexOf("\"error\":") > 0)  /// .NET Framework 2.0不支持以"error":开头的JSON字符串的自动反序列化，需要手动过滤
                     {
                         TBOauthError error = null;
                         try

@@ -531,7 +531,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             if (this.IsDisposed) return;
             Utility.CancelProgressBar(this);
-            List<string> errors = e.Result as List<string>;
+            List<string> errors = e.Error == null ? e.Result as List<string> : new List<string> { e.Error.Message };
             // Any success closes the dialog with OK so the caller can refresh; the summary shows
             // the failures. When every trade failed, the dialog stays open so the clerk can retry.
             if (errors == null || errors.Count <= 0)

@@ -92,7 +92,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
             // An exception inside DoWork leaves no result, so this cast yields null and counts as
             // a failed download.
-            ItemSkusGetResponse rsp = e.Result as ItemSkusGetResponse;
+            ItemSkusGetResponse rsp = e.Error != null ? null : e.Result as ItemSkusGetResponse;
             if (rsp == null)
             {
                 MessageBox.Show("下载规格属性失败，请稍后重试");
@@ -455,7 +455,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             }
             Utility.CancelWait(this);
 
-            TradeOrderskuUpdateResponse rsp = e.Result as TradeOrderskuUpdateResponse;
+            TradeOrderskuUpdateResponse rsp = e.Error != null ? null : e.Result as TradeOrderskuUpdateResponse;
             if (rsp == null)
             {
                 MessageBox.Show("更新规格属性失败，服务器正忙");

@@ -567,6 +567,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             Utility.CancelProgressBar(this);
             btnOK.Visible = true;
+            if (e.Error != null)
+            {
+                MessageBox.Show("导入失败:" + e.Error.Message);
+                return;
+            }
             if (e.Result != null)
             {
                 int[] totals = e.Result as int[];

@@ -227,7 +227,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     else
                     {
                         TBOauthResult session = ParseJson(result.Text.Trim());
-                        if (session != null)
+                        if (session != null && session.taobao_user_nick != null)
                         {
                             // The nick arrives URL-encoded and is decoded as UTF-8 before the shop
                             // lookup.

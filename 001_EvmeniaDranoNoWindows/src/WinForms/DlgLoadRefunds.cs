@@ -231,7 +231,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 return;
             }
             this.onRunning = false;
-            string errmsg = e.Result as string;
+            string errmsg = e.Error != null ? e.Error.Message : e.Result as string;
             if (string.IsNullOrEmpty(errmsg))
             {
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;

@@ -253,7 +253,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 return;
             Utility.CancelWait(this);
 
-            string error = e.Result as string;
+            string error = e.Error != null ? e.Error.Message : e.Result as string;
             if (error == null)
             {
                 DialogResult = DialogResult.OK;

@@ -68,8 +68,15 @@ namespace Evmenia.DranoNo.Windows.WinForms
             string modified;
             foreach (TaobaoStatus shop in AppCache.TaobaoStatusList)
             {
-                modified = TBRefundManager.GetLastModified(shop.Nick);
-                RequestData(sender as BackgroundWorker, shop.Nick, modified); 
+                try
+                {
+                    modified = TBRefundManager.GetLastModified(shop.Nick);
+                    RequestData(sender as BackgroundWorker, shop.Nick, modified);
+                }
+                catch (Exception ex)
+                {
+                    (sender as BackgroundWorker).ReportProgress(-1, new string[3] { shop.Nick, "出错了：" + ex.Message, "1" });
+                }
             }
             e.Result = true;
         }

@@ -89,6 +89,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
             foreach (TaobaoStatus o in AppCache.TaobaoStatusList)
             {
+              try
+              {
                 string tradeStatusLastUpdated = null;
                 DateTime statusTime = TradeStatusManager.GetTopTradeStatusLastUpdated(o.Nick);
                 if (!statusTime.Equals(DateTime.MinValue))
@@ -123,6 +125,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
                     RequestData(sender as BackgroundWorker, o.Nick, tradeLastModified, tradeStatusLastUpdated, fenxiaoLastModified);
                 }
+              }
+              catch (Exception ex)
+              {
+                (sender as BackgroundWorker).ReportProgress(-1, new string[] { o.Nick, "出错了：" + ex.Message, "1" });
+              }
             }
 
             e.Result = true;
@@ -732,6 +739,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             if (this.IsDisposed) { return; }
             onRunning = false;
+            if (e.Error != null)
+            {
+                hasError = true;
+            }
             // With ConfirmError on, any error leaves the dialog open so the user can read the red
             // rows.
             if (ConfirmError)

@@ -341,14 +341,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
         }
 
         /// <summary>
-        /// For an http(s) website the local file is keyed by the trimmed, lower-cased URL. An
+        /// For an http(s) website the local file is keyed by the trimmed URL. An
         /// existing file is shown without a network call.
         /// </summary>
         private void btnBuildQRcode_Click(object sender, EventArgs e)
         {
             if (txtWebsite.Text.Trim().Length > 0 && txtWebsite.Text.Trim().StartsWith("http"))
             {
-                string img = txtWebsite.Text.Trim().ToLower();
+                string img = txtWebsite.Text.Trim();
                 string path = Utility.GenerateLocalCachePath(img);
                 if (File.Exists(path))
                 {

@@ -183,7 +183,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
             Utility.CancelWait(this);
 
-            RefundMessagesGetResponse response = e.Result as RefundMessagesGetResponse;
+            RefundMessagesGetResponse response = e.Error == null ? e.Result as RefundMessagesGetResponse : null;
             // A null response, an API error or a missing message list all count as a failed load;
             // an empty list still binds and shows the table's no-items text.
             if (response != null && !response.IsError && response.RefundMessages != null)
@@ -451,9 +451,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
             Utility.CancelWait(this);
 
-            RefundMessageAddResponse rsp = e.Result as RefundMessageAddResponse;
+            RefundMessageAddResponse rsp = e.Error == null ? e.Result as RefundMessageAddResponse : null;
 
-            // A null result means DoWork produced no response object, which is reported as a busy
+            // A null result means DoWork failed or produced no response object, which is reported as a busy
             // server rather than an API error.
             if (rsp == null)
             {

@@ -487,7 +487,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 return;
             }
 
-            AreasGetResponse response = e.Result as AreasGetResponse;
+            AreasGetResponse response = e.Error == null ? e.Result as AreasGetResponse : null;
             if (response != null)
             {
                 if (!response.IsError && response.Areas != null)

@@ -579,8 +579,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
             // untouched.
             if (this.IsDisposed) { return; }
 
-            Evmenia.DranoNo.Windows.Entities.ResponseResult result = e.Result as Evmenia.DranoNo.Windows.Entities.ResponseResult;
             Utility.CancelWait(this);
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
+            Evmenia.DranoNo.Windows.Entities.ResponseResult result = e.Result as Evmenia.DranoNo.Windows.Entities.ResponseResult;
             Evmenia.DranoNo.Windows.Entities.ResponseError error = null;
 
             if (result.Status.Equals(System.Net.HttpStatusCode.OK))

@@ -521,8 +521,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
             {
                 return;
             }
-            var rr = e.Result as ResponseResult;
             Utility.CancelWait(this);
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
+            var rr = e.Result as ResponseResult;
             ResponseError re = null;
             if (rr.Status.Equals(HttpStatusCode.OK))
             {

@@ -96,6 +96,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
         }
 
         BackgroundWorker requestListWorker = null;
+        [ThreadStatic]
+        private static BackgroundWorker currentListWorker;
         List<BackgroundWorker> loadImageThreadList = null;
         public void LoadData()
         {
@@ -129,7 +131,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             // The category argument is the selected node's Tag. The root node's Tag is 0, which
             // the request methods treat as "all categories".
             string[] args = new string[]{
-                cmbCatetory.TreeView.SelectedNode != null ? cmbCatetory.TreeView.SelectedNode.Tag.ToString() : null,//类别
+                cmbCatetory.TreeView.SelectedNode != null && cmbCatetory.TreeView.SelectedNode.Tag != null ? cmbCatetory.TreeView.SelectedNode.Tag.ToString() : null,//类别
                 txtKeyword.Text.Trim()//outerid or keyword
             };
 
@@ -143,6 +145,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private void requestListWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             string[] args = e.Argument as string[];
+            currentListWorker = sender as BackgroundWorker;
 
             requestOnsaleItems(args);
             requestInventoryItems(args);
@@ -179,7 +182,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 if (pageItems != null)
                 {
                     importedCount += pageItems.Count;
-                    requestListWorker.ReportProgress(importedCount, pageItems);
+                    currentListWorker.ReportProgress(importedCount, pageItems);
                 }
                 else
                 {
@@ -189,15 +192,15 @@ namespace Evmenia.DranoNo.Windows.WinForms
         }
 
         /// <summary>
-        /// Returns null on an API error or when Items is null, and the caller's loop ends on that
-        /// null.
+        /// Returns null on an API error, when Items is null or once the worker is cancelled, and
+        /// the caller's loop ends on that null.
         /// </summary>
         private List<Item> requestOnsaleListWithPage(TopClient client, ItemsOnsaleGetRequest req, int pageIndex)
         {
             req.PageNo = pageIndex;
 
             ItemsOnsaleGetResponse response = client.Request<ItemsOnsaleGetResponse>(req);
-            if (!response.IsError && response.Items != null)
+            if (!response.IsError && response.Items != null && !currentListWorker.CancellationPending)
             {
                 // The total is refreshed on every page, and the paging loop compares against it.
                 totalCount = (int)response.TotalResults;
@@ -228,7 +231,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 if (pageItems != null)
                 {
                     importedCount += pageItems.Count;
-                    requestListWorker.ReportProgress(importedCount, pageItems);
+                    currentListWorker.ReportProgress(importedCount, pageItems);
                 }
                 else
                 {
@@ -242,7 +245,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             req.PageNo = pageIndex;
 
             ItemsInventoryGetResponse response = client.Request<ItemsInventoryGetResponse>(req);
-            if (!response.IsError && response.Items != null)
+            if (!response.IsError && response.Items != null && !currentListWorker.CancellationPending)
             {
                 totalCount = (int)response.TotalResults;
                 return response.Items;
@@ -256,6 +259,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         /// </summary>
         private void requestListWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
+            if (sender != requestListWorker) return;
             List<Item> items = e.UserState as List<Item>;
             allItems.AddRange(items);
             if (chkFilter.Checked)
@@ -342,8 +346,19 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 // Timeout is in milliseconds, so 15 seconds. Any failure leaves a null result and
                 // the row keeps its placeholder.
                 request.Timeout = 15000;
-                Stream reader = request.GetResponse().GetResponseStream();
-                asyncImage.Image = CutForCustom(Image.FromStream(reader), 90, 90, 80);
+                MemoryStream buffer = new MemoryStream();
+                using (WebResponse response = request.GetResponse())
+                using (Stream reader = response.GetResponseStream())
+                {
+                    byte[] chunk = new byte[8192];
+                    int read;
+                    while ((read = reader.Read(chunk, 0, chunk.Length)) > 0)
+                    {
+                        buffer.Write(chunk, 0, read);
+                    }
+                }
+                buffer.Position = 0;
+                asyncImage.Image = CutForCustom(Image.FromStream(buffer), 90, 90, 80);
                 Utility.WriteLine("download img:" + asyncImage.ImgUrl + " success");
                 e.Result = asyncImage;
             }
@@ -763,7 +778,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         string.Format("绑定失败，本地产品与淘宝宝贝规格不匹配：\n本地产品：{0}\n淘宝宝贝：{1}\n\n请通过修改其类别的商品规格来匹配\n",
                         result[1].Equals("") ? "[无]" : result[1], result[2]));
                 }
-                else
+                else if (result.Count > 0)
                 {
                     TaobaoId = (long)result[0];
                     this.DialogResult = DialogResult.OK;
@@ -830,8 +845,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
         private void btnNextPage_Click(object sender, EventArgs e)
         {
-            // Unlike btnSearch_Click, nothing is cleared or reset first, so the new results are
-            // added to the current list.
+            // As in btnSearch_Click, the list is cleared first, since each load already fetches
+            // every page.
+            totalCount = 0;
+            listview1.Items.Clear();
+            allItems.Clear();
             LoadData();
         }
 

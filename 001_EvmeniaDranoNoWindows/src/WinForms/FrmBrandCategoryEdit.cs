@@ -76,16 +76,19 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 {
                     Utility.ShowWait(this, null);
 
-                    // The entity is renamed before the server confirms it, so a failed request
-                    // leaves the in-memory category holding the new name.
+                    // The new name is applied only for serialization; the entity keeps its old
+                    // name until the server confirms the change.
+                    string oldName = this.category.CategoryName;
                     this.category.CategoryName = txtName.Text;
+                    string json = this.category.ToJSONString();
+                    this.category.CategoryName = oldName;
 
                     BackgroundWorker requestListWorker = new BackgroundWorker();
                     requestListWorker.DoWork += new DoWorkEventHandler(requestListWorker_DoWork);
                     requestListWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(requestListWorker_RunWorkerCompleted);
                     // Serializes the category on the UI thread, so the worker never reads the form
                     // or the entity; the JSON string is its only input.
-                    requestListWorker.RunWorkerAsync(this.category.ToJSONString());
+                    requestListWorker.RunWorkerAsync(json);
                 }
             }
         }
@@ -125,6 +128,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 error = Utility.ParseError(rr.Text);
                 if (error == null)
                 {
+                    this.category.CategoryName = txtName.Text;
                     ((TabBrandCategory)parent).LoadData();
                     this.Close();
                 }

@@ -171,7 +171,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     newProduct.MaxStock = null;
                 else
                     newProduct.MaxStock = Utility.ParseDouble(cmbMaxStock.Text);
-                newProduct.Cost = Utility.ParseDouble(txtCost.Text);
+                if (!Utility.CheckOperation(1901))
+                    newProduct.Cost = Utility.ParseDouble(txtCost.Text);
                 // An empty price or weight box saves 0.
                 if (this.txtPrice1.Text.Length > 0)
                     newProduct.Price1 = Utility.ParseDouble(this.txtPrice1.Text);

@@ -184,6 +184,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
             {
                 if (Utility.ShowConfirmDialog("确定取消此面单[" + txtExpressCode.Text.Trim() + "]吗？\n\n说明：物流公司确认此运单无物流信息后，将重新派发新的运单号"))
                 {
+                    if (cmbCompany.SelectedValue == null)
+                    {
+                        MessageBox.Show("请选择物流公司");
+                        return;
+                    }
                     string logisticsCode = cmbCompany.SelectedValue.ToString();
                     string waybillCode = txtExpressCode.Text.Trim();
 

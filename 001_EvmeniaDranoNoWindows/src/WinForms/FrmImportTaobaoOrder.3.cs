@@ -537,7 +537,12 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
         private void requestRefundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             // The buttons are re-enabled below even when the result is null.
-            List<Refund> refunds = e.Result as List<Refund>;
+            List<Refund> refunds = null;
+            if (e.Error != null) {
+                MessageBox.Show("发生错误：" + e.Error.Message + "，操作中断");
+            } else {
+                refunds = e.Result as List<Refund>;
+            }
             if (refunds != null) {
                 grdRefund.Rows.Clear();
                 foreach (Refund refund in refunds) {

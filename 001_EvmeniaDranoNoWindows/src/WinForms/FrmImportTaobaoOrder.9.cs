@@ -256,7 +256,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             }
 
             Utility.CancelWait(this);
-            TradeShippingaddressUpdateResponse response = e.Result as TradeShippingaddressUpdateResponse;
+            TradeShippingaddressUpdateResponse response = e.Error == null ? e.Result as TradeShippingaddressUpdateResponse : null;
 
             // A null result means DoWork threw and produced no response.
             if (response == null)

@@ -441,7 +441,15 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     // The template list is cached app-wide here, so later instances of this form
                     // skip the request.
                     AppCache.ProductTemplateList = ProductTemplate.ParseJSONArray(resp.Text);
-                    bindPropsList();
+                    // In copy mode the source product's sale properties are already bound, so keep them.
+                    if (Product != null && product.ItemId > 0 && !Utility.EnableSkuMode && product.SpecProps != null)
+                    {
+                        btnOK.Enabled = true;
+                    }
+                    else
+                    {
+                        bindPropsList();
+                    }
                 }
                 else
                 {
@@ -463,7 +471,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             if (!Utility.EnableSkuMode && cmbCatetory.Tag != null)
             {
-                if ((int)cmbCatetory.Tag != category.CategoryId && (int)cmbCatetory.Tag > 2)
+                if ((category == null || (int)cmbCatetory.Tag != category.CategoryId) && (int)cmbCatetory.Tag > 2)
                 {
                     category = AppCache.GetProductCategory((int)cmbCatetory.Tag);
 

@@ -97,11 +97,12 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             // The form may have been closed while the request was running.
             if (IsDisposed) { return; }
-            var ret = e.Result as Entities.ResponseResult;
 
             // The wait indicator is removed before any outcome is handled, so it never stays up
             // after an error.
             Utility.CancelWait(this);
+            if (e.Error != null) { MessageBox.Show(this, e.Error.Message); return; }
+            var ret = e.Result as Entities.ResponseResult;
             Evmenia.DranoNo.Windows.Entities.ResponseError err = null;
 
             // A 200 response can still carry a server error in its body, so the text is parsed

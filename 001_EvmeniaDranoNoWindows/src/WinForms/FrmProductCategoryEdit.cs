@@ -64,10 +64,15 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 return;
             }
 
-            // The category object is updated before the request is sent, so these new values stay
-            // on it even if the server rejects the change.
+            // The new values are put on the category only long enough to serialize it, then the
+            // old values are restored so a rejected change can be sent again.
+            var oldName = category.CategoryName;
+            var oldTemplateId = category.TemplateId;
             category.CategoryName = txtName.Text;
             category.TemplateId = templateId;
+            string json = category.ToJSONString();
+            category.CategoryName = oldName;
+            category.TemplateId = oldTemplateId;
             // Show wait.
             Utility.ShowWait(this, null);
 
@@ -76,7 +81,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             requestListWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(requestListWorker_RunWorkerCompleted);
             // The category is serialized to JSON on the UI thread, and DoWork only ever sees that
             // string.
-            requestListWorker.RunWorkerAsync(category.ToJSONString());
+            requestListWorker.RunWorkerAsync(json);
         }
 
         /// <summary>
@@ -109,9 +114,14 @@ namespace Evmenia.DranoNo.Windows.WinForms
             if (this.IsDisposed)
                 return;
 
-            ResponseResult rr = e.Result as ResponseResult;
             // Cancel wait.
             Utility.CancelWait(this);
+            if (e.Error != null)
+            {
+                MessageBox.Show(this, e.Error.Message);
+                return;
+            }
+            ResponseResult rr = e.Result as ResponseResult;
 
             ResponseError error = null;
             // An HTTP 200 reply can still carry an application error in its body. Only when

@@ -364,6 +364,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
             if (this.IsDisposed)
                 return;
 
+            if (e.Error != null)
+            {
+                Utility.CancelWait(this);
+                MessageBox.Show(this, e.Error.Message);
+                return;
+            }
+
             ResponseResult result = e.Result as ResponseResult;
             Utility.CancelWait(this);
             ResponseError err = null;
@@ -446,6 +453,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             if (this.IsDisposed)
                 return;
+
+            if (e.Error != null)
+            {
+                Utility.CancelWait(this);
+                MessageBox.Show(this, e.Error.Message);
+                return;
+            }
 
             ResponseResult result = e.Result as ResponseResult;
             Utility.CancelWait(this);

@@ -1531,9 +1531,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 if (p.SpecProps == null && p.SkuItems == null)
                 {
                     decimal salenum = decimal.Parse(treeListView1.Items[i].SubItems[3].Text);
+                    decimal stock = decimal.Parse(treeListView1.Items[i].SubItems[8].Text);
 
-                    //滞销 销售数量小于日均滞销标准
-                    if (salenum < (unsalableOnDay * days))
+                    //滞销 库存大于0，销售数量小于日均滞销标准
+                    if (stock > 0 && salenum < (unsalableOnDay * days))
                     {
                         treeListView1.Items[i].SubItems[10].Text = "滞销";
                         treeListView1.Items[i].SubItems[10].ForeColor = Color.FromArgb(202, 9, 177);
@@ -1550,8 +1551,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     foreach (TreeListViewItem subItem in treeListView1.Items[i].Items)
                     {
                         decimal salenum = decimal.Parse(subItem.SubItems[3].Text);
-                        //滞销 销售数量小于日均滞销标准
-                        if (salenum < (unsalableOnDay * days))
+                        decimal stock = decimal.Parse(subItem.SubItems[8].Text);
+                        //滞销 库存大于0，销售数量小于日均滞销标准
+                        if (stock > 0 && salenum < (unsalableOnDay * days))
                         {
                             subItem.SubItems[10].Text = "滞销";
                             subItem.SubItems[10].ForeColor = Color.FromArgb(202, 9, 177);

@@ -408,11 +408,19 @@ namespace Evmenia.DranoNo.Windows.WinForms
             {
                 Product p = grdProducts.Rows[i].Tag as Product;
                 StockFormDetailPlus detail = new StockFormDetailPlus();
-                detail.ItemId = p.ItemId;
-                detail.ItemName = p.Name;
-                detail.ProductCode = p.Code;
-                detail.Model = p.Model;
-                detail.IsComponent = p.IsComponent;
+                if (p != null)
+                {
+                    detail.ItemId = p.ItemId;
+                    detail.ItemName = p.Name;
+                    detail.ProductCode = p.Code;
+                    detail.Model = p.Model;
+                    detail.IsComponent = p.IsComponent;
+                }
+                else
+                {
+                    detail.ItemName = grdProducts.Rows[i].Cells[1].Value.ToString();
+                    detail.ProductCode = grdProducts.Rows[i].Cells[0].Value.ToString();
+                }
                 detail.SpecProps = grdProducts.Rows[i].Cells[2].Value.ToString();
                 detail.Unit = grdProducts.Rows[i].Cells[3].Value.ToString();
                 detail.Note1 = grdProducts.Rows[i].Cells[4].Value.ToString();

@@ -261,9 +261,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
             }
             Utility.CancelWait(this);
             Item item =
-                e.Result as Item;
+                e.Error == null ? e.Result as Item : null;
             // A null result means the request failed or returned an error, because DoWork stores
-            // null in that case.
+            // null in that case or throws.
             if (item != null) {
                 // A listing with variants gets one row per SKU plus a "合计" total row; allnum is a
                 // long, so e.g. quantities 3, 0 and 12 give a total row of 15.
@@ -339,7 +339,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         @"\W?" + prop + @":([^:;]+)\W?");
                 var m1 =
                     rex1.Match(
-                        propertyAlias);
+                        propertyAlias ?? string.Empty);
                 string pidName = null;
                 string pidvName = null;
                 // A value from propertyAlias takes priority over the value name found in

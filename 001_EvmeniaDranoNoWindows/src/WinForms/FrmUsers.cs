@@ -482,6 +482,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
             DialogResult result = window.ShowDialog();
             if (result.Equals(DialogResult.OK))
             {
+                if (AppCache.UserList == null)
+                {
+                    LoadData();
+                    return;
+                }
                 AppCache.UserList.Add(window.user);
                 bindList();
                 // bindList rebuilds the rows in cache order and the new user was appended last, so

@@ -118,16 +118,20 @@ namespace Evmenia.DranoNo.Windows.WinForms
             // RunWorkerCompleted runs on the UI thread, so the disposed check and the dialog
             // updates below need no Invoke.
             if (this.IsDisposed) return; //窗体已销毁时不执行本流程
-            // e.Result is null if DoWork threw, because the exception is then held in e.Error;
-            // Status would then be read on null.
-            ResponseResult responseResult = e.Result as ResponseResult;
+            // e.Result is not read if DoWork threw, because the exception is then held in e.Error;
+            // that error is reported instead.
+            ResponseResult responseResult = e.Error == null ? e.Result as ResponseResult : null;
             // The wait indicator is cleared before any error box is shown, so the message is not
             // hidden behind it.
             Utility.CancelWait(this);
             ResponseError responseError = null;
             // Only an HTTP 200 reply is parsed for a business error; any other status is reported
             // from the status code alone.
-            if (responseResult.Status.Equals(HttpStatusCode.OK))
+            if (responseResult == null)
+            {
+                MessageBox.Show(this, e.Error != null ? e.Error.Message : string.Empty, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else if (responseResult.Status.Equals(HttpStatusCode.OK))
             {
                 responseError = Utility.ParseError(responseResult.Text);
                 if (responseError == null)

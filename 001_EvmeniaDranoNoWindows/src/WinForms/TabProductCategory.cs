@@ -580,8 +580,15 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
         private void requestImportWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // e.Result is null when DoWork throws, so in that case the progress bar stays open and
-            // no summary is shown.
+            // When DoWork throws, the progress bar is closed and the error is shown instead of a
+            // summary; the tree is reloaded since some categories may already have been created.
+            if (e.Error != null)
+            {
+                Utility.CancelProgressBar(this);
+                MessageBox.Show("导入类别失败:" + e.Error.Message);
+                LoadData();
+                return;
+            }
             if (e.Result != null)
             {
                 Utility.CancelProgressBar(this);

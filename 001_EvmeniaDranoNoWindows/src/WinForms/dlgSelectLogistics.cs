@@ -611,7 +611,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
             // A null result leaves the cached list unchanged. LoadLogisticsCompanys runs on the
             // worker thread and is not caught here, so its failure surfaces in e.Error.
-            if (e.Result != null)
+            if (e.Error == null && e.Result != null)
             {
                 AppCache.LogisticsCompanyList = e.Result as List<LogisticsCompany>;
             }

@@ -236,9 +236,9 @@ namespace Evmenia.DranoNo.Windows
             sb.AppendFormat("<itemsValue>{0}</itemsValue>", itemsValue);
             sb.AppendFormat("<insuranceValue>{0}</insuranceValue>", insuranceValue);
             sb.AppendFormat("<special>{0}</special>", special);
-            // The remark and the item fields go into the XML without escaping, unlike the member
-            // fields below.
-            sb.AppendFormat("<remark>{0}</remark>", remark);
+            // The remark and the item name are escaped as XML text, while the member fields below
+            // are wrapped in CDATA.
+            sb.AppendFormat("<remark>{0}</remark>", System.Security.SecurityElement.Escape(remark));
             sb.AppendFormat("<type>{0}</type>", type);
             sb.AppendFormat("<totalValue>{0}</totalValue>", totalValue);
             sb.AppendFormat("<itemsWeight>{0}</itemsWeight>", itemsWeight);
@@ -315,7 +315,7 @@ namespace Evmenia.DranoNo.Windows
         public string ToXml()
         {
             return string.Format("<item><itemName>{0}</itemName><number>{1}</number><itemValue>{2}</itemValue></item>",
-                itemName, number, itemValue);
+                System.Security.SecurityElement.Escape(itemName), number, itemValue);
         }
     }
 

@@ -189,7 +189,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         else if (rdoJD.Checked)
                         {
                             oauth = DlgJDAuthorizeCS.ParseJson(result.Text.Trim());
-                            if (oauth != null)
+                            if (oauth != null && oauth.taobao_user_nick != null)
                             {
                                 string strUserName = UrlDecoder.UrlDecode(oauth.taobao_user_nick.Trim(), Encoding.UTF8);
                                 Top.Api.Domain.Shop shop = FrmMultiShop.RequestJdShopInfo(strUserName, oauth.access_token);

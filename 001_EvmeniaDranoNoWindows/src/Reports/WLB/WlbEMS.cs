@@ -65,8 +65,8 @@ namespace Evmenia.DranoNo.Windows.Reports.WLB
             }
             //生成二维条码
             QRCodeEncoder encoder = new QRCodeEncoder();
-            // Version 1 is the smallest QR size, so it holds only short express codes.
-            encoder.QRCodeVersion = 1;
+            // The QR version is chosen by the encoder from the data length.
+            encoder.QRCodeVersion = 0;
             using (Bitmap bitmap = encoder.Encode(form.ExpressCode, Encoding.UTF8))
             {
                 form.QRCode = Utility.Bitmap2Byte(bitmap);

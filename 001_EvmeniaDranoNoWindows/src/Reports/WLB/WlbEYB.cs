@@ -76,9 +76,8 @@ namespace Evmenia.DranoNo.Windows.Reports.WLB
             }
 
             QRCodeEncoder qrcode = new QRCodeEncoder();
-            // A fixed QR version limits how much data fits, so a longer tracking number may not
-            // encode at this size.
-            qrcode.QRCodeVersion = 1;
+            // The QR version is chosen by the encoder from the data length.
+            qrcode.QRCodeVersion = 0;
             using (Bitmap image = qrcode.Encode(form.ExpressCode, Encoding.UTF8))
             {
                 form.QRCode = Utility.Bitmap2Byte(image);

@@ -60,9 +60,8 @@ namespace Evmenia.DranoNo.Windows.Reports.WLB
                     Bimage.Dispose();
             }
             ThoughtWorks.QRCode.Codec.QRCodeEncoder QR=new ThoughtWorks.QRCode.Codec.QRCodeEncoder();
-            // Version 1 fixes the QR symbol at its smallest size and capacity, whatever the length
-            // of the tracking number.
-            QR.QRCodeVersion = 1;
+            // The QR version is chosen by the encoder from the data length.
+            QR.QRCodeVersion = 0;
             Bimage = QR.Encode(form.ExpressCode,System.Text.Encoding.UTF8);
             try
             {

@@ -663,7 +663,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
             onRunning = false;
 
-            string result = e.Result as string;
+            string result = e.Error != null ? e.Error.Message : e.Result as string;
             // An empty result means success and closes the dialog with OK. Any other text stays on
             // screen in the error label.
             if (string.IsNullOrEmpty(result))

@@ -1101,7 +1101,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             {
                 // A null result leaves the cache untouched, so a later dialog will try loading
                 // again.
-                if (e.Result != null)
+                if (e.Error == null && e.Result != null)
                 {
                     AppCache.LogisticsCompanyList = e.Result as List<LogisticsCompany>;
                     BindLogisticsCompany();

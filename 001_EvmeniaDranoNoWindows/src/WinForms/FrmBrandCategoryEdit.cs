@@ -114,8 +114,12 @@ namespace Evmenia.DranoNo.Windows.WinForms
             // The form may have been disposed while the request ran; touching its controls or
             // closing it then would throw.
             if (this.IsDisposed) return;
-            // Assumes DoWork completed; if the post threw, reading e.Result raises that exception
-            // here.
+            if (e.Error != null)
+            {
+                Utility.CancelWait(this);
+                MessageBox.Show(this, e.Error.Message);
+                return;
+            }
             ResponseResult rr = e.Result as ResponseResult;
             Utility.CancelWait(this);
             ResponseError error = null;

@@ -249,6 +249,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
             // must not be touched then.
             if (this.IsDisposed) return;
 
+            if (e.Error != null)
+            {
+                Utility.CancelWait(this);
+                MessageBox.Show(this, e.Error.Message);
+                return;
+            }
+
             ResponseResult rr = e.Result as ResponseResult;
             Utility.CancelWait(this);
             ResponseError err = null;

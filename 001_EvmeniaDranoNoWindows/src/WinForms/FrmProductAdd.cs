@@ -426,6 +426,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 return;
             }
 
+            if (e.Error != null)
+            {
+                Utility.CancelWait(this);
+                MessageBox.Show(this, e.Error.Message);
+                return;
+            }
+
             ResponseResult resp = e.Result as ResponseResult;
             Utility.CancelWait(this);
 
@@ -537,6 +544,13 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             if (this.IsDisposed)
             {
+                return;
+            }
+
+            if (e.Error != null)
+            {
+                Utility.CancelWait(this);
+                MessageBox.Show(this, e.Error.Message);
                 return;
             }
 

@@ -124,6 +124,26 @@ namespace EnterpriseApps.Tests
         }
 
         [Fact]
+        public void SavedStocktakeFormOfAProductSinceDeletedIsPrinted()
+        {
+            StockForm saved = StockForm.ParseJSON(Server.Store.Current.List("StockForm").Children<JObject>().Single(f => (int)f["SBID"] == 3).ToString());
+            saved.Items = null;
+            AppCache.ProductList.RemoveAll(p => p.Code == "FBD-01");
+            string reports = Path.Combine(Application.StartupPath, "Reports");
+            Directory.CreateDirectory(reports);
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(StockTests).Assembly.Location), "Reports", "rptStockForm_Stocktake.frx"), Path.Combine(reports, "rptStockForm_Stocktake.frx"), true);
+            using (FrmStocktakeForm form = new FrmStocktakeForm(FormType.View, saved))
+            {
+                form.Show();
+                DataGridView grid = Field<DataGridView>(form, "grdProducts");
+                Pump(() => grid.Rows.Count == 1);
+                Assert.Equal("[已删]", grid.Rows[0].Cells[0].Value);
+                Call(form, "btnPrint_Click", form, EventArgs.Empty);
+                Assert.Empty(messages);
+            }
+        }
+
+        [Fact]
         public void ImportFromExcelSetsTheStockOfTheChosenWarehouseAndRefusesANonNumberCount()
         {
             string file = Path.Combine(Path.GetTempPath(), "stock-" + Guid.NewGuid().ToString("N") + ".xls");
@@ -282,6 +302,31 @@ namespace EnterpriseApps.Tests
                 Field<Evmenia.DranoNo.Windows.WinForms.MyControl.ComboBoxTreeView>(form, "cmbCatetory").Tag = 4;
                 Field<Button>(form, "btnSearch").PerformClick();
                 Pump(() => row("FBD-01") != null && number(row("FBD-01").SubItems[3].Text) == 3);
+            }
+        }
+
+        [Fact]
+        public void UnsalableSettingFlagsOnlySkusInStockThatSoldTooLittle()
+        {
+            StockRow(2, "NZ002-32", 1)["EndNum"] = 0.0;
+            using (FrmStockAnalyse form = new FrmStockAnalyse(main))
+            {
+                form.Show();
+                TreeListView list = Field<TreeListView>(form, "treeListView1");
+                Pump(() => Field<ToolStripButton>(form, "btnRefresh").Enabled && form.Cursor == Cursors.Default);
+                Field<DateTimePicker>(form, "txtDateBeign").Value = new DateTime(2026, 12, 1, 12, 0, 0);
+                Field<DateTimePicker>(form, "txtDateEnd").Value = new DateTime(2026, 12, 5, 12, 0, 0);
+                Field<Evmenia.DranoNo.Windows.WinForms.MyControl.ComboBoxTreeView>(form, "cmbCatetory").Tag = 3;
+                Field<Button>(form, "btnSearch").PerformClick();
+                Func<TreeListViewItem[]> skus = () => Enumerable.Range(0, list.Items.Count).Select(i => list.Items[i]).Where(r => r.Text == "NZ002")
+                    .SelectMany(r => Enumerable.Range(0, r.Items.Count).Select(i => r.Items[i])).OrderBy(s => (string)s.Tag).ToArray();
+                Pump(() => skus().Length == 2 && form.Cursor == Cursors.Default);
+
+                // Both unsold in the 4 days; only the size still in stock is unsalable, before and after the setting is saved.
+                Assert.Equal(new[] { "滞销", "" }, skus().Select(s => s.SubItems[10].Text));
+                WhenShown<DlgUnsalableSetting>(dlg => Call(dlg, "btnOK_Click", dlg, EventArgs.Empty));
+                Call(form, "lnkUnsalableSetting_LinkClicked", form, null);
+                Assert.Equal(new[] { "滞销", "" }, skus().Select(s => s.SubItems[10].Text));
             }
         }
 

@@ -234,6 +234,23 @@ namespace EnterpriseApps.Tests
         }
 
         [Fact]
+        public void WebsiteQrCodeIsMadeForTheAddressAsTyped()
+        {
+            string url = new Uri(Utility.GetHttpServerAddress()).GetLeftPart(UriPartial.Authority) + "/UpFile/Express/MobanBg/yto.png";
+            using (DlgOrganInfo info = new DlgOrganInfo { Shop = "测试店铺" })
+            {
+                PictureBox qrCode = Field<PictureBox>(info, "picQRCode");
+                Run(info, delegate
+                {
+                    Field<TextBox>(info, "txtWebsite").Text = url;
+                    Field<Button>(info, "btnBuildQRcode").PerformClick();
+                    CloseWhen(info, () => qrCode.ImageLocation != null || qrCode.Image == qrCode.ErrorImage);
+                });
+                Assert.Equal(Utility.GenerateLocalCachePath(url), qrCode.ImageLocation);
+            }
+        }
+
+        [Fact]
         public void StockQueryShowsTheBoundItemsStockOnTheShopPerSkuWithTheTotal()
         {
             using (FrmTaobaoStockQuery query = new FrmTaobaoStockQuery())

@@ -198,6 +198,8 @@ namespace EnterpriseApps.Tests
                 JObject saved = Server.Store.Current.List("Product").Children<JObject>().Single(p => (int)p["ItemId"] == 5);
                 Assert.Equal(new[] { "TX001-WT-M", "WJ003-RD" }, saved["ComponentList"].Select(c => (string)c["SkuCode"]));
                 Assert.Equal(new double[] { 3, 1 }, saved["ComponentList"].Select(c => (double)c["Count"]));
+                // The admin's cost is hidden (operation 1901), so the save keeps the bundle's cost.
+                Assert.Equal(60, (double)saved["Cost"]);
                 edit.Dispose();
 
                 using (FrmComponentView view = new FrmComponentView(bundles, AppCache.GetProduct(5)))

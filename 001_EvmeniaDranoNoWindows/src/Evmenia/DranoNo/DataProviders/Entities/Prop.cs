@@ -8,7 +8,7 @@ namespace Evmenia.DranoNo.DataProviders.Entities
     /// <summary>
     /// 规格中的一个属性（名=值）。库存、单据明细的 SpecProps 是这些属性的 XML：
     /// &lt;SaleProps&gt;&lt;Prop Name="颜色" Value="红色" /&gt;…&lt;/SaleProps&gt;，
-    /// 各处按字符串比较，所以 ToXml 与其他拼写处（FrmImportTaobaoOrder.3/.4、TradeActions）写法一致。
+    /// 各处按字符串比较，所以 ToXml 与其他拼写处（FrmImportTaobaoOrder 的 Refunds、TakeOutAndMerge、TradeActions）写法一致。
     /// </summary>
     public class Prop
     {

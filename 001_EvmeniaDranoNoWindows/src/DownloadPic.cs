@@ -189,13 +189,13 @@ namespace Evmenia.DranoNo.Windows
             {
                 FileInfo f = files[i];
 
-                string audioPath = PicPath + @"/MobanBg/Small/" + f.Name;
-                if (!File.Exists(audioPath))
+                string thumbnailPath = PicPath + @"/MobanBg/Small/" + f.Name;
+                if (!File.Exists(thumbnailPath))
                 {
                     using (Image img = Image.FromFile(f.FullName))
                     using (Image cutImage = ImageLoader.CutForCustom(img, 230, 140, 80))
                     {
-                        cutImage.Save(audioPath);
+                        cutImage.Save(thumbnailPath);
                     }
                 }
             }

@@ -381,7 +381,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         /// </summary>
         private void bindList(List<StockForm> list)
         {
-            bool allow = Utility.CheckOperation(1302);
+            bool allow = Utility.CheckOperation((int)OperationCode.销售金额查看);
             // Running totals for the last row: 0 quantity, 1 amount, 2 freight charged, 3 cost, 4
             // tax, 5 profit, 6 freight cost, 7 freight-inclusive profit.
             double[] sum = new double[8];

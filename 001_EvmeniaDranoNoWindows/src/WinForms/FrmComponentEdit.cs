@@ -8,6 +8,7 @@ using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.Trans;
 using Evmenia.DranoNo.DataProviders.Entities;
 using System.Net;
+using Evmenia.DranoNo.Components.Enumerations;
 
 namespace Evmenia.DranoNo.Windows.WinForms
 {
@@ -39,7 +40,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             if (Utility.WeightedAverageCost) btnResetCost.Visible = false;
 
             // Staff for whom operation 1901 is checked see a masked cost and cannot reset it.
-            if (Utility.CheckOperation(1901))
+            if (Utility.CheckOperation((int)OperationCode.产品资料_查看成本价))
             {
                 txtCost.Text = "*****";
                 btnResetCost.Enabled = false;
@@ -171,7 +172,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                     newProduct.MaxStock = null;
                 else
                     newProduct.MaxStock = Utility.ParseDouble(cmbMaxStock.Text);
-                if (!Utility.CheckOperation(1901))
+                if (!Utility.CheckOperation((int)OperationCode.产品资料_查看成本价))
                     newProduct.Cost = Utility.ParseDouble(txtCost.Text);
                 // An empty price or weight box saves 0.
                 if (this.txtPrice1.Text.Length > 0)

@@ -10,6 +10,7 @@ using System.Collections.Specialized;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.ComponentModel;
+using Evmenia.DranoNo.Components.Enumerations;
 
 namespace Evmenia.DranoNo.Windows.WinForms
 {
@@ -88,7 +89,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 cmbUnit.Text = product.Unit;
                 // When operation 1901 is granted, the cost shows as 0 and is read-only, so the
                 // source product's cost is never shown.
-                if (Utility.CheckOperation(1901))
+                if (Utility.CheckOperation((int)OperationCode.产品资料_查看成本价))
                 {
                     txtCost.Text = "0";
                     txtCost.ReadOnly = true;

@@ -12,6 +12,7 @@ using System.Xml;
 using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows.Trans;
 using Evmenia.DranoNo.Windows.Entities;
+using Evmenia.DranoNo.Components.Enumerations;
 
 
 namespace Evmenia.DranoNo.Windows.WinForms
@@ -63,7 +64,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             txtCost.BackColor = System.Drawing.Color.Gainsboro;
             // When operation 1901 checks true, every cost is masked: the box shows asterisks,
             // reset is disabled and the variant cost column is hidden.
-            if (Utility.CheckOperation(1901))
+            if (Utility.CheckOperation((int)OperationCode.产品资料_查看成本价))
             {
                 txtCost.Text = "*****";
                 btnResetCost.Enabled = false;

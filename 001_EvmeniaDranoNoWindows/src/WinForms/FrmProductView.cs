@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Evmenia.DranoNo.DataProviders;
 using Evmenia.DranoNo.DataProviders.Entities;
 using System.Xml;
+using Evmenia.DranoNo.Components.Enumerations;
 
 namespace Evmenia.DranoNo.Windows.WinForms
 {
@@ -50,7 +51,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             cmbBrand.Text = product.Brand;
             txtModel.Text = product.Model;
             cmbUnit.Text = product.Unit;
-            if (Utility.CheckOperation(1901))
+            if (Utility.CheckOperation((int)OperationCode.产品资料_查看成本价))
             {
                 txtCost.Text = "*****";
             }

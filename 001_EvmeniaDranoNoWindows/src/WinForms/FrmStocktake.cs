@@ -36,7 +36,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
             // This hides the cost column (index 6) when operation 1901 is granted. BindList masks
             // the cost text under the same check, and the export writes 0 for cost.
-            if (Utility.CheckOperation(1901))
+            if (Utility.CheckOperation((int)OperationCode.产品资料_查看成本价))
             {
                 this.grdProduct.Columns[6].Visible = false;
             }
@@ -320,7 +320,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 string cost = item.Cost.ToString();
                 // When operation 1901 is granted, the cost text is masked no matter which mode the
                 // product uses.
-                if (Utility.CheckOperation(1901))
+                if (Utility.CheckOperation((int)OperationCode.产品资料_查看成本价))
                 {
                     cost = "*****";
                 }
@@ -953,7 +953,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             dlg.Result = stocksData;
             dlg.WareHouseId = whId;
             dlg.Price = product.Cost;
-            dlg.HiddenPrice = Utility.CheckOperation(1901);
+            dlg.HiddenPrice = Utility.CheckOperation((int)OperationCode.产品资料_查看成本价);
             // The dialog opens in outbound mode.
             dlg.IoType = StorageIO.Out;
 
@@ -1012,7 +1012,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
             skusDlg.IoType = StorageIO.Out;
             skusDlg.WareHouseId = whId;
             skusDlg.PriceType = 0;
-            skusDlg.HiddenPrice = Utility.CheckOperation(1901);
+            skusDlg.HiddenPrice = Utility.CheckOperation((int)OperationCode.产品资料_查看成本价);
             DialogResult result = skusDlg.ShowDialog(this);
             if (DialogResult.OK.Equals(result))
             {
@@ -2223,7 +2223,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                                     // + 4 units at 2.5 gives 17.5.
                                     totalCost += stock * item.Cost;
                                 }
-                                if (Utility.CheckOperation(1901))
+                                if (Utility.CheckOperation((int)OperationCode.产品资料_查看成本价))
                                 {
                                     rowData.Add(0);
                                 }
@@ -2264,7 +2264,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                                 }
                                 // Spec-variant rows value the variant total at the product cost.
                                 totalCost = pt * product.Cost;
-                                if (Utility.CheckOperation(1901))
+                                if (Utility.CheckOperation((int)OperationCode.产品资料_查看成本价))
                                 {
                                     rowData.Add(0);
                                 }
@@ -2306,7 +2306,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         // Plain rows take their totals from colStock and the warehouse cells, so
                         // they export what the grid shows.
                         double num = Utility.ParseDouble(grdProduct.Rows[j].Cells[7].Value.ToString());
-                        if (Utility.CheckOperation(1901))
+                        if (Utility.CheckOperation((int)OperationCode.产品资料_查看成本价))
                         {
                             rowData.Add(0);
                         }

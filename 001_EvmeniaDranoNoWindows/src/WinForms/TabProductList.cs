@@ -4,6 +4,7 @@ using Evmenia.DranoNo.DataProviders.Entities;
 using Evmenia.DranoNo.Windows.Entities;
 using Evmenia.DranoNo.Windows.WinForms.MyControl;
 using Newtonsoft.Json;
+using Evmenia.DranoNo.Components.Enumerations;
 
 namespace Evmenia.DranoNo.Windows.WinForms
 {
@@ -73,7 +74,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         private void bindProductList()
         {
             int categoryId = SelectedCategoryId;
-            bool maskCost = Utility.CheckOperation(1901);
+            bool maskCost = Utility.CheckOperation((int)OperationCode.产品资料_查看成本价);
             grdProducts.Rows.Clear();
             foreach (Product p in AppCache.ProductList)
             {

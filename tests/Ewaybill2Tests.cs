@@ -43,13 +43,7 @@ namespace EnterpriseApps.Tests
             {
                 Server.Store.Current.List("Counters").Add(new JObject { ["Name"] = counter, ["Value"] = lastTid % 100000000 * 100 });
             }
-            // The dialogs read their report files beside the running program, here the test runner.
-            string reports = Path.Combine(Application.StartupPath, "Reports");
-            Directory.CreateDirectory(reports);
-            foreach (string file in new[] { "rptExpressHtkyOfficial.frx", "rptExpressUcOfficial.frx" })
-            {
-                File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Ewaybill2Tests).Assembly.Location), "Reports", file), Path.Combine(reports, file), true);
-            }
+            UseReports("rptExpressHtkyOfficial.frx", "rptExpressUcOfficial.frx");
             saved["UCELogisticsOption"] = UserSetting.UCELogisticsOption;
             saved["HTKYELogisticsOption"] = UserSetting.HTKYELogisticsOption;
             Assert.Equal(DialogResult.OK, LogIn("admin", "168"));

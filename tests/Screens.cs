@@ -28,6 +28,19 @@ namespace EnterpriseApps.Tests
             }
         }
 
+        /// <summary>Copies the report files from the test build to the Reports folder beside the running program, here the
+        /// test runner, where the screens read them.</summary>
+        public static void UseReports(params string[] files)
+        {
+            string reports = System.IO.Path.Combine(Application.StartupPath, "Reports");
+            System.IO.Directory.CreateDirectory(reports);
+            foreach (string file in files)
+            {
+                System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(Screens).Assembly.Location), "Reports", file),
+                    System.IO.Path.Combine(reports, file), true);
+            }
+        }
+
         /// <summary>A field of the object, declared by its class or one of its base classes.</summary>
         public static T Field<T>(object owner, string name)
         {

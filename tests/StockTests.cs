@@ -129,9 +129,7 @@ namespace EnterpriseApps.Tests
             StockForm saved = StockForm.ParseJSON(Server.Store.Current.List("StockForm").Children<JObject>().Single(f => (int)f["SBID"] == 3).ToString());
             saved.Items = null;
             AppCache.ProductList.RemoveAll(p => p.Code == "FBD-01");
-            string reports = Path.Combine(Application.StartupPath, "Reports");
-            Directory.CreateDirectory(reports);
-            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(StockTests).Assembly.Location), "Reports", "rptStockForm_Stocktake.frx"), Path.Combine(reports, "rptStockForm_Stocktake.frx"), true);
+            UseReports("rptStockForm_Stocktake.frx");
             using (FrmStocktakeForm form = new FrmStocktakeForm(FormType.View, saved))
             {
                 form.Show();
@@ -266,6 +264,24 @@ namespace EnterpriseApps.Tests
             return total;
         }
 
+        /// <summary>Opens the stock analysis screen and searches 服装 (3), which holds 牛仔裤 directly and the T-shirt
+        /// through its subcategory T恤 (5), from 12-01 to 12-05.</summary>
+        private FrmStockAnalyse SearchClothes(out TreeListView list)
+        {
+            FrmStockAnalyse form = new FrmStockAnalyse(main);
+            form.Show();
+            list = Field<TreeListView>(form, "treeListView1");
+            // The opening load is done when its sales are in too (the wait cursor goes), so it cannot overwrite the search's.
+            Pump(() => Field<ToolStripButton>(form, "btnRefresh").Enabled && form.Cursor == Cursors.Default);
+            // As when the screen is opened at noon: the purchase (12-01 10:00) is earlier in the first day, the sale
+            // (12-05 15:30) later in the last day.
+            Field<DateTimePicker>(form, "txtDateBeign").Value = new DateTime(2026, 12, 1, 12, 0, 0);
+            Field<DateTimePicker>(form, "txtDateEnd").Value = new DateTime(2026, 12, 5, 12, 0, 0);
+            Field<Evmenia.DranoNo.Windows.WinForms.MyControl.ComboBoxTreeView>(form, "cmbCatetory").Tag = 3;
+            Field<Button>(form, "btnSearch").PerformClick();
+            return form;
+        }
+
         [Fact]
         public void StockAnalysisOfACategoryListsItsSubcategoriesWithTheirSalesAndStock()
         {
@@ -274,19 +290,9 @@ namespace EnterpriseApps.Tests
             sale["SBID"] = 90;
             sale["Items"] = new JArray(new JObject { ["ItemId"] = 4, ["ItemName"] = "帆布袋", ["Num"] = 3.0, ["Money"] = 15.0 });
             Server.Store.Current.List("StockForm").Add(sale);
-            using (FrmStockAnalyse form = new FrmStockAnalyse(main))
+            TreeListView list;
+            using (FrmStockAnalyse form = SearchClothes(out list))
             {
-                form.Show();
-                TreeListView list = Field<TreeListView>(form, "treeListView1");
-                // The opening load is done when its sales are in too (the wait cursor goes), so it cannot overwrite the search's.
-                Pump(() => Field<ToolStripButton>(form, "btnRefresh").Enabled && form.Cursor == Cursors.Default);
-                // As when the screen is opened at noon: the purchase (12-01 10:00) is earlier in the first day, the sale
-                // (12-05 15:30) later in the last day.
-                Field<DateTimePicker>(form, "txtDateBeign").Value = new DateTime(2026, 12, 1, 12, 0, 0);
-                Field<DateTimePicker>(form, "txtDateEnd").Value = new DateTime(2026, 12, 5, 12, 0, 0);
-                // 服装 (3) holds 牛仔裤 directly and the T-shirt through its subcategory T恤 (5).
-                Field<Evmenia.DranoNo.Windows.WinForms.MyControl.ComboBoxTreeView>(form, "cmbCatetory").Tag = 3;
-                Field<Button>(form, "btnSearch").PerformClick();
                 Func<string, double> number = text => double.Parse(text);
                 Func<string, TreeListViewItem> row = code => Enumerable.Range(0, list.Items.Count).Select(i => list.Items[i]).FirstOrDefault(r => r.Text == code);
                 Pump(() => row("TX001") != null && number(row("TX001").SubItems[3].Text) == 2);
@@ -309,15 +315,9 @@ namespace EnterpriseApps.Tests
         public void UnsalableSettingFlagsOnlySkusInStockThatSoldTooLittle()
         {
             StockRow(2, "NZ002-32", 1)["EndNum"] = 0.0;
-            using (FrmStockAnalyse form = new FrmStockAnalyse(main))
+            TreeListView list;
+            using (FrmStockAnalyse form = SearchClothes(out list))
             {
-                form.Show();
-                TreeListView list = Field<TreeListView>(form, "treeListView1");
-                Pump(() => Field<ToolStripButton>(form, "btnRefresh").Enabled && form.Cursor == Cursors.Default);
-                Field<DateTimePicker>(form, "txtDateBeign").Value = new DateTime(2026, 12, 1, 12, 0, 0);
-                Field<DateTimePicker>(form, "txtDateEnd").Value = new DateTime(2026, 12, 5, 12, 0, 0);
-                Field<Evmenia.DranoNo.Windows.WinForms.MyControl.ComboBoxTreeView>(form, "cmbCatetory").Tag = 3;
-                Field<Button>(form, "btnSearch").PerformClick();
                 Func<TreeListViewItem[]> skus = () => Enumerable.Range(0, list.Items.Count).Select(i => list.Items[i]).Where(r => r.Text == "NZ002")
                     .SelectMany(r => Enumerable.Range(0, r.Items.Count).Select(i => r.Items[i])).OrderBy(s => (string)s.Tag).ToArray();
                 Pump(() => skus().Length == 2 && form.Cursor == Cursors.Default);

@@ -192,11 +192,7 @@ namespace EnterpriseApps.Tests
         {
             string folder = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             int before = System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder, "*.pdf").Length : 0;
-            // The dialog reads its template beside the running program, here the test runner.
-            string reports = System.IO.Path.Combine(Application.StartupPath, "Reports");
-            System.IO.Directory.CreateDirectory(reports);
-            System.IO.File.Copy(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(TakeOutTests).Assembly.Location), "Reports", "rptStockForm_Out_Small.frx"),
-                System.IO.Path.Combine(reports, "rptStockForm_Out_Small.frx"), true);
+            UseReports("rptStockForm_Out_Small.frx");
             DlgScanTakeOut dlg = new DlgScanTakeOut();
             Run(dlg, delegate
             {

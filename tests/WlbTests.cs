@@ -46,13 +46,7 @@ namespace EnterpriseApps.Tests
             Server.Store.Current.List("TaobaoStatus").Add(new JObject { ["OrganId"] = "1", ["UserId"] = 100002, ["Nick"] = "测试分店", ["Platform"] = 0, ["SessionKey"] = "tb-session-100002" });
             Server.Store.Current.List("SystemSetting").Children<JObject>().First(x => (string)x["SettingKey"] == "TBTradeTrace")["SettingValue"] = "X_SERVICE_AUDITED,X_LOGISTICS_PRINTED";
             UserSetting.WlbELogisticsOption = null;
-            // The dialog reads its report files beside the running program, here the test runner.
-            string reports = Path.Combine(Application.StartupPath, "Reports");
-            Directory.CreateDirectory(reports);
-            foreach (string file in new[] { "rptExpressZto.frx", "rptExpressEms.frx" })
-            {
-                File.Copy(Path.Combine(Path.GetDirectoryName(typeof(WlbTests).Assembly.Location), "Reports", file), Path.Combine(reports, file), true);
-            }
+            UseReports("rptExpressZto.frx", "rptExpressEms.frx");
             Assert.Equal(DialogResult.OK, LogIn("admin", "168"));
             messageBoxes = new MessageBoxes(messages, DialogResult.OK);
         }

@@ -112,6 +112,36 @@ namespace EnterpriseApps.Tests
             Assert.False(File.Exists(file));
         }
 
+        /// <summary>A data file sent without a length is downloaded whole, its progress kept within the bar's range.</summary>
+        [Fact]
+        public void DataFileSentWithoutALengthIsDownloadedWithTheProgressInRange()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            using (HttpListener listener = new HttpListener())
+            {
+                listener.Prefixes.Add(url);
+                listener.Start();
+                listener.BeginGetContext(ar =>
+                {
+                    HttpListenerResponse response = listener.EndGetContext(ar).Response;
+                    response.SendChunked = true;
+                    response.OutputStream.Write(new byte[30000], 0, 30000);
+                    response.Close();
+                }, null);
+                System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true };
+                List<int> progress = new List<int>();
+                worker.ProgressChanged += (sender, e) => progress.Add(e.ProgressPercentage);
+                string error = null;
+                string file = DlgLoadTrades.DownloadFile(worker, url + "trades.txt", ref error);
+                Assert.Null(error);
+                Assert.Equal(30000, new FileInfo(file).Length);
+                Assert.All(progress, p => Assert.InRange(p, 0, 99));
+            }
+        }
+
         [Fact]
         public void SecondDownloadTakesOnlyChangesAndUpdatesTheSavedTrade()
         {
@@ -320,6 +350,16 @@ namespace EnterpriseApps.Tests
                     Call(frm, "menuBatchMemo_Click", null, EventArgs.Empty);
                     Assert.All(two, t => Assert.Equal("绿:批量", grid.Rows[Array.IndexOf(Enumerable.Range(0, grid.RowCount).Select(i => grid.Rows[i].Tag).ToArray(), t)].Cells[12].FormattedValue));
                     Assert.All(two, t => Assert.Equal(3, OnShop(t.Tid).SellerFlag));
+
+                    // A mark made while an upload runs stays pending for the next upload.
+                    if (TradeStatusManager.FindTrade(first.Tid) <= 0)
+                        TradeStatusManager.CreateTrade(Nick, first.Tid, first.BuyerNick, first.Created, first.Modified);
+                    frm.SubmitUpdateStatus(TradeStatusManager.GetChangedList());
+                    System.Threading.Thread.Sleep(20);
+                    TradeStatusManager.SetPrintedExpress(first.Tid, true);
+                    frm.SubmitUpdateStatus(TradeStatusManager.GetChangedList());
+                    Pump(() => !Field<System.ComponentModel.BackgroundWorker>(frm, "requestUpdateWorker").IsBusy);
+                    Assert.Contains(TradeStatusManager.GetChangedList(), s => s.TradeId == first.Tid);
                 }
             }
             finally

@@ -536,9 +536,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
                         length += sizeOnce;
                         localStream.Write(buffer, 0, sizeOnce);
-                        // ContentLength can be -1 when the server sends no length. The result is
-                        // capped at 99 so that 100 is only reported after the import.
-                        int percent = (int)((float)length * 100 / totalSize);
+                        // ContentLength is -1 when the server sends no length, and 0 is then
+                        // reported. The result is capped at 99 so that 100 is only reported after
+                        // the import.
+                        int percent = totalSize > 0 ? (int)((float)length * 100 / totalSize) : 0;
                         if (percent > 99)
                         {
                             percent = 99;
@@ -604,8 +605,8 @@ namespace Evmenia.DranoNo.Windows.WinForms
                         length += sizeOnce;
                         localStream.Write(buffer, 0, sizeOnce);
                         // Here totalSize is the length of the remaining range, not the whole file,
-                        // so the percentage can run past 100 and is capped at 99.
-                        int percent = (int)((float)length * 100 / totalSize);
+                        // so the percentage can run past 100 and is capped at 99; with no length, 0.
+                        int percent = totalSize > 0 ? (int)((float)length * 100 / totalSize) : 0;
                         if (percent > 99)
                         {
                             percent = 99;

@@ -319,11 +319,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
 
 		public void SubmitUpdateStatus(List<TopTradeStatus> statusList)
 		{
-			// The start time is taken before the busy check. On success, every change up to this
+			// The start time is taken after the busy check. On success, every change up to this
 			// time is marked uploaded, so a change made during the upload keeps its pending flag.
-			beginUploadStatusTime = AppCache.SystemTime;
 			if (requestUpdateWorker != null && requestUpdateWorker.IsBusy)
 				return;
+			beginUploadStatusTime = AppCache.SystemTime;
 			if (requestUpdateWorker == null)
 			{
 				requestUpdateWorker = new BackgroundWorker();

@@ -100,6 +100,7 @@ namespace EnterpriseApps.Tests
                 Call(design, "AddLabel", "[收件人完整地址]", font, false, false, new Point(background.Left + 300, background.Top + 120), new Size(300, 60),
                     ExpressMessage.ReceiverSet.Single(l => l.Name == "ReceiverFullAddress"));
                 Call(design, "AddLabel", "[订单编号]", font, true, false, new Point(background.Left + 40, background.Top + 200), new Size(200, 50), ExpressMessage.OrderSet[0]);
+                Call(design, "AddLabel", "李&张 \"小店\" <寄>", font, false, false, new Point(background.Left + 40, background.Top + 260), Size.Empty, null);
                 Call(design, "btnSave_Click", design, EventArgs.Empty);
             });
 
@@ -111,7 +112,8 @@ namespace EnterpriseApps.Tests
             Assert.Equal("测试面单", saved.Name);
 
             ExpressTemplateContent reopened = Design(saved, null);
-            Assert.Equal(3, reopened.LabelSet.Count);
+            Assert.Equal(4, reopened.LabelSet.Count);
+            Assert.Contains(reopened.LabelSet, l => l.Text == "李&张 \"小店\" <寄>");
             foreach (ExpressLabel label in designed.LabelSet)
             {
                 ExpressLabel again = reopened.LabelSet.Single(l => l.Name == label.Name);
@@ -204,6 +206,28 @@ namespace EnterpriseApps.Tests
             // ZJS numbers keep a check digit that runs 0..6; other couriers count up by the increment.
             Assert.Equal("1234567900", DlgAutoFillNo.BuildNextNo("ZJS", "宅急送", "1234567896", 1));
             Assert.Equal("1234567898", DlgAutoFillNo.BuildNextNo("YTO", "圆通速递", "1234567896", 2));
+        }
+
+        /// <summary>A search clicked while the next page of backgrounds loads is dropped, and both pages stay listed.</summary>
+        [Fact]
+        public void SearchWhileTheNextPageOfBackgroundsLoadsKeepsTheListedPages()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            for (int i = 0; i < 30; i++)
+            {
+                Server.Store.Current.List("ExpressBackground").Add(new Newtonsoft.Json.Linq.JObject { ["TemplateId"] = 200 + i, ["Name"] = "底图" + i, ["OrganId"] = "", ["Background"] = "Express/MobanBg/yto.png" });
+            }
+            using (DlgSelectExpressBg dlg = new DlgSelectExpressBg())
+            {
+                dlg.Show();
+                ListView list = Field<ListView>(dlg, "listview1");
+                Pump(() => list.Items.Count == 30);
+                Call(dlg, "btnNextPage_Click", dlg, EventArgs.Empty);
+                Field<TextBox>(dlg, "txtKeyword").Text = "圆通";
+                Call(dlg, "btnSearch_Click", dlg, EventArgs.Empty);
+                Pump(() => !Field<System.ComponentModel.BackgroundWorker>(dlg, "requestListWorker").IsBusy);
+                Assert.Equal(32, list.Items.Count);
+            }
         }
     }
 }

@@ -320,6 +320,10 @@ namespace Evmenia.DranoNo.Windows
 
         private void btnSearch_Click(object sender, EventArgs e)
         {
+            // While a page is loading its worker reads pageIndex, so the search is dropped as
+            // LoadData drops it, and pageIndex stays as it is.
+            if (requestListWorker != null && requestListWorker.IsBusy)
+                return;
             this.pageIndex = 1;
             this.toEnd = false;
             this.LoadData();

@@ -138,7 +138,7 @@ namespace Evmenia.DranoNo.Windows.Entities
             {
                 foreach (ExpressLabel expresslabel in this.LabelSet)
                 {
-                    sb.AppendFormat("<Label Name=\"{0}\" Value=\"{1}\" Text=\"{2}\" X=\"{3}\" Y=\"{4}\"", expresslabel.Name, expresslabel.Value, expresslabel.Text, expresslabel.X, expresslabel.Y);
+                    sb.AppendFormat("<Label Name=\"{0}\" Value=\"{1}\" Text=\"{2}\" X=\"{3}\" Y=\"{4}\"", Utility.EscapeXmlContent(expresslabel.Name), Utility.EscapeXmlContent(expresslabel.Value), Utility.EscapeXmlContent(expresslabel.Text), expresslabel.X, expresslabel.Y);
                     // Height is written only together with a positive Width, so a label with Width
                     // 0 drops its Height here.
                     if (expresslabel.Width > 0)
@@ -156,7 +156,7 @@ namespace Evmenia.DranoNo.Windows.Entities
                         sb.AppendFormat(" IsSingleLine=\"{0}\"", expresslabel.IsSingleLine);
                     }
                     sb.Append(">");
-                    sb.AppendFormat("<Font FamilyName=\"{0}\" Size=\"{1}\" Bold=\"{2}\" Italic=\"{3}\" />", expresslabel.Font.FontFamily.Name, expresslabel.Font.Size, expresslabel.Font.Bold, expresslabel.Font.Italic);
+                    sb.AppendFormat("<Font FamilyName=\"{0}\" Size=\"{1}\" Bold=\"{2}\" Italic=\"{3}\" />", Utility.EscapeXmlContent(expresslabel.Font.FontFamily.Name), expresslabel.Font.Size, expresslabel.Font.Bold, expresslabel.Font.Italic);
                     sb.Append("</Label>");
                 }
             }

@@ -180,6 +180,33 @@ namespace EnterpriseApps.Tests
             File.Delete(file);
         }
 
+        /// <summary>A blank header cell adds no column, and the named columns after it keep their own values, in .xls and .xlsx.</summary>
+        [Fact]
+        public void SpreadsheetColumnsAfterABlankHeaderKeepTheirOwnValues()
+        {
+            DataSet data = new DataSet();
+            DataTable sheet = data.Tables.Add("库存");
+            sheet.Columns.Add("Sku编码");
+            sheet.Columns.Add(" ");
+            sheet.Columns.Add("数量");
+            sheet.Rows.Add("TX001-WT-S", "备注", "33");
+            string xls = Path.Combine(Path.GetTempPath(), "stock-" + Guid.NewGuid().ToString("N") + ".xls");
+            string xlsx = xls + "x";
+            ExcelManager.ExportExcelWithMyXls(data, xls);
+            using (OfficeOpenXml.ExcelPackage package = new OfficeOpenXml.ExcelPackage(new FileInfo(xlsx)))
+            {
+                package.Workbook.Worksheets.Add("库存").Cells["A1"].LoadFromDataTable(sheet, true);
+                package.Save();
+            }
+            foreach (string file in new[] { xls, xlsx })
+            {
+                DataTable read = ExcelManager.ImportExcel(file).Tables[0];
+                Assert.Equal(new[] { "Sku编码", "数量" }, read.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+                Assert.Equal("33", read.Rows[0]["数量"].ToString());
+                File.Delete(file);
+            }
+        }
+
         [Fact]
         public void StockQueryShowsEachSkuPerWarehouseAndInAll()
         {

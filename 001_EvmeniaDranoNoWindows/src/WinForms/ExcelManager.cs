@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
 using System.IO;
@@ -39,10 +40,11 @@ namespace Evmenia.DranoNo.Windows.WinForms
                 if (ws.Rows.Count > 0)
                 {
                     DataTable table = new DataTable();
+                    List<ushort> sheetCols = new List<ushort>();
                     try
                     {
-                        // Header columns without a name are skipped, so later data columns shift
-                        // left by one for each blank header.
+                        // Header columns without a name are skipped; sheetCols keeps the sheet
+                        // column of each named one, so its data is read from that column.
                         for (ushort col = 0; col < ws.Rows[1].CellCount; col++)
                         {
                             object tempValue = ws.Rows[1].GetCell((ushort)(col + 1)).Value;
@@ -50,6 +52,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                             {
                                 DataColumn column = new DataColumn(tempValue.ToString());
                                 table.Columns.Add(column);
+                                sheetCols.Add((ushort)(col + 1));
                             }
                         }
                     }
@@ -67,10 +70,10 @@ namespace Evmenia.DranoNo.Windows.WinForms
                             try
                             {
                                 object value = null;
-                                bool ret = ws.Rows[(ushort)(row + 1)].CellExists((ushort)(i + 1));
+                                bool ret = ws.Rows[(ushort)(row + 1)].CellExists(sheetCols[i]);
                                 if (ret)
                                 {
-                                    value = ws.Rows[(ushort)(row + 1)].CellAtCol((ushort)(i + 1)).Value;
+                                    value = ws.Rows[(ushort)(row + 1)].CellAtCol(sheetCols[i]).Value;
                                     if (value != null)
                                     {
                                         if (value is double)
@@ -130,11 +133,12 @@ namespace Evmenia.DranoNo.Windows.WinForms
                                 continue;
                             }
                             DataTable table = new DataTable();
+                            List<int> sheetCols = new List<int>();
                             try
                             {
 
-                                // Column indexes are 1-based; blank header cells add no column, so
-                                // data is read from the first N sheet columns, not the named ones.
+                                // Column indexes are 1-based; blank header cells add no column, and
+                                // sheetCols keeps the sheet column each named one is read from.
                                 for (ushort col = 0; col < colCount; col++)
                                 {
                                     object tempValue = worksheet.GetValue(1, col + 1);
@@ -142,6 +146,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                                     {
                                         DataColumn column = new DataColumn(tempValue.ToString());
                                         table.Columns.Add(column);
+                                        sheetCols.Add(col + 1);
                                     }
                                 }
 
@@ -161,7 +166,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
                                     {
                                         try
                                         {
-                                            object value = worksheet.GetValue(row + 1, i + 1);
+                                            object value = worksheet.GetValue(row + 1, sheetCols[i]);
                                             if (value != null)
                                             {
                                                 if (value is double)
@@ -494,9 +499,9 @@ namespace Evmenia.DranoNo.Windows.WinForms
                                 currentRowHeight = h;
                             }
                             // Number type with a non-numeric text, such as an empty string from
-                            // DBNull, makes the file invalid to open.
+                            // DBNull, makes the file invalid to open, so a null is a String cell.
                             sb.AppendFormat(@"<Cell ss:StyleID=""s62""><Data ss:Type=""{0}"">{1}</Data></Cell>",
-                                GetXmlColumnType(ds.Tables[i].Columns[j].DataType),
+                                GetXmlColumnType(ds.Tables[i].Rows[c].IsNull(j) ? null : ds.Tables[i].Columns[j].DataType),
                                 strVal);
                         }
                         if (currentRowHeight > rowHeight)

@@ -307,6 +307,17 @@ namespace EnterpriseApps.Tests
                     Assert.Equal(new[] { 1, 1 }, result.Take(2).Cast<int>());
                     Assert.StartsWith("√已入库", (string)row.Cells[11].Value);
                     Assert.StartsWith("√已入库", (string)bottom.Rows[0].Cells[10].Value);
+
+                    // The menu's stock form entry follows the refunds selected each time it opens.
+                    ToolStripMenuItem viewForm = Field<ToolStripMenuItem>(frm, "menuViewPutinForm");
+                    bottom.Rows[0].Selected = true;
+                    Call(frm, "grdRefund_MouseClick", bottom, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+                    Assert.True(viewForm.Enabled);
+                    Field<ContextMenuStrip>(frm, "contextMenuStrip2").Close();
+                    bottom.ClearSelection();
+                    Call(frm, "grdRefund_MouseClick", bottom, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+                    Assert.False(viewForm.Enabled);
+                    Field<ContextMenuStrip>(frm, "contextMenuStrip2").Close();
                 }
             }
             finally

@@ -118,6 +118,7 @@ namespace Evmenia.DranoNo.Windows.WinForms
         {
             DataGridView grdV = contextMenuStrip2Target;
             contextMenuStrip2.Tag = grdV;
+            menuViewPutinForm.Enabled = false;
             if (grdV.SelectedRows.Count == 1)
             {
                 Refund refund = grdV.SelectedRows[0].Tag as Refund;
